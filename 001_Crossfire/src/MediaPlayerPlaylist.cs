@@ -1,0 +1,30 @@
+using System;
+using UnityEngine;
+
+public class MediaPlayerPlaylist : MonoBehaviour
+{
+	/// <summary>
+	/// Expects "id|||title". Any other number of fields leaves both values unset. A null string
+	/// throws on Split.
+	/// </summary>
+	public static MediaPlayerPlaylist playlistFromString(string playlistString)
+	{
+		MediaPlayerPlaylist mediaPlayerPlaylist = new MediaPlayerPlaylist();
+		string[] array = playlistString.Split(new string[] { "|||" }, StringSplitOptions.None);
+
+		if (array.Length == 2)
+		{
+			mediaPlayerPlaylist.playlistId = array[0];
+			mediaPlayerPlaylist.title = array[1];
+		}
+		return mediaPlayerPlaylist;
+	}
+
+	public override string ToString()
+	{
+		return string.Format("<MediaPlayerPlaylist> playlistId: {0}, title: {1}", playlistId, title);
+	}
+
+	public string playlistId;
+	public string title;
+}
