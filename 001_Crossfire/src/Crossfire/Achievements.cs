@@ -21,7 +21,8 @@ public class Achievements {
 	/// Flags for the set-style goals. The sizes match the goals of types 2, 3, 11, 12 and 13 (3,
 	/// 19, 6, 6, 12), so a full set exactly reaches its goal.
 	/// </summary>
-	public bool[] items_collected = new bool[3];
+	public const int VARIETY_POWERUP_NUM = 3;
+	public bool[] items_collected = new bool[VARIETY_POWERUP_NUM];
 	public bool[] enemy_type_killed = new bool[19];
 	public bool[] normal_defeated = new bool[6];
 	public bool[] dark_defeated = new bool[6];

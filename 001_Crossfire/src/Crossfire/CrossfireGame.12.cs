@@ -895,7 +895,6 @@ namespace Crossfire
             return result;
         }
 
-        ItemType last_it;
         public void SpawnRandomPowerup(Vector2 pos)
         {
             // Picks one of three powerups with equal odds.

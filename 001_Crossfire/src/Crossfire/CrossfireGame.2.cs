@@ -11,6 +11,11 @@ namespace Crossfire{
 
     public static int MAX_UPGRADES = 10;
     public static float FRAMETIME_RATIO = 0.0f; //for 50 fps frame, how many times slower is it from 60 fps frame. 60/50 = 1.2
+    /// <summary>
+    /// Per-frame step used by every fade; fades add or subtract FRAMETIME_ACTUAL times a
+    /// rate, so a rate of 2 takes about half a second to cross 0 to 1. Being static, it is
+    /// shared by every instance of this class.
+    /// </summary>
     public static float FRAMETIME_ACTUAL = 0.0f; //how long has last frame taken? (time in seconds) Used for controlling GUI fade.
     public static Vector2 SCREEN_CENTER = new Vector2(640,360);
     public static Vector2 ARENA_CENTER = new Vector2(640,360);

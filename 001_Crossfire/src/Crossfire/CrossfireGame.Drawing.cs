@@ -421,7 +421,7 @@ namespace Crossfire
 
 			//stars
 			for (i=0;i<CrossfireGame.NUM_STARS;i++){
-				bgc = Color.Lerp(CrossfireGame.C_ui_backdrop2,CrossfireGame.C_ui_highlight1,UnityEngine.Random.Range(0.1f,1f));
+				bgc = Color.Lerp(C_ui_backdrop2,C_ui_highlight1,UnityEngine.Random.Range(0.1f,1f));
 				// Alpha drops by 0.003 per star index, so star 100 starts at 0.2.
 				bgc.a = 0.5f - i * 0.003f;
 
@@ -442,12 +442,12 @@ namespace Crossfire
 			scale.x = 2560;
 			scale.y = 3;
 			
-			Color c2 = CrossfireGame.C_black;
+			Color c2 = C_black;
 
 			// There are eight grid lines per edge, drawn from the deepest (i = 8) to the nearest,
 			// so grid_alpha needs at least 8 entries.
 			for (i=8;i>0;i--){
-				bgc = Color.Lerp(c2,CrossfireGame.C_ui_backdrop2,grid_alpha[i-1] * 1.0f);
+				bgc = Color.Lerp(c2,C_ui_backdrop2,grid_alpha[i-1] * 1.0f);
 
 				// The alpha override applies only while fading, so at full fade the lerped color
 				// keeps its own alpha.
@@ -470,7 +470,7 @@ namespace Crossfire
 		}
 
 		void DrawBorders(){
-			Color c = CrossfireGame.C_ui_backdrop2;
+			Color c = C_ui_backdrop2;
 			
 			//backdrop outside of game field
 			if (!hyper_mode){
@@ -496,7 +496,7 @@ namespace Crossfire
 			// The right bar is rotated 180 degrees to mirror the left one.
 			DrawQuadRotated(v,s,CrossfireGame.DEGREES_180,c,(int)Atlas.AtlasCoordinateId.VBarSolid);
 			
-			c = CrossfireGame.C_ui_highlight2;
+			c = C_ui_highlight2;
 			c.a = border_fade;
 			
 			v.x = CrossfireGame.ARENA_CENTER.x;

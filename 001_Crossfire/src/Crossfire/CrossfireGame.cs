@@ -25,9 +25,14 @@ namespace Crossfire
 		public const int NUM_TEXT_CHARS = 256;
 		private const float STRING_OFFSET = 0.41f;
 
+		/// <summary>
+		/// Intended capacity of the overlay UI quads; DrawOverlay can draw up to the victory or
+		/// reward banner, pause, score, two dpad buttons, slider marker and up to four action
+		/// buttons plus score text.
+		/// </summary>
 		public const int OVERLAY_UI_MAX_QUADS = 25;
 		public const int X_QUADS_MIN = 256;
-		public const int X_STEPS = 40;
+		public const int X_STEPS = 40; // bullet steps
 
 		public const string IAB_KEY = "YOUR_LICENSE_PUBLIC_KEY";
 
@@ -36,16 +41,29 @@ namespace Crossfire
 		/// so they can be recomputed at runtime.
 		/// </summary>
 		public float OVERLAY_LEFT, OVERLAY_TOP, OVERLAY_RIGHT, OVERLAY_BOTTOM;
-		public float pause_fade, overlay_fade_all, overlay_fade_pause, overlay_fade_score;
+		/// <summary>
+		/// pause_fade: 1 means normal brightness; PauseFade lowers it toward 0.3 while paused.
+		/// overlay_fade_all: master fade for the in-play overlay; multiplies the pause button and
+		/// score bubble alpha.
+		/// </summary>
+		public float pause_fade = 1f, overlay_fade_all, overlay_fade_pause, overlay_fade_score;
 		public float overlay_score_pulse, overlay_fade_buttons;
 		public float overlay_fade_dpad, overlay_fade_left, overlay_fade_right;
 		public float overlay_fade_warp, overlay_fade_super;
 		public float overlay_fade_victory, overlay_victory_pulse;
-		public float overlay_tapjoy_pulse, overlay_fade_tapjoy;
+		public float overlay_tapjoy_pulse, overlay_fade_tapjoy; // TAPJOY: offers
 		public int lastEarnedPoints;
-		public float OVERLAY_BTN_FADE1, OVERLAY_BTN_FADE2;
+		/// <summary>
+		/// Buttons keep a base alpha of FADE1 when idle and gain up to FADE2 more when highlighted,
+		/// so a fully lit button reaches 0.4 + 0.6 = 1.
+		/// </summary>
+		public float OVERLAY_BTN_FADE1 = 0.4f, OVERLAY_BTN_FADE2 = 0.6f;
 		public bool show_slider_position;
 
+		/// <summary>
+		/// Ring buffers of NUM_TRACERS entries each; tracer_next is the slot written next and wraps
+		/// at NUM_TRACERS.
+		/// </summary>
 		public Vector2[] tracer_pos;
 		public float[] tracer_fade, tracer_rot;
 		public Color[] tracer_color;
@@ -77,7 +95,8 @@ namespace Crossfire
 		public bool meshReset;
 		/// <summary>
 		/// Depth added per drawn quad, applied through z_offset_inc, so that later quads sort
-		/// consistently against earlier ones.
+		/// consistently against earlier ones. Callers that add to z_offset remove the same amount
+		/// afterwards, so it returns to its starting value.
 		/// </summary>
 		public float z_offset, z_offset_inc;
 
@@ -139,7 +158,7 @@ namespace Crossfire
 
 		public const float MENU_DELAY = 0.5f;
 		public const int ITEM_MAX = 5;
-		public const int UNLOCKS_MAX = 12;
+		public const int UNLOCKS_MAX = 12; // unlock maxes
 
 		public const float MENU_SPACING_SMALL = 80.0f;
 		public const float MENU_SPACING_LARGE = 120.0f;
@@ -225,8 +244,12 @@ namespace Crossfire
 		/// most twenty ideal frames' worth of change in one step.
 		/// </summary>
 		public const float FRAMETIME_IDEAL = 0.016666668f; // 1/60
-		public const float FRAMETIME_MINIMUM = 0.05f; // 1/20
-		public const float FRAMETIME_RATIO_MAXIMUM = 20.0f;
+		/// <summary>
+		/// DrawTouchTracer subtracts FRAMETIME_MINIMUM, not the actual frame time, so tracers fade
+		/// over a fixed number of frames (about 20) whatever the real frame rate.
+		/// </summary>
+		public const float FRAMETIME_MINIMUM = 0.05f; // 1/20, allow framerate to drop to 20fps
+		public const float FRAMETIME_RATIO_MAXIMUM = 20.0f; // if 1f / FRAMETIME_ACTUAL > FRAMETIME_RATIO_MAXIMUM, then use that as the total.
 
 		/// <summary>
 		/// The arena fills the 1280x720 viewport minus a 45-unit band at the top and another 45 at
@@ -494,7 +517,14 @@ namespace Crossfire
 		public float VOFFSET_DIAGONAL;
 		public float VOFFSET_BOTTOM;
 		public Rect[] buttons;
+		/// <summary>
+		/// Indexed as 0 left, 1 right, 2 warp, 3 super, 4 second warp, 5 second super, so it needs
+		/// at least six entries.
+		/// </summary>
 		public Vector2[] buttons_center;
+		/// <summary>
+		/// Read as 0 or 1 and used directly as a lerp weight for the left and right buttons.
+		/// </summary>
 		public int[] buttons_active;
 		public bool double_button_super, double_button_warp;
 
@@ -510,74 +540,12 @@ namespace Crossfire
 		private static AndroidJavaObject currentConfig;
 		private bool psPhoneSlided;
 
-		/// <summary>
-		/// Per-finger touch state held as parallel arrays, all sized by the constructor argument. A
-		/// finger index is valid for every array only when it is below num_fingers.
-		/// </summary>
-		public struct TouchStruct
-		{
-			public bool[] used;
-			public bool[] up;
-			public bool[] latched;
-			public bool[] tapped;
-			public bool[] double_tapped;
-			public Vector2[] finger_position;
-			public Vector2[] finger_first;
-			public float[] tap_timer;
-			public float[] double_tap_timer;
-			public int num_fingers;
-			/// <summary>
-			/// A default-constructed TouchStruct leaves every array null. Only this constructor
-			/// allocates them, so it must be called before any finger state is read.
-			/// </summary>
-			public TouchStruct(int num)
-			{
-				used = new bool[num];
-				up = new bool[num];
-				latched = new bool[num];
-				tapped = new bool[num];
-				double_tapped = new bool[num];
-				finger_position = new Vector2[num];
-				finger_first = new Vector2[num];
-				tap_timer = new float[num];
-				double_tap_timer = new float[num];
-				num_fingers = num;
-			}
-		}
 		public TouchStruct touch;
 		public bool touch_movement, touch_relative;
 		public bool tilt_movement, touch_button;
 
-		/*
-		 * start ControlStruct
-		 */
-		public struct ControlStruct
-		{
-			public float scaler_c;
-			public float scaler_h;
-			public float scaler_v;
-			public Vector2 offset_c;
-			public Vector2 offset_h;
-			public Vector2 offset_v;
-			public bool default_r_c;
-			public bool default_r_h;
-			public bool default_r_v;
-			public float button_scaler_c;
-			public float button_scaler_h;
-			public float button_scaler_v;
-			public Vector2 button_offset_c;
-			public Vector2 button_offset_h;
-			public Vector2 button_offset_v;
-			public bool button_default_r_c;
-			public bool button_default_r_h;
-			public bool button_default_r_v;
-			public int vc_super;
-			public int vc_warp;
-			public int vc_pause;
-		}
 		public ControlStruct control_options;
 		public bool control_options_changed;
-		/* end ControlStruct */
 
 		public float TOUCH_RANGE;
 		public float TOUCH_OFFSET;

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Holoville.HOTween;
 using System;
-using Welvirio;
-using Soomla;
 
 namespace Crossfire
 {

@@ -78,6 +78,10 @@ namespace Crossfire
 			}
 			return -1;
 		}
+		public int CreateItem(Vector2 pos, ItemType pt)
+		{
+			return CreateItem(pos, pt, -1, -1);
+		}
 		public void FindNextItem()
 		{
 			if (num_items < MAX_ITEMS)

@@ -7,6 +7,20 @@ namespace Crossfire {
 /// </summary>
 public class Unlocks {
 
+	public enum UnlockID
+	{
+		DARKNESS,
+		ACE_DIFFICULTY,
+		MUSICIAN,
+		PERFECTION,
+		DOUBLER,
+		LOOT_DROP,
+		WARP_WIPE,
+		BOOSTED,
+		EXTRA_SHOT,
+		SUPER_BLAST
+	}
+
 	public CrossfireGame game;
 	public bool[] unlock_complete = new bool[10];
 	public bool[] unlock_coming_soon = new bool[10];

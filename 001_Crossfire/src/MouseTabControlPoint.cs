@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// A menu button for keyboard and gamepad navigation, on a GameObject named "<NAME>_MP". Each
+/// direction has its own action; the add*Action helpers link two points both ways.
+/// </summary>
+public class MouseTabControlPoint : MonoBehaviour {
+	public enum MOUSE_TAB_ACTIONS {
+		UP,
+		DOWN,
+		LEFT,
+		RIGHT
+	}
+	
+	public MouseTabAction upAction;
+	public MouseTabAction downAction;
+	public MouseTabAction leftAction;
+	public MouseTabAction rightAction;
+	/// <summary>
+	/// Points start enabled; screens switch off the ones that are locked.
+	/// </summary>
+	public bool isEnabled = true;
+	
+	/// <summary>
+	/// Down from a goes to b, and up from b back to a.
+	/// </summary>
+	public static void addDownAction(MouseTabControlPoint a, MouseTabControlPoint b) {
+		a.downAction.target = b;
+		b.upAction.target = a;
+	}
+	
+	public static void addUpAction(MouseTabControlPoint a, MouseTabControlPoint b) {
+		a.upAction.target = b;
+		b.downAction.target = a;
+	}
+	
+	public static void addRightAction(MouseTabControlPoint a, MouseTabControlPoint b) {
+		a.rightAction.target = b;
+		b.leftAction.target = a;
+	}
+}
