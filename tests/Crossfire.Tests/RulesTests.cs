@@ -1,3 +1,5 @@
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 using Crossfire;
 using UnityEngine;
 using Xunit;
