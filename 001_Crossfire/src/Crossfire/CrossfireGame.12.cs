@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using PlayerPrefs = PreviewLabs.PlayerPrefs;
 
 namespace Crossfire
@@ -10,6 +11,28 @@ namespace Crossfire
         {
             random = new Random();
             bloom_settings = 0;
+
+            //CHAPTER TABLES: by mode (GetModeNum's wave blocks), enemy health rising in play order
+            start_waves = new int[] { 1, 101, 31, 131, 61, 91 };
+            w_enemy_hp = new float[] { 1.0f, 2.0f, 1.25f, 2.25f, 1.5f, 1.75f };
+            w_enemy_hp_hyper = new float[] { 1.5f, 2.5f, 1.75f, 2.75f, 2.0f, 2.25f };
+
+            //DIFFICULTY TABLES: ROOKIE, HOTSHOT, ACE, as the difficulty labels read (1X 2X 3X; DARK 3X 5X)
+            d_name = new string[] { "ROOKIE", "HOTSHOT", "ACE" };
+            d_score_multiplier = new int[] { 1, 2, 3 };
+            d_hyper_multiplier = new int[] { 1, 3, 5 };
+            d_accelerator = new float[] { 0.8f, 1.0f, 1.2f };
+            d_accel_max = new float[] { 0.8f, 1.0f, 1.2f };
+
+            //STORY TEXTS: the texts are not in the files, so blank lines stand in their places
+            string[] Blank(int n) { string[] lines = new string[n]; System.Array.Fill(lines, string.Empty); return lines; }
+            story_strings1 = Blank(U_MODE_NUM); story_strings2 = Blank(U_MODE_NUM); story_strings3 = Blank(U_MODE_NUM); story_strings4 = Blank(U_MODE_NUM);
+            story_hyper1 = Blank(U_MODE_NUM); story_hyper2 = Blank(U_MODE_NUM); story_hyper3 = Blank(U_MODE_NUM); story_hyper4 = Blank(U_MODE_NUM);
+            end_strings = Blank(4);
+            end_hyper = Blank(4);
+            leaderboard_ids = new string[14];
+            for (int i = 0; i < leaderboard_ids.Length; ++i)
+                leaderboard_ids[i] = "YOUR_LEADERBOARD_ID_" + i;
 
             //ALTERNATING BOOLS
             alternating = new bool[NUM_TRACERS];
@@ -77,6 +100,20 @@ namespace Crossfire
             button_mode.y = 90;
             button_upgrade.x = US_BUTTON_SIZE;
             button_upgrade.y = US_BUTTON_SIZE;
+
+            //MENU LAYOUT: chapters in two rows of three, one page each for the story and the dark chapters
+            menu_ui = new int[UNLOCKS_MAX + 2];
+            menu_rect = new Rect[UNLOCKS_MAX + 2];
+            mousePoints = new Dictionary<string, MouseTabControlPoint>();
+            mode_offsets_x = new float[] { -1, 0, 1, -1, 0, 1 };
+            mode_offsets_y = new float[] { -1, -1, -1, 1, 1, 1 };
+            MS_PAGE_WIDTH = VIEWPORT_WIDTH;
+            MS_OFFSET_X = 400;
+            MS_OFFSET_Y = 105;
+            MS_SMALL_Y_OFFSET = 20;
+            WS_STEP_WIDTH = 300;
+            BUYVP_OFFSET1 = 150;
+            BUYVP_OFFSET2 = 350;
         }
 
         void CheckUpgradeScreen()

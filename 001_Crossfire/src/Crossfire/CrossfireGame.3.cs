@@ -13,6 +13,9 @@ namespace Crossfire
 		/// </summary>
 		public void InitAtlas()
 		{
+			// The sheet is 1024 pixels square: the furthest sprite edge above is 1021.
+			atlas_width = atlas_height = 1024;
+			atlas_coordinates = new AtlasCoord[82];
 			atlas_coordinates[0].left = 971;
 			atlas_coordinates[0].top = 391;
 			atlas_coordinates[0].width = 32;

@@ -9,6 +9,7 @@ namespace Crossfire {
 
         //For editor testing in font making
         public void InitCharInfo() {
+            char_infos = new CharacterInfo[256];
             // Every one of the 256 entries is zeroed first, so any code not set below has no size
             // and no advance: it draws nothing and moves the pen by zero. Lowercase letters (97
             // and up) are among these.

@@ -809,6 +809,11 @@ namespace Crossfire
 			MXtriIndices = new int[MXnumQuads * 6];
 		
 			int val;
+			XnumQuads = new int[X_STEPS];
+			Xvertices = new Vector3[X_STEPS][];
+			XUVs = new Vector2[X_STEPS][];
+			Xcolors = new Color[X_STEPS][];
+			XtriIndices = new int[X_STEPS][];
 			//use subarrays for each step
 			for (int i = 0; i < X_STEPS; i++){
 				// Step i holds 256 + i * X_QUADS_STEP quads, for example 640 for i = 3 with a step

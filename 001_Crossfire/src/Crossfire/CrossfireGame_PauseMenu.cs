@@ -829,6 +829,8 @@ namespace Crossfire {
 		}
 		
 		public void StarfieldInit() {
+			star_pos = new Vector2[NUM_STARS];
+			star_speed = new float[NUM_STARS];
 			for(int i = 0; i < NUM_STARS; i++) {
 				star_pos[i].x = ARENA_CENTER.x + UnityEngine.Random.Range(-1000.0f, 1000.0f);
 				star_pos[i].y = StarfieldY();
