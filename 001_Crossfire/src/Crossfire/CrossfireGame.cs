@@ -74,7 +74,7 @@ namespace Crossfire
 		/// </summary>
 		public int tracer_next;
 
-		public string debug_text1, debug_text2, debug_text3;
+		public string debug_text1 = string.Empty, debug_text2 = string.Empty, debug_text3 = string.Empty;
 
 		public bool border_fade_out;
 		public float border_fade;
