@@ -12,10 +12,10 @@ namespace Crossfire
             random = new Random();
             bloom_settings = 0;
 
-            //CHAPTER TABLES: by mode (GetModeNum's wave blocks), enemy health rising in play order
+            //CHAPTER TABLES: by mode, chapter 1 to the epilogue (GetModeNum's wave blocks), enemy health rising
             start_waves = new int[] { 1, 101, 31, 131, 61, 91 };
-            w_enemy_hp = new float[] { 1.0f, 2.0f, 1.25f, 2.25f, 1.5f, 1.75f };
-            w_enemy_hp_hyper = new float[] { 1.5f, 2.5f, 1.75f, 2.75f, 2.0f, 2.25f };
+            w_enemy_hp = new float[] { 1.0f, 1.25f, 1.5f, 1.75f, 2.0f, 2.25f };
+            w_enemy_hp_hyper = new float[] { 1.5f, 1.75f, 2.0f, 2.25f, 2.5f, 2.75f };
 
             //DIFFICULTY TABLES: ROOKIE, HOTSHOT, ACE, as the difficulty labels read (1X 2X 3X; DARK 3X 5X)
             d_name = new string[] { "ROOKIE", "HOTSHOT", "ACE" };
