@@ -557,14 +557,14 @@ namespace Crossfire
 			this.Mirror(EnemyType.BLASTER, 2, 2, 3, 4, 1, Facing.ROWS, false);
 			this.Mirror(EnemyType.SUPERVISOR, 3, 3, 4, 4, 2, Facing.ROWS, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 3, 4, 1, Facing.ROWS, false);
-			this.Mirror(EnemyType.MEGASPINNER, 5, 5, 3, 3, 2, Facing.ROWS, false);
+			this.Mirror(EnemyType.MEGASPINNER, 5, 5, 3, 3, 1, Facing.ROWS, false);
 			this.EndWave(12f);
 		}
 
 		public void WaveOriginal17()
 		{
 			this.BeginWave(1.55f, 2f, false, false, true, true, false, true);
-			this.Mirror(EnemyType.MEGASPINNER, 0, 0, 4, 4, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGASPINNER, 0, 0, 4, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 2, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 3, 3, 3, 5, 1, Facing.SPLIT, false);
@@ -580,7 +580,7 @@ namespace Crossfire
 			this.Mirror(EnemyType.SPREAD, 2, 2, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 3, 3, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 3, 5, 1, Facing.SPLIT, false);
-			this.Mirror(EnemyType.MEGASPINNER, 5, 5, 4, 4, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGASPINNER, 5, 5, 4, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 0, 0, 3, 5, 1, Facing.SPLIT, true);
 			this.EndWave(20f);
 		}
@@ -588,7 +588,7 @@ namespace Crossfire
 		public void WaveOriginal19()
 		{
 			this.BeginWave(1.55f, 2f, false, false, true, true, false, true);
-			this.Mirror(EnemyType.MEGASPINNER, 0, 0, 4, 4, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGASPINNER, 0, 0, 4, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SUPERVISOR, 2, 2, 4, 5, 2, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 3, 3, 3, 5, 1, Facing.SPLIT, false);
@@ -610,7 +610,7 @@ namespace Crossfire
 		public void WaveOriginal21()
 		{
 			this.BeginWave(1.65f, 2.1f, true, true, false, false, true, false);
-			this.Mirror(EnemyType.MEGASPINNER, 0, 0, 3, 3, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGASPINNER, 0, 0, 3, 3, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 2, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 2, 2, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 3, 3, 2, 4, 1, Facing.SPLIT, false);
@@ -656,7 +656,7 @@ namespace Crossfire
 		public void WaveOriginal25()
 		{
 			this.BeginWave(1.65f, 2.1f, true, true, false, false, true, false);
-			this.Mirror(EnemyType.MEGASPINNER, 0, 0, 4, 4, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGASPINNER, 0, 0, 4, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 2, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SUPERVISOR, 3, 3, 4, 5, 2, Facing.SPLIT, false);
@@ -672,14 +672,14 @@ namespace Crossfire
 			this.Mirror(EnemyType.SPREAD, 1, 1, 2, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 3, 2, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 2, 4, 1, Facing.SPLIT, false);
-			this.Mirror(EnemyType.MEGASPINNER, 5, 5, 3, 3, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGASPINNER, 5, 5, 3, 3, 1, Facing.SPLIT, false);
 			this.EndWave(20f);
 		}
 
 		public void WaveOriginal27()
 		{
 			this.BeginWave(1.75f, 2.2f, true, true, false, false, true, false);
-			this.Mirror(EnemyType.MEGASPINNER, 0, 0, 4, 4, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGASPINNER, 0, 0, 4, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 3, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 3, 5, 1, Facing.SPLIT, false);
@@ -695,14 +695,14 @@ namespace Crossfire
 			this.Mirror(EnemyType.BLASTER, 2, 2, 3, 5, 1, Facing.ROWS, false);
 			this.Mirror(EnemyType.SUPERVISOR, 3, 3, 4, 5, 2, Facing.ROWS, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 3, 5, 1, Facing.ROWS, false);
-			this.Mirror(EnemyType.MEGASPINNER, 5, 5, 4, 4, 2, Facing.ROWS, false);
+			this.Mirror(EnemyType.MEGASPINNER, 5, 5, 4, 4, 1, Facing.ROWS, false);
 			this.EndWave(18f);
 		}
 
 		public void WaveOriginal29()
 		{
 			this.BeginWave(1.75f, 2.2f, true, true, false, false, true, false);
-			this.Mirror(EnemyType.MEGASPINNER, 0, 0, 4, 4, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGASPINNER, 0, 0, 4, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 3, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 3, 5, 1, Facing.SPLIT, false);
@@ -720,7 +720,7 @@ namespace Crossfire
 			this.Mirror(EnemyType.SPREAD, 1, 1, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 3, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 3, 5, 1, Facing.SPLIT, false);
-			this.Mirror(EnemyType.MEGABURNER, 5, 5, 4, 4, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGABURNER, 5, 5, 4, 4, 1, Facing.SPLIT, false);
 			this.EndWave(20f);
 		}
 
@@ -833,7 +833,7 @@ namespace Crossfire
 		public void Wave41()
 		{
 			this.BeginWave(1.7f, 2.1f, true, true, false, false, false, false);
-			this.Mirror(EnemyType.MEGABURNER, 0, 0, 3, 3, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGASPINNER, 0, 0, 3, 3, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 2, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 2, 2, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 3, 3, 2, 4, 1, Facing.SPLIT, false);
@@ -855,7 +855,7 @@ namespace Crossfire
 		public void Wave43()
 		{
 			this.BeginWave(1.7f, 2.1f, true, true, false, false, false, false);
-			this.Megas(EnemyType.MEGABURNER, EnemyType.MEGASPINNER, 1, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASPINNER, EnemyType.MEGABURNER, 1, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SUPERVISOR, 2, 2, 2, 5, 2, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BURNER, 3, 3, 1, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 0, 0, 1, 5, 1, Facing.SPLIT, true);
@@ -875,7 +875,7 @@ namespace Crossfire
 		public void Wave45()
 		{
 			this.BeginWave(1.7f, 2.1f, true, true, false, false, false, false);
-			this.Megas(EnemyType.MEGABURNER, EnemyType.MEGASPINNER, 1, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASPINNER, EnemyType.MEGABURNER, 1, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 2, 2, 1, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BURNER, 3, 3, 1, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 0, 0, 1, 5, 1, Facing.SPLIT, true);
@@ -889,7 +889,7 @@ namespace Crossfire
 			this.Mirror(EnemyType.SPREAD, 2, 2, 2, 4, 1, Facing.ROWS, false);
 			this.Mirror(EnemyType.SUPERVISOR, 3, 3, 3, 4, 2, Facing.ROWS, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 2, 4, 1, Facing.ROWS, false);
-			this.Mirror(EnemyType.MEGABURNER, 5, 5, 3, 3, 2, Facing.ROWS, false);
+			this.Mirror(EnemyType.MEGABURNER, 5, 5, 3, 3, 1, Facing.ROWS, false);
 			this.Mirror(EnemyType.SPREAD, 0, 0, 2, 4, 1, Facing.ROWS, true);
 			this.EndWave(18f);
 		}
@@ -897,7 +897,7 @@ namespace Crossfire
 		public void Wave47()
 		{
 			this.BeginWave(1.8f, 2.2f, false, false, true, true, false, true);
-			this.Megas(EnemyType.MEGABURNER, EnemyType.MEGASPINNER, 1, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASPINNER, EnemyType.MEGABURNER, 1, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 2, 3, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BURNER, 4, 4, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 0, 0, 2, 5, 1, Facing.SPLIT, true);
@@ -919,7 +919,7 @@ namespace Crossfire
 		public void Wave49()
 		{
 			this.BeginWave(1.8f, 2.2f, false, false, true, true, false, true);
-			this.Mirror(EnemyType.MEGABURNER, 0, 0, 4, 4, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGASPINNER, 0, 0, 4, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 2, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SUPERVISOR, 3, 3, 4, 5, 2, Facing.SPLIT, false);
@@ -941,7 +941,7 @@ namespace Crossfire
 		public void Wave51()
 		{
 			this.BeginWave(1.9f, 2.3f, true, true, false, false, true, false);
-			this.Mirror(EnemyType.MEGABURNER, 0, 0, 3, 3, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGASPINNER, 0, 0, 3, 3, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 2, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 3, 2, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 2, 4, 1, Facing.SPLIT, false);
@@ -957,14 +957,14 @@ namespace Crossfire
 			this.Mirror(EnemyType.BLASTER, 2, 2, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SUPERVISOR, 3, 3, 4, 5, 2, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 3, 5, 1, Facing.SPLIT, false);
-			this.Mirror(EnemyType.MEGABURNER, 5, 5, 4, 4, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGABURNER, 5, 5, 4, 4, 1, Facing.SPLIT, false);
 			this.EndWave(18f);
 		}
 
 		public void Wave53()
 		{
 			this.BeginWave(1.9f, 2.3f, true, true, false, false, true, false);
-			this.Mirror(EnemyType.MEGABURNER, 0, 0, 4, 4, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGASPINNER, 0, 0, 4, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 3, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 3, 5, 1, Facing.SPLIT, false);
@@ -979,14 +979,14 @@ namespace Crossfire
 			this.Mirror(EnemyType.SPREAD, 1, 1, 3, 5, 1, Facing.ROWS, false);
 			this.Mirror(EnemyType.BLASTER, 2, 3, 3, 5, 1, Facing.ROWS, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 3, 5, 1, Facing.ROWS, false);
-			this.Mirror(EnemyType.MEGABURNER, 5, 5, 4, 4, 2, Facing.ROWS, false);
+			this.Mirror(EnemyType.MEGABURNER, 5, 5, 4, 4, 1, Facing.ROWS, false);
 			this.EndWave(20f);
 		}
 
 		public void Wave55()
 		{
 			this.BeginWave(1.9f, 2.3f, true, true, false, false, true, false);
-			this.Mirror(EnemyType.MEGABURNER, 0, 0, 4, 4, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGASPINNER, 0, 0, 4, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 2, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SUPERVISOR, 3, 3, 4, 5, 2, Facing.SPLIT, false);
@@ -1010,7 +1010,7 @@ namespace Crossfire
 		public void Wave57()
 		{
 			this.BeginWave(2f, 2.4f, true, true, false, false, true, false);
-			this.Megas(EnemyType.MEGABURNER, EnemyType.MEGASPINNER, 0, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASPINNER, EnemyType.MEGABURNER, 0, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 2, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 3, 3, 2, 5, 1, Facing.SPLIT, false);
@@ -1034,7 +1034,7 @@ namespace Crossfire
 		public void Wave59()
 		{
 			this.BeginWave(2f, 2.4f, true, true, false, false, true, false);
-			this.Megas(EnemyType.MEGABURNER, EnemyType.MEGASPINNER, 0, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASPINNER, EnemyType.MEGABURNER, 0, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 2, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 3, 3, 2, 5, 1, Facing.SPLIT, false);
@@ -1163,7 +1163,7 @@ namespace Crossfire
 		public void WaveOriginal41()
 		{
 			this.BeginWave(1.95f, 2.3f, false, false, true, true, false, true);
-			this.Megas(EnemyType.MEGASHIELD, EnemyType.MEGABURNER, 1, 3, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASPINNER, EnemyType.MEGASHIELD, 1, 3, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 2, 3, 1, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BURNER, 4, 4, 1, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 0, 0, 1, 4, 1, Facing.SPLIT, true);
@@ -1183,7 +1183,7 @@ namespace Crossfire
 		public void WaveOriginal43()
 		{
 			this.BeginWave(1.95f, 2.3f, false, false, true, true, false, true);
-			this.Megas(EnemyType.MEGASHIELD, EnemyType.MEGABURNER, 1, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGABURNER, EnemyType.MEGASPINNER, 1, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 2, 2, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SUPERVISOR, 3, 3, 3, 5, 2, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BURNER, 4, 4, 2, 5, 1, Facing.SPLIT, false);
@@ -1196,7 +1196,7 @@ namespace Crossfire
 			this.BeginWave(1.95f, 2.3f, false, false, true, true, false, true);
 			this.Mirror(EnemyType.BURNER, 1, 1, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 2, 3, 2, 5, 1, Facing.SPLIT, false);
-			this.Megas(EnemyType.MEGASHIELD, EnemyType.MEGABURNER, 4, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASPINNER, EnemyType.MEGASHIELD, 4, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 0, 0, 2, 5, 1, Facing.SPLIT, true);
 			this.EndWave(22f);
 		}
@@ -1219,14 +1219,14 @@ namespace Crossfire
 			this.Mirror(EnemyType.BLASTER, 2, 2, 2, 4, 1, Facing.ROWS, false);
 			this.Mirror(EnemyType.SUPERVISOR, 3, 3, 3, 4, 2, Facing.ROWS, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 2, 4, 1, Facing.ROWS, false);
-			this.Mirror(EnemyType.MEGASHIELD, 5, 5, 3, 3, 2, Facing.ROWS, false);
+			this.Mirror(EnemyType.MEGABURNER, 5, 5, 3, 3, 1, Facing.ROWS, false);
 			this.EndWave(18f);
 		}
 
 		public void WaveOriginal47()
 		{
 			this.BeginWave(2.05f, 2.4f, true, true, false, false, true, false);
-			this.Mirror(EnemyType.MEGASHIELD, 0, 0, 4, 4, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGASPINNER, 0, 0, 4, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 3, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 3, 5, 1, Facing.SPLIT, false);
@@ -1241,14 +1241,14 @@ namespace Crossfire
 			this.Mirror(EnemyType.SPREAD, 1, 1, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 3, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 3, 5, 1, Facing.SPLIT, false);
-			this.Mirror(EnemyType.MEGASHIELD, 5, 5, 4, 4, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGASHIELD, 5, 5, 4, 4, 1, Facing.SPLIT, false);
 			this.EndWave(20f);
 		}
 
 		public void WaveOriginal49()
 		{
 			this.BeginWave(2.05f, 2.4f, true, true, false, false, true, false);
-			this.Mirror(EnemyType.MEGASHIELD, 0, 0, 4, 4, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGABURNER, 0, 0, 4, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 2, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SUPERVISOR, 3, 3, 4, 5, 2, Facing.SPLIT, false);
@@ -1270,7 +1270,7 @@ namespace Crossfire
 		public void WaveOriginal51()
 		{
 			this.BeginWave(2.15f, 2.5f, true, true, false, false, true, false);
-			this.Mirror(EnemyType.MEGASHIELD, 0, 0, 3, 3, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGASHIELD, 0, 0, 3, 3, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 2, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 3, 2, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 2, 4, 1, Facing.SPLIT, false);
@@ -1286,14 +1286,14 @@ namespace Crossfire
 			this.Mirror(EnemyType.BLASTER, 2, 2, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SUPERVISOR, 3, 3, 4, 5, 2, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 3, 5, 1, Facing.SPLIT, false);
-			this.Mirror(EnemyType.MEGASHIELD, 5, 5, 4, 4, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGABURNER, 5, 5, 4, 4, 1, Facing.SPLIT, false);
 			this.EndWave(18f);
 		}
 
 		public void WaveOriginal53()
 		{
 			this.BeginWave(2.15f, 2.5f, true, true, false, false, true, false);
-			this.Megas(EnemyType.MEGASHIELD, EnemyType.MEGABURNER, 0, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASPINNER, EnemyType.MEGASHIELD, 0, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 2, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 3, 3, 2, 5, 1, Facing.SPLIT, false);
@@ -1317,7 +1317,7 @@ namespace Crossfire
 		public void WaveOriginal55()
 		{
 			this.BeginWave(2.15f, 2.5f, true, true, false, false, true, false);
-			this.Megas(EnemyType.MEGASHIELD, EnemyType.MEGABURNER, 0, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGABURNER, EnemyType.MEGASPINNER, 0, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SUPERVISOR, 2, 2, 3, 5, 2, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 3, 3, 2, 5, 1, Facing.SPLIT, false);
@@ -1333,7 +1333,7 @@ namespace Crossfire
 			this.Mirror(EnemyType.SPREAD, 2, 2, 1, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BURNER, 3, 3, 1, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 1, 4, 1, Facing.SPLIT, false);
-			this.Megas(EnemyType.MEGASHIELD, EnemyType.MEGABURNER, 5, 3, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASPINNER, EnemyType.MEGASHIELD, 5, 3, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 0, 0, 1, 4, 1, Facing.SPLIT, true);
 			this.EndWave(28f);
 		}
@@ -1357,7 +1357,7 @@ namespace Crossfire
 			this.Mirror(EnemyType.SPREAD, 2, 2, 2, 5, 1, Facing.ROWS, false);
 			this.Mirror(EnemyType.SUPERVISOR, 3, 3, 3, 5, 2, Facing.ROWS, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 2, 5, 1, Facing.ROWS, false);
-			this.Megas(EnemyType.MEGASHIELD, EnemyType.MEGABURNER, 5, 4, Facing.ROWS);
+			this.Megas(EnemyType.MEGABURNER, EnemyType.MEGASPINNER, 5, 4, Facing.ROWS);
 			this.Mirror(EnemyType.SPREAD, 0, 0, 2, 5, 1, Facing.ROWS, true);
 			this.EndWave(25f);
 		}
@@ -1365,7 +1365,7 @@ namespace Crossfire
 		public void WaveOriginal59()
 		{
 			this.BeginWave(2.25f, 2.6f, true, true, false, false, true, false);
-			this.Megas(EnemyType.MEGASHIELD, EnemyType.MEGABURNER, 0, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASPINNER, EnemyType.MEGASHIELD, 0, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BURNER, 2, 2, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 3, 3, 2, 5, 1, Facing.SPLIT, false);
@@ -1496,7 +1496,7 @@ namespace Crossfire
 		public void Wave71()
 		{
 			this.BeginWave(2.2f, 2.5f, false, false, true, true, false, true);
-			this.Mirror(EnemyType.MEGABLOCKER, 0, 0, 3, 3, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGASPINNER, 0, 0, 3, 3, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 2, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 3, 2, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 2, 4, 1, Facing.SPLIT, false);
@@ -1511,14 +1511,14 @@ namespace Crossfire
 			this.Mirror(EnemyType.SPREAD, 1, 1, 3, 5, 1, Facing.ROWS, false);
 			this.Mirror(EnemyType.BLASTER, 2, 3, 3, 5, 1, Facing.ROWS, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 3, 5, 1, Facing.ROWS, false);
-			this.Mirror(EnemyType.MEGABLOCKER, 5, 5, 4, 4, 2, Facing.ROWS, false);
+			this.Mirror(EnemyType.MEGABLOCKER, 5, 5, 4, 4, 1, Facing.ROWS, false);
 			this.EndWave(20f);
 		}
 
 		public void Wave73()
 		{
 			this.BeginWave(2.2f, 2.5f, false, false, true, true, false, true);
-			this.Mirror(EnemyType.MEGABLOCKER, 0, 0, 4, 4, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGASHIELD, 0, 0, 4, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 2, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SUPERVISOR, 3, 3, 4, 5, 2, Facing.SPLIT, false);
@@ -1534,14 +1534,14 @@ namespace Crossfire
 			this.Mirror(EnemyType.SPREAD, 1, 1, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 3, 3, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 3, 5, 1, Facing.SPLIT, false);
-			this.Mirror(EnemyType.MEGABLOCKER, 5, 5, 4, 4, 2, Facing.SPLIT, false);
+			this.Mirror(EnemyType.MEGABURNER, 5, 5, 4, 4, 1, Facing.SPLIT, false);
 			this.EndWave(20f);
 		}
 
 		public void Wave75()
 		{
 			this.BeginWave(2.2f, 2.5f, false, false, true, true, false, true);
-			this.Megas(EnemyType.MEGABLOCKER, EnemyType.MEGASHIELD, 1, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASPINNER, EnemyType.MEGABLOCKER, 1, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 2, 3, 1, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BURNER, 4, 4, 1, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 0, 0, 1, 5, 1, Facing.SPLIT, true);
@@ -1556,14 +1556,14 @@ namespace Crossfire
 			this.Mirror(EnemyType.BLASTER, 2, 2, 2, 4, 1, Facing.ROWS, false);
 			this.Mirror(EnemyType.SUPERVISOR, 3, 3, 3, 4, 2, Facing.ROWS, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 2, 4, 1, Facing.ROWS, false);
-			this.Mirror(EnemyType.MEGABLOCKER, 5, 5, 3, 3, 2, Facing.ROWS, false);
+			this.Mirror(EnemyType.MEGABLOCKER, 5, 5, 3, 3, 1, Facing.ROWS, false);
 			this.EndWave(18f);
 		}
 
 		public void Wave77()
 		{
 			this.BeginWave(2.3f, 2.6f, true, true, false, false, true, false);
-			this.Megas(EnemyType.MEGABLOCKER, EnemyType.MEGASHIELD, 0, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASHIELD, EnemyType.MEGABURNER, 0, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 2, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 3, 3, 2, 5, 1, Facing.SPLIT, false);
@@ -1579,7 +1579,7 @@ namespace Crossfire
 			this.Mirror(EnemyType.SPREAD, 2, 2, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 3, 3, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 2, 5, 1, Facing.SPLIT, false);
-			this.Megas(EnemyType.MEGABLOCKER, EnemyType.MEGASHIELD, 5, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGABURNER, EnemyType.MEGASPINNER, 5, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 0, 0, 2, 5, 1, Facing.SPLIT, true);
 			this.EndWave(28f);
 		}
@@ -1587,7 +1587,7 @@ namespace Crossfire
 		public void Wave79()
 		{
 			this.BeginWave(2.3f, 2.6f, true, true, false, false, true, false);
-			this.Megas(EnemyType.MEGABLOCKER, EnemyType.MEGASHIELD, 0, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASPINNER, EnemyType.MEGABLOCKER, 0, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SUPERVISOR, 2, 2, 3, 5, 2, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 3, 3, 2, 5, 1, Facing.SPLIT, false);
@@ -1609,7 +1609,7 @@ namespace Crossfire
 		public void Wave81()
 		{
 			this.BeginWave(2.4f, 2.7f, true, true, false, false, true, false);
-			this.Megas(EnemyType.MEGABLOCKER, EnemyType.MEGASHIELD, 0, 3, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASHIELD, EnemyType.MEGABURNER, 0, 3, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 1, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 2, 1, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 3, 3, 1, 4, 1, Facing.SPLIT, false);
@@ -1625,7 +1625,7 @@ namespace Crossfire
 			this.Mirror(EnemyType.SPREAD, 2, 2, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SUPERVISOR, 3, 3, 3, 5, 2, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 2, 5, 1, Facing.SPLIT, false);
-			this.Megas(EnemyType.MEGABLOCKER, EnemyType.MEGASHIELD, 5, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGABURNER, EnemyType.MEGASPINNER, 5, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 0, 0, 2, 5, 1, Facing.SPLIT, true);
 			this.EndWave(25f);
 		}
@@ -1633,7 +1633,7 @@ namespace Crossfire
 		public void Wave83()
 		{
 			this.BeginWave(2.4f, 2.7f, true, true, false, false, true, false);
-			this.Megas(EnemyType.MEGABLOCKER, EnemyType.MEGASHIELD, 0, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASPINNER, EnemyType.MEGABLOCKER, 0, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 2, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 3, 3, 2, 5, 1, Facing.SPLIT, false);
@@ -1656,7 +1656,7 @@ namespace Crossfire
 		public void Wave85()
 		{
 			this.BeginWave(2.4f, 2.7f, true, true, false, false, true, false);
-			this.Megas(EnemyType.MEGABLOCKER, EnemyType.MEGASHIELD, 0, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASHIELD, EnemyType.MEGABURNER, 0, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BURNER, 2, 2, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SUPERVISOR, 3, 3, 3, 5, 2, Facing.SPLIT, false);
@@ -1672,14 +1672,14 @@ namespace Crossfire
 			this.Mirror(EnemyType.SPREAD, 1, 1, 1, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BURNER, 2, 3, 1, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 1, 4, 1, Facing.SPLIT, false);
-			this.Megas(EnemyType.MEGABLOCKER, EnemyType.MEGASHIELD, 5, 3, Facing.SPLIT);
+			this.Megas(EnemyType.MEGABURNER, EnemyType.MEGASPINNER, 5, 3, Facing.SPLIT);
 			this.EndWave(28f);
 		}
 
 		public void Wave87()
 		{
 			this.BeginWave(2.5f, 2.8f, true, true, false, false, true, false);
-			this.Megas(EnemyType.MEGABLOCKER, EnemyType.MEGASHIELD, 0, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASPINNER, EnemyType.MEGABLOCKER, 0, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BURNER, 2, 3, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 2, 5, 1, Facing.SPLIT, false);
@@ -1702,7 +1702,7 @@ namespace Crossfire
 		public void Wave89()
 		{
 			this.BeginWave(2.5f, 2.8f, true, true, false, false, true, false);
-			this.Megas(EnemyType.MEGABLOCKER, EnemyType.MEGASHIELD, 0, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASHIELD, EnemyType.MEGABURNER, 0, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BURNER, 2, 3, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 2, 5, 1, Facing.SPLIT, false);
@@ -1772,7 +1772,7 @@ namespace Crossfire
 		public void Wave95()
 		{
 			this.BeginWave(2.45f, 2.7f, true, true, false, false, true, false);
-			this.Megas(EnemyType.MEGABLOCKER, EnemyType.MEGASHIELD, 1, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASHIELD, EnemyType.MEGABURNER, 1, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 2, 3, 1, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BURNER, 4, 4, 1, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 0, 0, 1, 5, 1, Facing.SPLIT, true);
@@ -1786,14 +1786,14 @@ namespace Crossfire
 			this.Mirror(EnemyType.SPREAD, 1, 1, 1, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 3, 1, 4, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 4, 4, 1, 4, 1, Facing.SPLIT, false);
-			this.Megas(EnemyType.MEGABLOCKER, EnemyType.MEGASHIELD, 5, 3, Facing.SPLIT);
+			this.Megas(EnemyType.MEGABURNER, EnemyType.MEGASPINNER, 5, 3, Facing.SPLIT);
 			this.EndWave(28f);
 		}
 
 		public void Wave97()
 		{
 			this.BeginWave(2.55f, 2.8f, true, true, false, false, true, false);
-			this.Megas(EnemyType.MEGABLOCKER, EnemyType.MEGASHIELD, 0, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASPINNER, EnemyType.MEGABLOCKER, 0, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BLASTER, 2, 2, 2, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SUPERVISOR, 3, 3, 3, 5, 2, Facing.SPLIT, false);
@@ -1816,7 +1816,7 @@ namespace Crossfire
 		public void Wave99()
 		{
 			this.BeginWave(2.65f, 2.9f, true, true, false, false, true, false);
-			this.Megas(EnemyType.MEGABLOCKER, EnemyType.MEGASHIELD, 0, 4, Facing.SPLIT);
+			this.Megas(EnemyType.MEGASHIELD, EnemyType.MEGABURNER, 0, 4, Facing.SPLIT);
 			this.Mirror(EnemyType.SPREAD, 1, 1, 1, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.BURNER, 2, 2, 1, 5, 1, Facing.SPLIT, false);
 			this.Mirror(EnemyType.SPREAD, 3, 3, 1, 5, 1, Facing.SPLIT, false);
