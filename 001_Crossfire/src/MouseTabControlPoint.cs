@@ -21,6 +21,15 @@ public class MouseTabControlPoint : MonoBehaviour {
 	/// </summary>
 	public bool isEnabled = true;
 	
+	public MouseTabAction GetAction(MOUSE_TAB_ACTIONS dir) {
+		switch (dir) {
+			case MOUSE_TAB_ACTIONS.UP: return upAction;
+			case MOUSE_TAB_ACTIONS.DOWN: return downAction;
+			case MOUSE_TAB_ACTIONS.LEFT: return leftAction;
+			default: return rightAction;
+		}
+	}
+	
 	/// <summary>
 	/// Down from a goes to b, and up from b back to a.
 	/// </summary>

@@ -1,8 +1,8 @@
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
-
 using Crossfire;
 using UnityEngine;
 using Xunit;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>The rules of the first commit's own classes that the jobs rest on.</summary>
 public class RulesTests
