@@ -18,9 +18,13 @@ public class WaveTests
 		return host.game;
 	}
 
-	/// <summary>Spawns wave w the way gameplay state 2 does, then runs the spawn groups until they are done.</summary>
+	/// <summary>
+	/// Spawns wave w the way gameplay state 2 does (with the player made in state 0), runs the spawn
+	/// groups until they are done, then one enemy update to raise the shields.
+	/// </summary>
 	static Enemy[] Spawn(CrossfireGame game, int w, bool hyper)
 	{
+		game.player_manager.CreatePlayers(CrossfireGame.ARENA_CENTER);
 		game.enemy_manager.DestroyAll();
 		game.wave_num = w;
 		game.hyper_mode = hyper;
@@ -30,8 +34,8 @@ public class WaveTests
 		{
 			game.row_manager.Update();
 			game.spawn_manager.Update();
-			game.enemy_manager.Update();
 		}
+		game.enemy_manager.Update();
 		return game.enemy_manager.enemy.Where(e => e.alive).ToArray();
 	}
 
