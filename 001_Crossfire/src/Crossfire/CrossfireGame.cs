@@ -314,7 +314,7 @@ namespace Crossfire
 		public int double_tap_count;
 		public int swipe_vert_frames, swipe_count;
 
-		public Dictionary<string, string> flurry_params;
+		public Dictionary<string, string> flurry_params = new Dictionary<string, string>();
 
 		public bool pause_shop;
 
