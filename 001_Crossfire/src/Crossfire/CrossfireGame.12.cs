@@ -23,6 +23,11 @@ namespace Crossfire
             d_hyper_multiplier = new int[] { 1, 3, 5 };
             d_accelerator = new float[] { 0.8f, 1.0f, 1.2f };
             d_accel_max = new float[] { 0.8f, 1.0f, 1.2f };
+            d_enemy_shots = new float[] { 0.75f, 1.0f, 1.25f };
+            d_damage = new float[] { 1.0f, 1.0f, 2.0f };
+            d_player_health = new int[] { 12, 10, 8 };
+            d_player_flash = new int[] { 90, 75, 60 };
+            d_player_super = new float[] { 6.0f, 5.0f, 4.0f };
 
             //STORY TEXTS: the texts are not in the files, so blank lines stand in their places
             string[] Blank(int n) { string[] lines = new string[n]; System.Array.Fill(lines, string.Empty); return lines; }
