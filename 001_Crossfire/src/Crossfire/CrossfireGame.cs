@@ -200,7 +200,7 @@ namespace Crossfire
 		public int CONTROLS_MAX;
 		public bool ingame_options, options_changed, graphics_changed, controls_changed;
 
-		public int OPTIONS2_MAX;
+		public int OPTIONS2_MAX = 2;
 
 		public const int NUM_STARS = 64;
 		public const float STAR_RANGE_Y = 250.0f;

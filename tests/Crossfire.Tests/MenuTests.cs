@@ -1,0 +1,71 @@
+using System.IO;
+using Crossfire;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The menus by touch, keys and gamepad, and the input rules under them.</summary>
+public class MenuTests
+{
+	/// <summary>From the start to the main menu, ready for input; with the Xperia Play's gamepad slid out if asked.</summary>
+	static Host MainMenu(bool gamepad = false)
+	{
+		if (gamepad)
+			AndroidJavaObject.fields["navigationHidden"] = 1;
+		else
+			AndroidJavaObject.fields.Remove("navigationHidden");
+		Host host = new Host(Directory.CreateTempSubdirectory().FullName, TextWriter.Null);
+		for (int i = 0; i < 3000 && (host.game == null || host.game.game_state != GameState.GS_MAIN_MENU); i++)
+			host.Step();
+		host.Step(60);
+		return host;
+	}
+
+	/// <summary>
+	/// Plays "command>STATE" steps ("tap X Y" in screen pixels, "key NAME"), each followed by the
+	/// screen's input guard, and checks the state (and "/sub_state") reached.
+	/// </summary>
+	static void Walk(Host host, string path)
+	{
+		foreach (string step in path.Split('|'))
+		{
+			string[] s = step.Split('>');
+			host.Play(s[0]);
+			host.Step(40);
+			if (s.Length > 1)
+				Assert.Equal(s[1], host.game.game_state + (s[1].Contains("/") ? "/" + host.game.sub_state : ""));
+		}
+	}
+
+	[Theory]
+	[InlineData(false, "tap 640 460>GS_MODE_SELECT|tap 640 60>GS_MAIN_MENU")]
+	[InlineData(false, "tap 640 370>GS_UNLOCKS|tap 940 70>GS_MAIN_MENU")]
+	[InlineData(false, "tap 640 290>GS_ACHIEVEMENTS|tap 640 60>GS_MAIN_MENU")]
+	[InlineData(false, "tap 640 210>GS_OPTIONS|tap 940 180>GS_CONTROLS|tap 640 180>GS_OPTIONS|tap 390 60>GS_OPTIONS2|tap 640 200>GS_OPTIONS|tap 890 60>GS_MAIN_MENU")]
+	[InlineData(false, "tap 190 641>GS_STORE|tap 640 40>GS_MAIN_MENU")]
+	[InlineData(false, "tap 190 79>GS_CHARTBOOST_FAIL|tap 640 180>GS_MAIN_MENU")]
+	[InlineData(false, "tap 190 360>GS_GOOGLE_PLAY|tap 640 60>GS_MAIN_MENU")]
+	[InlineData(false, "tap 640 50>GS_MAIN_MENU/3|tap 640 240>GS_MAIN_MENU/1")]
+	[InlineData(true, "key Return>GS_MODE_SELECT|key Escape>GS_MAIN_MENU")]
+	[InlineData(true, "key DownArrow|key Return>GS_UNLOCKS|key Escape>GS_MAIN_MENU")]
+	[InlineData(true, "key DownArrow|key DownArrow|key Return>GS_ACHIEVEMENTS|key Escape>GS_MAIN_MENU")]
+	[InlineData(true, "key UpArrow|key UpArrow|key UpArrow|key Return>GS_OPTIONS|key UpArrow|key Return>GS_CONTROLS|key Return>GS_OPTIONS|key DownArrow|key RightArrow|key Return>GS_OPTIONS2|key Return>GS_OPTIONS|key Escape>GS_MAIN_MENU")]
+	[InlineData(true, "key LeftArrow|key Return>GS_STORE|key Escape>GS_MAIN_MENU")]
+	[InlineData(true, "key LeftArrow|key DownArrow|key Return>GS_GOOGLE_PLAY|key Escape>GS_MAIN_MENU")]
+	[InlineData(true, "key LeftArrow|key DownArrow|key DownArrow|key Return>GS_CHARTBOOST_FAIL|key Escape>GS_MAIN_MENU")]
+	[InlineData(true, "key UpArrow|key Return>GS_MAIN_MENU/3|key Escape>GS_MAIN_MENU/1")]
+	public void EachMainMenuItemOpensItsScreenAndBackReturns(bool gamepad, string path)
+	{
+		try { Walk(MainMenu(gamepad), path); }
+		finally { AndroidJavaObject.fields.Remove("navigationHidden"); }
+	}
+
+	[Fact]
+	public void LockedMusicPlayerOffersItselfAndOpensOnceBought()
+	{
+		Host host = MainMenu();
+		GoogleIAB.TestGrantNextPurchase();
+		Walk(host, "tap 640 130>GS_MAIN_MENU");
+		Assert.Equal("You haven't purchased this yet!", EtceteraAndroid.open_alert_title);
+		Walk(host, "alert Buy>GS_MUSIC_PLAYER|tap 640 45>GS_MAIN_MENU");
+	}
+}
