@@ -74,7 +74,7 @@ namespace Crossfire
 		/// </summary>
 		public int tracer_next;
 
-		public string debug_text1, debug_text2, debug_text3;
+		public string debug_text1 = string.Empty, debug_text2 = string.Empty, debug_text3 = string.Empty;
 
 		public bool border_fade_out;
 		public float border_fade;
@@ -314,7 +314,7 @@ namespace Crossfire
 		public int double_tap_count;
 		public int swipe_vert_frames, swipe_count;
 
-		public Dictionary<string, string> flurry_params;
+		public Dictionary<string, string> flurry_params = new Dictionary<string, string>();
 
 		public bool pause_shop;
 
