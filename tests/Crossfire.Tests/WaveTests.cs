@@ -24,6 +24,7 @@ public class WaveTests
 	/// </summary>
 	static Enemy[] Spawn(CrossfireGame game, int w, bool hyper)
 	{
+		game.difficulty = hyper ? 1 : 0;
 		game.player_manager.CreatePlayers(CrossfireGame.ARENA_CENTER);
 		game.enemy_manager.DestroyAll();
 		game.wave_num = w;
