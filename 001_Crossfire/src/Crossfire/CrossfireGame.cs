@@ -145,7 +145,7 @@ namespace Crossfire
 		private GameObject chapter6MP;
 		private Dictionary<string, MouseTabControlPoint> mousePoints;
 
-		private bool deathOrNot;
+		private bool deathOrNot = true;
 
 		public bool isBillingAvailable;
 		public bool isBillingBound;
