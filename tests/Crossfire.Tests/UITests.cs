@@ -47,9 +47,8 @@ public class UITests
 		Host host = MainMenu();
 		CrossfireGame game = host.game;
 		AudioLayer audio = game.audio;
-		game.victory_points = game.unlocks.unlock_vp[2];
+		game.unlocks.unlock_complete[2] = true;
 		host.Play("tap 640 130");
-		host.Play("alert Buy");
 		host.Step(60);
 		Assert.Equal(GameState.GS_MUSIC_PLAYER, game.game_state);
 		Assert.True(audio.music_playing && audio.music_paused);
