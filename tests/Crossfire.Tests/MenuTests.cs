@@ -68,4 +68,58 @@ public class MenuTests
 		Assert.Equal("You haven't purchased this yet!", EtceteraAndroid.open_alert_title);
 		Walk(host, "alert Buy>GS_MUSIC_PLAYER|tap 640 45>GS_MAIN_MENU");
 	}
+
+	[Theory]
+	[InlineData("drag 640 300 640 460 10")]
+	[InlineData("touch 640 460 40")]
+	public void ADragOrALongPressIsNoTap(string gesture)
+	{
+		Walk(MainMenu(), gesture + ">GS_MAIN_MENU");
+	}
+
+	[Fact]
+	public void ASecondQuickTapIsADoubleTapAndAThirdStartsANewPair()
+	{
+		Host host = MainMenu();
+		bool[] doubles = new bool[3];
+		for (int i = 0; i < 3; i++)
+		{
+			host.Play("tap 640 600");
+			doubles[i] = host.game.touch.tapped && host.game.touch.double_tap;
+		}
+		Assert.Equal(new[] { false, true, false }, doubles);
+	}
+
+	[Fact]
+	public void FocusPassesOverALockedChapterToScrollToTheDarkPage()
+	{
+		try
+		{
+			Host host = MainMenu(true);
+			// Chapter 1 is open and chapter 2 on offer; chapter 3 is locked.
+			Walk(host, "key Return>GS_MODE_SELECT|key RightArrow|key RightArrow");
+			Assert.Equal(("CHAPTER_BACK_MP", -host.game.MS_PAGE_WIDTH), (host.game.MTC.activePoint.name, host.game.mode_select_destination));
+		}
+		finally { AndroidJavaObject.fields.Remove("navigationHidden"); }
+	}
+
+	[Fact]
+	public void AHeldDpadButtonCountsItsFramesAndSteers()
+	{
+		Host host = MainMenu();
+		CrossfireGame game = host.game;
+		host.Play("key B");
+		// The right button of the left-aligned d-pad, in screen pixels.
+		int[] frames = new int[3];
+		float direction = 0f;
+		for (int i = 0; i < 3; i++)
+		{
+			if (i < 2)
+				Input.AddTouch(new Touch { position = new Vector2(345, 69), phase = i == 0 ? TouchPhase.Began : TouchPhase.Stationary });
+			host.Step();
+			frames[i] = game.buttons_active[(int)CrossfireGame.ButtonList.RIGHT];
+			direction += game.PressingDirection();
+		}
+		Assert.Equal(("1 2 0", 2f), (string.Join(" ", frames), direction));
+	}
 }
