@@ -28,6 +28,7 @@ namespace Crossfire
             d_player_health = new int[] { 12, 10, 8 };
             d_player_flash = new int[] { 90, 75, 60 };
             d_player_super = new float[] { 6.0f, 5.0f, 4.0f };
+            d_orb_value = new float[] { 0.05f, 0.04f, 0.03f };
 
             //STORY TEXTS: the texts are not in the files, so blank lines stand in their places
             string[] Blank(int n) { string[] lines = new string[n]; System.Array.Fill(lines, string.Empty); return lines; }

@@ -4,8 +4,8 @@ namespace Crossfire
 {
 	/// <summary>
 	/// One pickup of ItemManager's pool: credits, orbs and powerups. An item drifts toward the
-	/// edge it faces (the bottom, or the top when flipped), is collected by a ship touching it and
-	/// fades out once it passes the edge.
+	/// edge it faces (the bottom, or the top when flipped), drawn across to a ship on that edge; a
+	/// ship touching it collects it, and past the edge it fades out.
 	/// </summary>
 	public class Item : EntityBase
 	{
@@ -117,6 +117,10 @@ namespace Crossfire
 			movement.x *= 1f - 0.03f * r;
 			movement.y = flipped ? -speed : speed;
 			UpdateMotionSimple();
+			// On the ship's side it is drawn across to the ship.
+			Player p = game.ClosestPlayer(position);
+			if (p.alive && p.flipped == flipped)
+				position.x += (p.position.x - position.x) * 0.03f * r;
 			rotation = (rotation + 0.05f * r) % CrossfireGame.DEGREES_360;
 			position.x = Mathf.Clamp(position.x, size, CrossfireGame.ARENA_WIDTH - size);
 			// Missed: past the edge it fades out and can no longer be taken.

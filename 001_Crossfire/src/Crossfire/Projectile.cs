@@ -125,21 +125,12 @@ namespace Crossfire
 			}
 			for (int i = 0; i < EnemyManager.MAX_ENEMIES; i++)
 			{
-				if (game.enemy_manager.enemy[i].alive && HitEnemy(game.enemy_manager.enemy[i]))
+				if (game.enemy_manager.enemy[i].alive && game.enemy_manager.enemy[i].Hit(this, damage))
 				{
 					Destroy(false);
 					return;
 				}
 			}
-		}
-
-		// Stand-in until Enemy.Hit(Projectile, float) lands.
-		bool HitEnemy(Enemy e)
-		{
-			if ((e.position - position).sqrMagnitude >= (e.size + size) * (e.size + size))
-				return false;
-			e.Destroy(true);
-			return true;
 		}
 	}
 }
