@@ -171,6 +171,11 @@ public class PlayerTests
 		}
 		game.FixUpgradeOverage();
 		Assert.Equal(allowed, p.UpgradeSpent() + p.upgrade_points);
+		// The ship of the next chapter keeps its boosts and gets that chapter's base on top.
+		game.wave_num = 101;
+		game.player_manager.CreatePlayers(CrossfireGame.ARENA_CENTER);
+		Assert.Equal(game.GetUpgradePoints(101), p.UpgradeSpent() + p.upgrade_points);
+		Assert.True(game.GetUpgradePoints(101) > allowed);
 	}
 
 	[Fact]

@@ -84,8 +84,9 @@ namespace Crossfire
 
 		/// <summary>
 		/// Places the ship on the bottom row under pos.x, whole and unflipped. A new run
-		/// (game.new_upgrades, set by the wave select) clears the boosts and the meter and grants
-		/// the points the start wave is worth; otherwise both carry over.
+		/// (game.new_upgrades, set by the wave select) clears the boosts and the meter; otherwise
+		/// both carry over. Either way the points are topped up to what the wave is worth
+		/// (GetUpgradePoints) less what the boosts hold, so a new chapter brings its base.
 		/// </summary>
 		public void Create(Vector2 pos, int i)
 		{
@@ -102,10 +103,11 @@ namespace Crossfire
 			{
 				for (int k = 0; k < upgrade.Length; k++)
 					upgrade[k] = 0;
-				upgrade_points = game.GetUpgradePoints();
+				upgrade_points = 0;
 				orb_meter = 0f;
 				segments_full = 0;
 			}
+			upgrade_points = Mathf.Max(upgrade_points, game.GetUpgradePoints() - UpgradeSpent());
 			health = saved_health = GetHealthMax();
 			color = HSBColor.ConvertToColor(0.55f, 0.5f, 1f);
 			color0 = HSBColor.ConvertToColor(0.5f, 0.8f, 1f);
@@ -137,6 +139,8 @@ namespace Crossfire
 			pulse_out = game.pulse_out + heal_glow * 5f;
 			super_segments = 3 + upgrade[U_METER] / 2;
 
+			if (warping)
+				UpdateWarp();
 			// Only the played wave and the wave-complete pause take input; the victory screens
 			// leave the ship where it is.
 			if (game.sub_state != 3 && game.sub_state != 4)
@@ -144,9 +148,7 @@ namespace Crossfire
 			Move();
 			bool warp = game.PressedWarp();
 			bool super = game.PressedSuperFire();
-			if (warping)
-				UpdateWarp();
-			else if (warp)
+			if (warp && !warping)
 				Warp();
 			if (super && segments_full > 0 && !power_active)
 				SuperFire();
