@@ -44,8 +44,8 @@ public class PlayerTests
 	/// <summary>The touch slider's finger x for an arena x.</summary>
 	float SliderX(float x)
 	{
-		float w = game.GetSliderSize();
-		return CrossfireGame.SCREEN_CENTER.x - w / 2 + w * (x - Player.PLAYER_SIDE_BUFFER) / (1280 - 2 * Player.PLAYER_SIDE_BUFFER);
+		float a = game.buttons_center[0].x, b = game.buttons_center[1].x;
+		return a + (b - a) * (x - Player.PLAYER_SIDE_BUFFER) / (1280 - 2 * Player.PLAYER_SIDE_BUFFER);
 	}
 
 	[Fact]

@@ -162,8 +162,8 @@ namespace Crossfire
 		}
 
 		/// <summary>
-		/// Touch steers along the slider: its ends (as UpdateDynamicSlider lays them out) stand for
-		/// the arena's sides; with a DYNAMIC slider the finger moves the ship from where it was.
+		/// Touch steers along the slider: its ends, buttons_center 0 and 1 (UpdateDynamicSlider,
+		/// TOUCH_RANGE wide at TOUCH_OFFSET), stand for the arena's sides; with a DYNAMIC slider the finger moves the ship from where it was.
 		/// Buttons and tilt push a velocity that quick_in/quick_out smooth.
 		/// </summary>
 		void Move()
@@ -174,8 +174,7 @@ namespace Crossfire
 			{
 				if (!game.touch.active)
 					return;
-				float width = game.GetSliderSize();
-				float start = CrossfireGame.SCREEN_CENTER.x - width / 2 + (game.OVERLAY_RIGHT - game.OVERLAY_LEFT) * game.TOUCH_OFFSET;
+				float start = game.buttons_center[0].x, width = game.buttons_center[1].x - start;
 				float x = game.mouse_position.x;
 				if (game.touch_relative)
 				{
