@@ -177,7 +177,9 @@ namespace Crossfire {
 						
 						break;
 					case 3:
-						
+						// The pause keys, the gamepad's pause and the on-screen pause button.
+						if (PressedPause())
+							PauseGame();
 						wave_timer += FRAMETIME_ACTUAL;
 						
 						// Waves 1-2: two double-taps or two distinct vertical swipes trigger the
