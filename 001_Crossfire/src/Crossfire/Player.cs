@@ -163,8 +163,9 @@ namespace Crossfire
 
 		/// <summary>
 		/// Touch steers along the slider: its ends, buttons_center 0 and 1 (UpdateDynamicSlider,
-		/// TOUCH_RANGE wide at TOUCH_OFFSET), stand for the arena's sides; with a DYNAMIC slider the finger moves the ship from where it was.
-		/// Buttons and tilt push a velocity that quick_in/quick_out smooth.
+		/// TOUCH_RANGE wide at TOUCH_OFFSET), stand for the arena's sides; with a DYNAMIC slider
+		/// the finger moves the ship from where it was. Buttons and tilt push a velocity that
+		/// quick_in/quick_out smooth.
 		/// </summary>
 		void Move()
 		{
