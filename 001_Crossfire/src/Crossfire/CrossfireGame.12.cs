@@ -95,6 +95,15 @@ namespace Crossfire
 
             menu_camera_offset = SCREEN_CENTER.y;
 
+            //UPGRADE SCREEN: two columns of five rows, a slot's label box and its four levels
+            US_LEFT_COLUMN = 320;
+            US_RIGHT_COLUMN = 960;
+            US_BUTTON_SIZE = 40;
+            US_ROW_TOP = 160;
+            US_ROW_SPACING = 100;
+            US_COLUMN_SPACING = 60;
+            upgrade_rect = new Rect[MAX_UPGRADES * 5];
+
             //BUTTON SIZES
             button_large.x = 350;
             button_large.y = TILE_SIZE;

@@ -669,6 +669,7 @@ namespace Crossfire
                                 wave_num = start_wave = GetStartWave(mode_start) + wave_start * U_BASE;
 								
 								new_upgrades = true;
+								re_upgrade = true;
 								
 								ach_consecutive_waves = 0;
 								next_chapter = false;
