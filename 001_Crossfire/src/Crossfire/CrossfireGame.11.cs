@@ -518,6 +518,7 @@ namespace Crossfire {
 								if (hyper_mode) {
 									if (UpgradeWave(wave_num)) {
 										if (auto_upgrade) {
+											player_manager.AddUpgradePoints(5);
 											UpgradeFill(player_manager.player[0]);
 											player_manager.SetHealth();
 											int powerup_ui_element = ui_manager[1].CreateUIElement(SCREEN_CENTER, 7000, UIElementType.MEDIUM_POPUP, "AUTO-BOOSTED!");
@@ -547,6 +548,7 @@ namespace Crossfire {
 								else {
 									if (UpgradeWave(wave_num)) {
 										if (auto_upgrade) {
+											player_manager.AddUpgradePoints(3);
 											UpgradeFill(player_manager.player[0]);
 											player_manager.SetHealth();
 											int powerup_ui_element = ui_manager[1].CreateUIElement(SCREEN_CENTER, 7000, UIElementType.MEDIUM_POPUP, "AUTO-BOOSTED!");
