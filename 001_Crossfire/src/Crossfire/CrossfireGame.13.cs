@@ -459,7 +459,7 @@ namespace Crossfire {
                             TOUCH_OFFSET = 0;
                         } else {
                             // This shifts a fixed slider to the right-hand side. For TOUCH_RANGE
-                            // 2.35 it gives 1 - 1/2.35 ≈ 0.574 of the overlay width. It relies on
+                            // 2.35 it gives 1 - 1/2.35 ≈ 0.574 of half the overlay width. It relies on
                             // TOUCH_RANGE having been set just above, so the sensitivity switch
                             // must run first.
                             TOUCH_OFFSET = 1 - 1 / TOUCH_RANGE;
@@ -774,9 +774,9 @@ namespace Crossfire {
             Vector2 temp_vec = Vector2.zero;
             temp_vec = Vector2.up * (OVERLAY_BOTTOM - 54f);
             var half_slider_size = GetSliderSize() / 2;
-            // TOUCH_OFFSET is a fraction of the overlay width, so 0 keeps the slider centred and
-            // about 0.574 moves it right.
-            var offset_coord = (OVERLAY_RIGHT - OVERLAY_LEFT) * TOUCH_OFFSET;
+            // TOUCH_OFFSET is a fraction of half the overlay width, so 0 keeps the slider centred
+            // and 1 - 1/TOUCH_RANGE moves it right until its end meets the overlay's right edge.
+            var offset_coord = (OVERLAY_RIGHT - OVERLAY_LEFT) * 0.5f * TOUCH_OFFSET;
 
             // buttons_center[0] and [1] are the two slider ends, placed symmetrically around the
             // shifted centre.
