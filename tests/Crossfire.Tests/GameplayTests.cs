@@ -195,8 +195,8 @@ public class GameplayTests
 		Play("tap 640 310", "wait 10");
 		Assert.Equal((6, 0L, false), (game.wave_num, game.score_total, game.paused));
 		Die();
-		// RECONFIGURE: the same checkpoint, through the boost shop.
-		Play("tap 640 190", "wait 10");
+		// Back from the background on it, the menu stays; RECONFIGURE: the same checkpoint, through the boost shop.
+		Play("pause", "resume", "tap 640 190", "wait 10");
 		Assert.Equal((6, true, true), (game.wave_num, game.paused, game.pause_shop));
 		Fight(() => !game.paused);
 		Die();

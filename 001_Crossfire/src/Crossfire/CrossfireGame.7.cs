@@ -469,7 +469,7 @@ namespace Crossfire
         {
             if( game_state == GameState.GS_GAMEPLAY )
             {
-                if( sub_state != 9 && sub_state != 6 )
+                if( sub_state != 9 && sub_state != 6 && sub_state != 7 )
                 {
                     setGOPos( "PAUSE_RESUME_MP" );
                     paused = true;
