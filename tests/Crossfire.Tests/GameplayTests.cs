@@ -40,7 +40,10 @@ public class GameplayTests
 		Play(F("tap {0} {1}", r.x + r.width / 2 + dx, 720 - (r.y + r.height / 2)), "wait 10");
 	}
 
-	/// <summary>PLAY, a chapter slot (6-11 on the DARK page), a start wave and a difficulty, START, and the story if it shows.</summary>
+	/// <summary>
+	/// PLAY, a chapter slot (6-11 on the DARK page), a start wave and a difficulty, START, and the story
+	/// if it shows, tapped where the first start wave was (no SHOW TUTORIAL there in DARK).
+	/// </summary>
 	void Begin(int slot, int start = 0, int difficulty = 0)
 	{
 		Tap(game.menu_rect[0]);
@@ -54,7 +57,7 @@ public class GameplayTests
 		Tap(game.menu_rect[game.WAVE_STARTS + 3]);
 		host.Step(80);
 		if (game.game_state == GameState.GS_STORY)
-			Play("tap 640 360", "wait 70");
+			Play("tap 340 510", "wait 70");
 	}
 
 	/// <summary>
@@ -164,7 +167,7 @@ public class GameplayTests
 			Assert.Equal(GameState.GS_MAIN_MENU, game.game_state);
 		}
 		Begin(slot, 0, 1);
-		Assert.Equal((GameState.GS_GAMEPLAY, first), (game.game_state, game.wave_num));
+		Assert.Equal((GameState.GS_GAMEPLAY, first, false), (game.game_state, game.wave_num, game.tutorial_screen));
 		game.cheat_inv = true;
 		Fight(() => game.wave_num == first + 1);
 		Assert.Equal(5 * (slot < 6 ? 2 : 3), game.victory_points); // HOTSHOT: 2X, 3X in DARK

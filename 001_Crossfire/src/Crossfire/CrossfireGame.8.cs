@@ -609,7 +609,7 @@ namespace Crossfire
 					sub_state = 2;
                     // Because && binds tighter than ||, the gamepad branch forces the tutorial
                     // when its point is active, without checking wave or unlock again.
-                    if (wave_num == 1 && upgrade_screen_unlocked && menu_rect[0].Contains(mouse_position) || isPSPhoneSlided() && isGamePad() && MTC.activePoint == mousePoints["SHOW_TUTORIAL_MP"])
+                    if (wave_num == 1 && upgrade_screen_unlocked && !hyper_mode && menu_rect[0].Contains(mouse_position) || isPSPhoneSlided() && isGamePad() && MTC.activePoint == mousePoints["SHOW_TUTORIAL_MP"])
 					{
 						ui_manager[1].ui_element[menu_ui[0]].flash = true;
 						tutorial_force = true;
