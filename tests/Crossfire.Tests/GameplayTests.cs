@@ -108,6 +108,9 @@ public class GameplayTests
 		Begin(0);
 		Play("key Return", "wait 5");
 		game.cheat_inv = game.auto_upgrade = true;
+		// Paused, an option (row 0) changed and left by the back key: the victory screen still takes a tap.
+		Play("key P", "wait 60", "tap 640 380", "wait 40", "tap 940 580", "wait 10", "key Escape", "wait 40", "tap 640 500", "wait 5");
+		Assert.Equal((GameState.GS_GAMEPLAY, false, 0), (game.game_state, game.paused, game.menu_selection));
 		// The first wave ends: 5 VP, 250 a second under 30 and 2,500 for no hits, banked 2 s later.
 		Fight(() => game.sub_state == 4, 10);
 		Assert.Equal(5, game.victory_points);

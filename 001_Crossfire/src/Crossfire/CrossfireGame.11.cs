@@ -478,6 +478,7 @@ namespace Crossfire {
 								
 								menu_ui[0] = ui_manager[1].CreateUIElement(worldPos, 7500, UIElementType.MENU_CRYSTAL);
 								menu_rect[0] = RectButtonIcon(worldPos);
+								menu_selection = -1;
 								
 								//Go back to Play Screen
 								if (GetModeNum(wave_num - 1) != 4) {
