@@ -10,6 +10,13 @@ public static class EtceteraAndroidManager
 	public static event Action<string> alertButtonClickedEvent;
 	public static event Action alertCancelledEvent;
 
+	/// <summary>A new start of the app: the last run's subscribers are gone.</summary>
+	internal static void Reset()
+	{
+		alertButtonClickedEvent = null; alertCancelledEvent = null;
+		EtceteraAndroid.open_alert_title = null; EtceteraAndroid.open_alert_buttons = null;
+	}
+
 	internal static void ButtonClicked(string caption) { if (alertButtonClickedEvent != null) alertButtonClickedEvent(caption); }
 	internal static void Cancelled() { if (alertCancelledEvent != null) alertCancelledEvent(); }
 }

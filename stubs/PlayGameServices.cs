@@ -37,6 +37,14 @@ public static class GPGManager
 	public static event Action<string> deleteCloudDataForKeyFailedEvent;
 #pragma warning restore 0067
 
+	/// <summary>A new start of the app: the last run's subscribers are gone.</summary>
+	internal static void Reset()
+	{
+		authenticationSucceededEvent = null; authenticationFailedEvent = null; loadCloudDataForKeySucceededEvent = null; loadCloudDataForKeyFailedEvent = null;
+		updateCloudDataForKeySucceededEvent = null; updateCloudDataForKeyFailedEvent = null; clearCloudDataForKeySucceededEvent = null;
+		clearCloudDataForKeyFailedEvent = null; deleteCloudDataForKeySucceededEvent = null; deleteCloudDataForKeyFailedEvent = null;
+	}
+
 	internal static void AuthSucceeded(string id) { if (authenticationSucceededEvent != null) authenticationSucceededEvent(id); }
 	internal static void AuthFailed(string error) { if (authenticationFailedEvent != null) authenticationFailedEvent(error); }
 	internal static void LoadSucceeded(int key, string data) { if (loadCloudDataForKeySucceededEvent != null) loadCloudDataForKeySucceededEvent(key, data); }

@@ -54,6 +54,8 @@ namespace Crossfire
             unlocks = new Unlocks(this);
             store = new Store(this);
             victory_points = 0;
+            // A fresh install starts with sound effects and music on, as the options labels read.
+            option_sfx = option_music = true;
             // Set before LoadStats so that, with no saved MODE_WAVE key, the first chapter still
             // opens at its configured start wave.
             stats[U_LUNAR_SKIES].high_wave = start_waves[U_LUNAR_SKIES];

@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using System.Linq;
+using Crossfire;
+using UnityEngine;
+using Xunit;
+using PlayerPrefs = PreviewLabs.PlayerPrefs;
+
+/// <summary>The main menu's screens: options, upgrades, store, music player, achievements, Google Play, MORE.</summary>
+public class ScreenTests
+{
+	/// <summary>From the start to the main menu, ready for input, saving in the given folder (a new one if none).</summary>
+	static Host MainMenu(string folder = null)
+	{
+		Host host = new Host(folder ?? Directory.CreateTempSubdirectory().FullName, TextWriter.Null);
+		for (int i = 0; i < 3000 && (host.game == null || host.game.game_state != GameState.GS_MAIN_MENU); i++)
+			host.Step();
+		host.Step(60);
+		return host;
+	}
+
+	/// <summary>
+	/// Plays "|"-separated script commands ("tap X Y" in screen pixels, "alert Buy"), each followed by the
+	/// screen's input guard; returns what the game and the stand-ins printed meanwhile.
+	/// </summary>
+	static string Play(Host host, string commands)
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			foreach (string command in commands.Split('|'))
+			{
+				host.Play(command);
+				host.Step(40);
+			}
+		}
+		finally { Console.SetOut(console); }
+		return log.ToString();
+	}
+
+	[Fact]
+	public void OptionsControlsAndGraphicsAreSavedAndClearDataKeepsPurchasedPoints()
+	{
+		string folder = Directory.CreateTempSubdirectory().FullName;
+		Host host = MainMenu(folder);
+		CrossfireGame game = host.game;
+		game.victory_points = 3000;
+		game.stats[2].high_wave = 40;
+		PlayerPrefs.SetLong("VICTORY_POINTS_PURCHASED", 1000);
+		// OPTIONS: camera tilt, auto-boost, sound, music, controls TOUCH -> BUTTONS; CUSTOMIZE: alignment LEFT -> RIGHT
+		Play(host, "tap 640 210|tap 940 580|tap 940 500|tap 940 420|tap 940 340|tap 940 260|tap 940 180|tap 940 580");
+		Assert.Equal((GameState.GS_CONTROLS, ButtonLayoutType.WS_L_BOTTOM), (game.game_state, game.control_options.button_type));
+		// The warp button, off screen with the slider, is on the left of the screen now.
+		Assert.True(game.buttons_center[(int)CrossfireGame.ButtonList.WARP].x is > 0 and < 640);
+		// DONE; GRAPHICS: AWESOMENESS, DONE; CLEAR DATA: YES; DONE
+		string log = Play(host, "tap 640 160|tap 390 60|tap 940 580|tap 640 200|tap 390 170|tap 640 280|tap 890 60");
+		Assert.Equal((GameState.GS_MAIN_MENU, 1000L, 0), (game.game_state, game.victory_points, game.stats[2].high_wave));
+		Assert.Contains("toast: 1,000 Victory Points restored!", log);
+		host.Quit();
+		game = MainMenu(folder).game;
+		Assert.Equal((1, true, 0f, false, 1, CrossfireGame.MoveInputType.BUTTONS, 1, 1000L),
+			(game.mouse_tilt, game.auto_upgrade, game.audio.volume_fx, game.audio.music_enabled, game.extra_gfx,
+			game.control_options.move_type, game.control_options.alignment, game.victory_points));
+	}
+
+	[Fact]
+	public void UpgradesAreBoughtWithVictoryPointsAndRefusedWhenShort()
+	{
+		Host host = MainMenu();
+		CrossfireGame game = host.game;
+		game.victory_points = 21000;
+		int boost_points = game.GetUpgradePoints(1);
+		// UPGRADES; DARKNESS, ACE and BOOSTED, each confirmed by UPGRADE
+		Play(host, "tap 640 370|tap 360 590|tap 640 360|tap 360 490|tap 640 360|tap 920 390|tap 640 360");
+		Assert.Equal((0L, 1, 10), (game.victory_points, game.stats[0].high_wave_hyper, game.GetUpgradePoints(1) - boost_points));
+		// PERFECTION is short of points: the pack offered is not paid, nothing is unlocked
+		Play(host, "tap 360 290|tap 640 360");
+		Assert.Equal("Not Enough Victory Points", EtceteraAndroid.open_alert_title);
+		string log = Play(host, "alert Buy");
+		Assert.Contains("toast: Purchase failed", log);
+		Assert.Equal((false, false, 0L), (game.unlocks.unlock_complete[3], game.iap_waiting, game.victory_points));
+		// CANCEL, BUY goes to the store, BACK returns; DONE saves
+		Play(host, "tap 640 240|tap 340 70");
+		Assert.Equal(GameState.GS_STORE2, game.game_state);
+		Play(host, "tap 640 40|tap 940 70");
+		Assert.Equal(GameState.GS_MAIN_MENU, game.game_state);
+		Assert.True(PlayerPrefs.GetBool("UNLOCK1", false));
+		// ACE is open on wave select: PLAY, chapter 1
+		Play(host, "tap 640 460|tap 240 445");
+		Assert.True(game.ui_manager[1].ui_element[game.menu_ui[game.WAVE_STARTS + 2]].unlocked);
+	}
+
+	[Fact]
+	public void StoreListsFourPacksAndCreditsOnlyAPaidPurchase()
+	{
+		Host host = MainMenu();
+		CrossfireGame game = host.game;
+		string log = Play(host, "tap 190 641|tap 640 480");
+		Assert.Equal(game.store.store_name, new[] { 1, 2, 3, 4 }.Select(i => game.ui_manager[2].ui_element[game.menu_ui[i]].display_string));
+		Assert.Contains("toast: Purchase failed", log);
+		Assert.Equal((GameState.GS_STORE, 0L), (game.game_state, game.victory_points));
+		GoogleIAB.TestGrantNextPurchase();
+		Play(host, "tap 640 370|wait 60");
+		Assert.Equal((5500L, 5500L), (game.victory_points, PlayerPrefs.GetLong("VICTORY_POINTS_PURCHASED", 0)));
+	}
+}
