@@ -25,7 +25,7 @@ public class GoogleSkuInfo
 public static class GoogleIABManager
 {
 	public static event Action billingSupportedEvent;
-#pragma warning disable 0067 // subscribed by the game, never raised here
+#pragma warning disable 0067, 0414 // subscribed by the game, never raised here
 	public static event Action<string> billingNotSupportedEvent;
 	public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
 	public static event Action<string> queryInventoryFailedEvent;
@@ -33,7 +33,7 @@ public static class GoogleIABManager
 	public static event Action<string> purchaseFailedEvent;
 	public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
 	public static event Action<string> consumePurchaseFailedEvent;
-#pragma warning restore 0067
+#pragma warning restore 0067, 0414
 
 	/// <summary>A new start of the app: the last run's subscribers are gone.</summary>
 	internal static void Reset()

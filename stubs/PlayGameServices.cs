@@ -28,14 +28,14 @@ public static class GPGManager
 	public static event Action<string> authenticationFailedEvent;
 	public static event Action<int, string> loadCloudDataForKeySucceededEvent;
 	public static event Action<string> loadCloudDataForKeyFailedEvent;
-#pragma warning disable 0067 // subscribed by the game, never raised here
+#pragma warning disable 0067, 0414 // subscribed by the game, never raised here
 	public static event Action<int, string> updateCloudDataForKeySucceededEvent;
 	public static event Action<string> updateCloudDataForKeyFailedEvent;
 	public static event Action<string> clearCloudDataForKeySucceededEvent;
 	public static event Action<string> clearCloudDataForKeyFailedEvent;
 	public static event Action<string> deleteCloudDataForKeySucceededEvent;
 	public static event Action<string> deleteCloudDataForKeyFailedEvent;
-#pragma warning restore 0067
+#pragma warning restore 0067, 0414
 
 	/// <summary>A new start of the app: the last run's subscribers are gone.</summary>
 	internal static void Reset()

@@ -105,4 +105,30 @@ public class ScreenTests
 		Play(host, "tap 640 370|wait 60");
 		Assert.Equal((5500L, 5500L), (game.victory_points, PlayerPrefs.GetLong("VICTORY_POINTS_PURCHASED", 0)));
 	}
+
+	[Fact]
+	public void MusicPlayerIsBoughtForVictoryPointsThenWindsAndPitchesTheTrack()
+	{
+		Host host = MainMenu();
+		CrossfireGame game = host.game;
+		AudioLayer audio = game.audio;
+		game.victory_points = 1500;
+		// MUSIC PLAYER asks first; cancelled, nothing is spent
+		Play(host, "tap 640 130");
+		Assert.Equal(new[] { "Buy", "Cancel" }, EtceteraAndroid.open_alert_buttons);
+		Play(host, "alert cancel");
+		Assert.Equal((GameState.GS_MAIN_MENU, 1500L, false), (game.game_state, game.victory_points, game.unlocks.unlock_complete[2]));
+		Play(host, "tap 640 130|alert Buy");
+		Assert.Equal((GameState.GS_MUSIC_PLAYER, 500L, true), (game.game_state, game.victory_points, game.unlocks.unlock_complete[2]));
+		// NEXT plays; FFW held a second winds on, REW held half a second back
+		Play(host, "tap 1040 590|touch 890 430 60");
+		float wound = audio.music_time;
+		Play(host, "touch 390 430 30");
+		Assert.True(wound > 18f && audio.music_time < wound - 7f);
+		// PITCH slider at 110 px right of centre, DONE
+		Play(host, "touch 750 225 10");
+		Assert.Equal(1.5f, audio.music_pitch, 3);
+		Play(host, "tap 640 45");
+		Assert.Equal(GameState.GS_MAIN_MENU, game.game_state);
+	}
 }
