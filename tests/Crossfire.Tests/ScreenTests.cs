@@ -131,4 +131,27 @@ public class ScreenTests
 		Play(host, "tap 640 45");
 		Assert.Equal(GameState.GS_MAIN_MENU, game.game_state);
 	}
+
+	[Fact]
+	public void AchievementsUnlockedInPlayAreSavedAndListed()
+	{
+		string folder = Directory.CreateTempSubdirectory().FullName;
+		Host host = MainMenu(folder);
+		CrossfireGame game = host.game;
+		game.achievements.achieve_value[0] = 99;
+		// Into chapter 1 (PLAY, chapter, wave 1, ROOKIE, START, story, tutorial), then warp with the space bar
+		Play(host, "tap 640 460|tap 240 445|tap 340 510|tap 260 300|tap 640 160|tap 640 360|tap 640 360|wait 30|tap 640 360|key Space");
+		Assert.Equal((true, 100L), (game.achievements.achieve_complete[0], game.achievements.achieve_value[0]));
+		host.Quit();
+		// Started again: ACHIEVEMENTS lists WARP 100 TIMES (row 0) highlighted as done, the next row as in progress.
+		host = MainMenu(folder);
+		Play(host, "tap 640 290");
+		Mesh mesh = host.manager.render_layer_script.mesh;
+		Func<float, float, bool> quad = (x, y) => Enumerable.Range(0, mesh.vertices.Length / 4)
+			.Any(i => Math.Abs(mesh.vertices[i * 4].x - x) < 0.01f && Math.Abs(mesh.vertices[i * 4].y - y) < 0.01f);
+		float row0 = 360 - 45 - 235, row1 = row0 + 29;
+		Assert.Equal((GameState.GS_ACHIEVEMENTS, true, false, true),
+			(host.game.game_state, quad(640 - 700, -row0 - 16), quad(640 - UIElement.SCROLLER_WIDTH, -row0 - UIElement.SMALL_STRING),
+			quad(640 - UIElement.SCROLLER_WIDTH, -row1 - UIElement.SMALL_STRING)));
+	}
 }
