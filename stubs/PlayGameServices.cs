@@ -90,8 +90,8 @@ public static class PlayGameServices
 		return info;
 	}
 
-	public static void showAchievements() { }
-	public static void showLeaderboards() { }
+	public static void showAchievements() { Console.WriteLine("[PlayGameServices] achievements shown"); }
+	public static void showLeaderboards() { Console.WriteLine("[PlayGameServices] leaderboards shown"); }
 
 	public static void unlockAchievement(string achievementId, bool showsCompletionNotification)
 	{

@@ -154,4 +154,49 @@ public class ScreenTests
 			(host.game.game_state, quad(640 - 700, -row0 - 16), quad(640 - UIElement.SCROLLER_WIDTH, -row0 - UIElement.SMALL_STRING),
 			quad(640 - UIElement.SCROLLER_WIDTH, -row1 - UIElement.SMALL_STRING)));
 	}
+
+	[Fact]
+	public void GooglePlayRefusesSignInThenSavesAndLoadsTheCloudBlobOnceSignedIn()
+	{
+		Host host = MainMenu();
+		CrossfireGame game = host.game;
+		Func<string> cloud_status = () => game.ui_manager[1].ui_element[game.menu_ui[6]].display_string2;
+		try
+		{
+			// GOOGLE PLAY, SIGN IN: refused, the signed-out page stays
+			Assert.Contains("toast: Login failed", Play(host, "tap 190 360|tap 640 140"));
+			Assert.Equal((GameState.GS_GOOGLE_PLAY, 1), (game.game_state, game.sub_state));
+			// Signed in: the page turns to the signed-in one and an achievement done here is unlocked there
+			game.achievements.achieve_complete[0] = true;
+			PlayGameServices.TestSignIn("screen-tests", game.achievements.achieve_gms_id[0]);
+			host.Step(40);
+			Assert.Equal((2, 0), (game.sub_state, PlayGameServices.getAllAchievementMetadata()[0].state));
+			Assert.Contains("achievements shown", Play(host, "tap 640 540"));
+			Assert.Contains("leaderboards shown", Play(host, "tap 640 460"));
+			// SAVE DATA to the empty cloud; SAVE DATA again confirmed by Use Local Data
+			game.victory_points = 1000;
+			game.SaveStats();
+			Assert.Contains("toast: Data saved to the cloud.", Play(host, "tap 640 300"));
+			game.victory_points = 2000;
+			game.SaveStats();
+			Play(host, "tap 640 300");
+			Assert.Equal("Overwrite Cloud Save Data?", EtceteraAndroid.open_alert_title);
+			Assert.Contains("toast: Data saved to the cloud.", Play(host, "alert Use Local Data"));
+			// LOAD DATA confirmed by Use Cloud Data brings the saved points back
+			game.victory_points = 5;
+			game.SaveStats();
+			Play(host, "tap 640 220");
+			Assert.Equal("Overwrite Local Save Data?", EtceteraAndroid.open_alert_title);
+			Play(host, "alert Use Cloud Data");
+			Assert.Equal(2000L, game.victory_points);
+			// CLOUD STATUS off and on again; SIGN OUT confirmed
+			Play(host, "tap 940 380");
+			Assert.Equal("NOT SAVING", cloud_status());
+			Play(host, "tap 940 380");
+			Assert.Equal("SAVING", cloud_status());
+			Play(host, "tap 640 140|alert Sign Out");
+			Assert.Equal((GameState.GS_MAIN_MENU, false), (game.game_state, PlayGameServices.isSignedIn()));
+		}
+		finally { PlayGameServices.signOut(); }
+	}
 }
