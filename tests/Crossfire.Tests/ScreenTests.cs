@@ -199,4 +199,24 @@ public class ScreenTests
 		}
 		finally { PlayGameServices.signOut(); }
 	}
+
+	[Fact]
+	public void MoreWithoutAdsShowsTheFailureScreenAndReturnsFocusToMore()
+	{
+		try
+		{
+			AndroidJavaObject.fields["navigationHidden"] = 1;
+			Host host = MainMenu();
+			CrossfireGame game = host.game;
+			Play(host, "tap 190 79");
+			Assert.Equal(GameState.GS_CHARTBOOST_FAIL, game.game_state);
+			Assert.Contains(game.ui_manager[2].ui_element, e => e.alive && !e.fade_die && e.display_string == "SORRY, CHARTBOOST COULDN'T BE CONTACTED.");
+			// BACK, then Return on the main menu's focus, which is back on MORE
+			Play(host, "tap 640 180");
+			Assert.Equal((GameState.GS_MAIN_MENU, "MORE_GAMES_MP"), (game.game_state, game.MTC.activePoint.name));
+			Play(host, "key Return");
+			Assert.Equal(GameState.GS_CHARTBOOST_FAIL, game.game_state);
+		}
+		finally { AndroidJavaObject.fields.Remove("navigationHidden"); }
+	}
 }
