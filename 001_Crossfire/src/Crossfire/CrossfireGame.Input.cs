@@ -133,10 +133,12 @@ namespace Crossfire
 				touch.ended = true;
 				touch.pos = pos;
 				touch.time_end = Time.realtimeSinceStartup;
+				bool swiped = touch.swipe_horiz || touch.swipe_vert;
 				touch.swipe_horiz = touch.swipe_vert = false;
-				// Lifted near where it landed and soon: a tap. A tap soon after and near the last
-				// one is also a double tap, and the one after that starts a new pair.
-				if ((pos - touch.pos_start).sqrMagnitude <= TAP_MAX_DIST_SQ && touch.time_end - touch.time_start <= TAP_MAX_TIME)
+				// Lifted near where it landed and soon, not swiped (chapter select moves pos_start
+				// along a swipe): a tap. A tap soon after and near the last one is also a double
+				// tap, and the one after that starts a new pair.
+				if (!swiped && (pos - touch.pos_start).sqrMagnitude <= TAP_MAX_DIST_SQ && touch.time_end - touch.time_start <= TAP_MAX_TIME)
 				{
 					touch.tapped = true;
 					touch.double_tap = touch.time_start - touch.time_prev_end <= TAP_MAX_TIME &&
