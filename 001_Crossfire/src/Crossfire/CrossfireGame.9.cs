@@ -647,15 +647,15 @@ namespace Crossfire
 							{
 								difficulty = menu_selection - WAVE_STARTS;
 								audio.PlayCueUI(UIAudio.UI_CLICK_BUTTON);
-								if(menu_selection==3)
+								if(menu_selection==WAVE_STARTS)
 								{
 									setGOPos("DIFF_ROOKIE_MP");
 								}
-								if(menu_selection==4)
+								if(menu_selection==WAVE_STARTS + 1)
 								{
 									setGOPos("DIFF_HOTSHOT_MP");
 								}
-								if(menu_selection==5)
+								if(menu_selection==WAVE_STARTS + 2)
 								{
 									setGOPos("DIFF_ACE_MP");
 								}
