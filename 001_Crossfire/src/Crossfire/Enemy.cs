@@ -21,7 +21,7 @@ namespace Crossfire
 		/// Frames between shots (burners: between beams) before d_enemy_shots; 0 never fires.
 		/// </summary>
 		public static readonly float[] REFIRE = { 150, 300, 360, 220, 0, 200, 45, 0, 90, 120 };
-		public static readonly int[] TEXTURE = { 38, 39, 31, 40, 41, 32, 33, 34, 42, 45 };
+		public static readonly int[] TEXTURE = { 38, 39, 31, 40, 41, 32, 33, 34, 42, 52 };
 
 		// sound cues
 		public const int SND_SPAWN = 2, SND_MEGA_SPAWN = 3, SND_HIT = 4, SND_SHIELD = 5, SND_DEFLECT = 6;
@@ -237,7 +237,7 @@ namespace Crossfire
 				if (flipped ? (p.position.y < position.y && p.position.y > beam_hit_pos) : (p.position.y > position.y && p.position.y < beam_hit_pos))
 				{
 					beam_hit_pos = p.position.y;
-					HitPlayer(p);
+					p.Hit();
 				}
 			}
 		}
@@ -255,8 +255,7 @@ namespace Crossfire
 				Player p = game.player_manager.player[i];
 				if (!p.alive || p.warping || (p.position - position).sqrMagnitude >= (size + p.size) * (size + p.size))
 					continue;
-				if (p.shield_timer <= 0f)
-					HitPlayer(p);
+				p.Hit();
 				if (p.shield_timer > 0f || !mega)
 				{
 					Destroy(true);
@@ -266,27 +265,8 @@ namespace Crossfire
 		}
 
 		/// <summary>
-		/// One enemy shot's worth of harm to a player; the player's own rules decide the rest.
-		/// </summary>
-		void HitPlayer(Player p)
-		{
-		}
-
-		/// <summary>
-		/// Whether a shot at pos of the given radius touches the enemy: its body, or for a blocker
-		/// also the bar it holds across the rows.
-		/// </summary>
-		public bool Touches(Vector2 pos, float radius)
-		{
-			Vector2 d = pos - position;
-			if (d.sqrMagnitude < (size + radius) * (size + radius))
-				return true;
-			return type == EnemyType.MEGABLOCKER && Mathf.Abs(d.x) < 45f + radius && Mathf.Abs(d.y) < 220f + fire_time * CrossfireGame.MENU_SPACING_SMALL;
-		}
-
-		/// <summary>
-		/// A player's shot that Touches the enemy does damage and flashes it; true when the shot is
-		/// spent. The blocker's bar swallows shots, a shielded (super) enemy shrugs them off unless a
+		/// A player's shot touching the enemy does damage and flashes it; true when the shot is
+		/// spent. The blocker's bar (as drawn) swallows shots, a shielded (super) enemy shrugs them off unless a
 		/// player's power is active, and a reflector sends a shot at its face back as a reduced enemy
 		/// shot. At no hit points left the enemy is destroyed.
 		/// </summary>
@@ -296,7 +276,7 @@ namespace Crossfire
 				return false;
 			Vector2 d = shot.position - position;
 			if (d.sqrMagnitude >= (size + shot.size) * (size + shot.size))
-				return type == EnemyType.MEGABLOCKER && Touches(shot.position, shot.size);
+				return type == EnemyType.MEGABLOCKER && Mathf.Abs(d.x) < 45f + shot.size && Mathf.Abs(d.y) < 220f + fire_time * CrossfireGame.MENU_SPACING_SMALL;
 			if (super && !game.player_manager.player[0].power_active)
 			{
 				flash = 0.5f;
