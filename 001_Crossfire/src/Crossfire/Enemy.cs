@@ -266,9 +266,9 @@ namespace Crossfire
 
 		/// <summary>
 		/// A player's shot touching the enemy does damage and flashes it; true when the shot is
-		/// spent. The blocker's bar (as drawn) swallows shots, a shielded (super) enemy shrugs them off unless a
-		/// player's power is active, and a reflector sends a shot at its face back as a reduced enemy
-		/// shot. At no hit points left the enemy is destroyed.
+		/// spent. The blocker's bar (as drawn) swallows shots, a shielded (super) enemy shrugs them
+		/// off unless a player's power is active, and a reflector sends a shot at its face back as a
+		/// reduced enemy shot. At no hit points left the enemy is destroyed.
 		/// </summary>
 		public bool Hit(Projectile shot, float damage)
 		{
