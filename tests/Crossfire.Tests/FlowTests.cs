@@ -13,6 +13,7 @@ public class FlowTests
 	/// <summary>From the start (intro included) to the main menu, ready for input.</summary>
 	static Host Start(string folder)
 	{
+		UnityEngine.Random.seed = 1;
 		Host host = new Host(folder, TextWriter.Null);
 		for (int i = 0; i < 3000 && (host.game == null || host.game.game_state != GameState.GS_MAIN_MENU); i++)
 			host.Step();
