@@ -28,14 +28,22 @@ public static class GPGManager
 	public static event Action<string> authenticationFailedEvent;
 	public static event Action<int, string> loadCloudDataForKeySucceededEvent;
 	public static event Action<string> loadCloudDataForKeyFailedEvent;
-#pragma warning disable 0067 // subscribed by the game, never raised here
+#pragma warning disable 0067, 0414 // subscribed by the game, never raised here
 	public static event Action<int, string> updateCloudDataForKeySucceededEvent;
 	public static event Action<string> updateCloudDataForKeyFailedEvent;
 	public static event Action<string> clearCloudDataForKeySucceededEvent;
 	public static event Action<string> clearCloudDataForKeyFailedEvent;
 	public static event Action<string> deleteCloudDataForKeySucceededEvent;
 	public static event Action<string> deleteCloudDataForKeyFailedEvent;
-#pragma warning restore 0067
+#pragma warning restore 0067, 0414
+
+	/// <summary>A new start of the app: the last run's subscribers are gone.</summary>
+	internal static void Reset()
+	{
+		authenticationSucceededEvent = null; authenticationFailedEvent = null; loadCloudDataForKeySucceededEvent = null; loadCloudDataForKeyFailedEvent = null;
+		updateCloudDataForKeySucceededEvent = null; updateCloudDataForKeyFailedEvent = null; clearCloudDataForKeySucceededEvent = null;
+		clearCloudDataForKeyFailedEvent = null; deleteCloudDataForKeySucceededEvent = null; deleteCloudDataForKeyFailedEvent = null;
+	}
 
 	internal static void AuthSucceeded(string id) { if (authenticationSucceededEvent != null) authenticationSucceededEvent(id); }
 	internal static void AuthFailed(string error) { if (authenticationFailedEvent != null) authenticationFailedEvent(error); }
@@ -82,8 +90,8 @@ public static class PlayGameServices
 		return info;
 	}
 
-	public static void showAchievements() { }
-	public static void showLeaderboards() { }
+	public static void showAchievements() { Console.WriteLine("[PlayGameServices] achievements shown"); }
+	public static void showLeaderboards() { Console.WriteLine("[PlayGameServices] leaderboards shown"); }
 
 	public static void unlockAchievement(string achievementId, bool showsCompletionNotification)
 	{
