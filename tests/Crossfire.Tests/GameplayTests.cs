@@ -142,6 +142,38 @@ public class GameplayTests
 		Assert.Equal((GameState.GS_GAMEPLAY, 101, total, 0L), (game.game_state, game.wave_num, game.score_total, game.score_chapter));
 	}
 
+	[Fact]
+	public void TheLastChapterEndsInTheEndingThenTheEpilogueAndTheRunIsBankedAtTheMenu()
+	{
+		Start(("MODE_WAVE_0", 200), ("MODE_WAVE_4", 81));
+		game.auto_upgrade = true;
+		Begin(4, 2);
+		game.cheat_inv = true;
+		// The blockers' bars swallow every straight shot (Enemy.Hit), so they are taken off here.
+		Func<bool> blockers = () =>
+		{
+			foreach (Enemy e in game.enemy_manager.enemy.Where(e => e.alive && e.type == EnemyType.MEGABLOCKER))
+				e.Destroy(true);
+			return true;
+		};
+		Fight(() => blockers() && game.sub_state == 6);
+		Assert.Equal((90, "CHAPTER 5 SCORE"), (game.wave_num, game.ui_manager[1].ui_element.First(e => e.alive && e.display_string2.EndsWith(" SCORE")).display_string2));
+		long total = game.score_total;
+		Play("wait 150", "tap 640 360", "wait 10");
+		Assert.Equal(GameState.GS_ENDING, game.game_state);
+		Assert.True(Shows(1, "FINAL CHAPTER") && Shows(1, "THANKS FOR PLAYING!"));
+		// Held, the credits run six times as fast; then the epilogue's story, with the score carried.
+		for (int i = 0; i < 100 && game.game_state == GameState.GS_ENDING; i++)
+			Play("touch 640 360 60");
+		Assert.Equal((GameState.GS_STORY, 91, total), (game.game_state, game.wave_num, game.score_total));
+		Play("wait 70", "tap 640 360", "wait 10");
+		Fight(() => blockers() && game.sub_state == 9);
+		total = game.score_total;
+		Play("wait 70", "tap 640 360", "wait 10");
+		Assert.Equal((GameState.GS_MAIN_MENU, total, 100), (game.game_state, game.high_score_normal, game.stats[5].high_wave));
+		Assert.Equal(total, PreviewLabs.PlayerPrefs.GetLong("HIGH_SCORE_NORMAL", 0));
+	}
+
 	[Theory]
 	[InlineData(0)]
 	[InlineData(1)]
