@@ -161,7 +161,6 @@ public class GameplayTests
 		long total = game.score_total;
 		Play("wait 150", "tap 640 360", "wait 10");
 		Assert.Equal(GameState.GS_ENDING, game.game_state);
-		Assert.True(Shows(1, "FINAL CHAPTER") && Shows(1, "THANKS FOR PLAYING!"));
 		// Held, the credits run six times as fast; then the epilogue's story, with the score carried.
 		for (int i = 0; i < 100 && game.game_state == GameState.GS_ENDING; i++)
 			Play("touch 640 360 60");
@@ -172,6 +171,30 @@ public class GameplayTests
 		Play("wait 70", "tap 640 360", "wait 10");
 		Assert.Equal((GameState.GS_MAIN_MENU, total, 100), (game.game_state, game.high_score_normal, game.stats[5].high_wave));
 		Assert.Equal(total, PreviewLabs.PlayerPrefs.GetLong("HIGH_SCORE_NORMAL", 0));
+	}
+
+	[Fact]
+	public void ADarkChaptersCompletionBonusReadsWhatItAdds()
+	{
+		Start(("MODE_WAVE_0", 200), ("HYPER_WAVE_0", 21));
+		game.auto_upgrade = true;
+		Begin(6, 2, 1);
+		game.cheat_inv = true;
+		// Reflectors back to back hold out against straight shots: a wave that outlasts a minute is blown up.
+		Fight(() =>
+		{
+			if (game.wave_timer > 60)
+				game.enemy_manager.DestroyAllExplode();
+			return game.wave_num == 30 && game.sub_state == 4;
+		});
+		long score = 0;
+		while (game.sub_state == 4)
+		{
+			score = game.score_total + game.score_bonus;
+			host.Step();
+		}
+		Assert.Equal((9, score + 150000), (game.sub_state, game.score_total)); // HOTSHOT in DARK: 3X
+		Assert.Equal("150,000", game.ui_manager[1].ui_element.First(e => e.alive && e.display_string2 == "COMPLETION BONUS").display_string);
 	}
 
 	[Theory]

@@ -466,9 +466,8 @@ namespace Crossfire {
 								ui_element = ui_manager[1].CreateUIElement(SCREEN_CENTER + Vector2.up * 20, 7000, UIElementType.BIG_POPUP, ConvertToScore(score_total));
 								ui_manager[1].ui_element[ui_element].display_string3 = "TOTAL SCORE";
 								ui_manager[1].ui_element[ui_element].display_string2 = "BEST - " + ConvertToScore(hyper_mode ? high_score_dark : high_score_normal);
-								// This label scales by d_score_multiplier[difficulty]. It assumes
-								// AddScore above applied the same scaling to the 50000.
-								ui_element = ui_manager[1].CreateUIElement(SCREEN_CENTER + Vector2.up * 150, 7000, UIElementType.MEDIUM_POPUP, ConvertToScore(50000 * d_score_multiplier[difficulty]));
+								// The label scales by the multiplier AddScore above applied to the 50000.
+								ui_element = ui_manager[1].CreateUIElement(SCREEN_CENTER + Vector2.up * 150, 7000, UIElementType.MEDIUM_POPUP, ConvertToScore(50000 * ScoreMultiplier()));
 								ui_manager[1].ui_element[ui_element].display_string2 = "COMPLETION BONUS";
 								ui_element = ui_manager[1].CreateUIElement(SCREEN_CENTER + Vector2.up * 240, 7000, UIElementType.MEDIUM_POPUP, ConvertToScore(score_chapter));
 								ui_manager[1].ui_element[ui_element].display_string2 = GetWorldName(wave_num) + " SCORE";
