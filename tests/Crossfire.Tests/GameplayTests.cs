@@ -286,11 +286,14 @@ public class GameplayTests
 		Assert.Equal((true, "PAUSED"), (game.paused, game.ui_manager[2].ui_element.First(e => e.alive && e.type == UIElementType.SCREEN_TITLE).display_string));
 		Play("tap 640 500", "wait 5");
 		Assert.False(game.paused);
-		// Focus lost, then Escape (the back key) resumes.
+		// Focus lost, then Escape (the back key) resumes; in play Escape pauses.
 		Play("focus false", "wait 60");
 		Assert.True(game.paused);
 		Play("key Escape", "wait 5");
 		Assert.False(game.paused);
+		Play("key Escape", "wait 60");
+		Assert.True(game.paused);
+		Play("tap 640 500", "wait 5");
 		// P: OPTIONS opens over the game and its DONE comes back to the pause menu.
 		Play("key P", "wait 60", "tap 640 380", "wait 30");
 		Assert.Equal((GameState.GS_OPTIONS, true), (game.game_state, game.ingame_options));
