@@ -352,8 +352,10 @@ public class GameplayTests
 		Play("tap 640 185", "wait 30", "tap 640 360", "wait 30");
 		Assert.Equal((500L, true, 21, 36), (game.victory_points, game.unlocks.unlock_complete[7], ship.upgrade_points, game.GetUpgradePoints()));
 		Assert.Equal(500L, PreviewLabs.PlayerPrefs.GetLong("VICTORY_POINTS", 0));
-		// BACK, AUTOFILL and DONE: the wave starts with every point spent.
-		Play("tap 1100 65", "wait 70", "tap 390 50", "wait 30", "tap 890 50", "wait 5");
+		// BACK to the grid, where a tap on no button does nothing; AUTOFILL and DONE: the wave starts with every point spent.
+		Play("tap 1100 65", "wait 70", "tap 640 360", "wait 10");
+		Assert.Equal(1, game.pause_state);
+		Play("tap 390 50", "wait 30", "tap 890 50", "wait 5");
 		Assert.Equal((false, 3, 36), (game.paused, game.sub_state, ship.UpgradeSpent() + ship.upgrade_points));
 		Assert.True(ship.upgrade_points <= 5);
 	}

@@ -95,6 +95,7 @@ public partial class CrossfireGame : MonoBehaviour
 			pause_timer = 0.0f;
 			upgrade_select = -1;
 			upgrade_column = -1;
+			menu_selection = -1;
 		}
 		
 		#endregion
