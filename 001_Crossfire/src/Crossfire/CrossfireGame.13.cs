@@ -459,8 +459,8 @@ namespace Crossfire {
                             TOUCH_OFFSET = 0;
                         } else {
                             // This shifts a fixed slider to the right-hand side. For TOUCH_RANGE
-                            // 2.35 it gives 1 - 1/2.35 ≈ 0.574 of half the overlay width. It relies on
-                            // TOUCH_RANGE having been set just above, so the sensitivity switch
+                            // 2.35 it gives 1 - 1/2.35 ≈ 0.574 of half the overlay width. It relies
+                            // on TOUCH_RANGE having been set just above, so the sensitivity switch
                             // must run first.
                             TOUCH_OFFSET = 1 - 1 / TOUCH_RANGE;
                         }
