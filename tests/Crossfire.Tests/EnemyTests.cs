@@ -212,11 +212,11 @@ public class EnemyTests
 		Assert.Contains(game.projectile_manager.projectile, p => p.alive && p.team == TeamType.ENEMY);
 		Assert.True(e.Hit(Shot(back), 1f));
 		Assert.Equal(1f, e.hp);
-		// The blocker's bar swallows a shot well away from its body.
+		// The blocker's bar catches a shot well away from its body, and the blocker takes the harm.
 		Enemy blocker = Make(EnemyType.MEGABLOCKER, 3, 8);
 		float hp = blocker.hp;
 		Assert.True(blocker.Hit(Shot(blocker.position + Vector2.up * 150f), 1f));
-		Assert.Equal(hp, blocker.hp);
+		Assert.Equal(hp - 1f, blocker.hp);
 
 		// The last hit point: the enemy is destroyed, scores double with DOUBLER and counts a kill.
 		game.unlocks.unlock_complete[(int)Unlocks.UnlockID.DOUBLER] = true;

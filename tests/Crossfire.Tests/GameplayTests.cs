@@ -12,6 +12,7 @@ public class GameplayTests
 	Host host;
 	CrossfireGame game;
 	Player ship => game.player_manager.player[0];
+	bool supers = true;
 
 	/// <summary>From the start to the main menu, with saved progress (PlayerPrefs keys) written before the game loads it.</summary>
 	void Start(params (string key, int value)[] saved)
@@ -63,7 +64,8 @@ public class GameplayTests
 	/// <summary>
 	/// One move of the player: a tutorial is tapped away, the boost shop closed with AUTOFILL (when
 	/// offered) and DONE; else the ship goes under the nearest enemy its shots can hurt from its side
-	/// (the first in its column, unshielded, not facing it with a reflector), or warps when there is none.
+	/// (the first in its column, unshielded unless its power is on, not facing it with a reflector), else
+	/// fires its super when the meter holds one, or warps.
 	/// </summary>
 	void Act(int frames = 60)
 	{
@@ -75,10 +77,12 @@ public class GameplayTests
 		{
 			bool top = ship.flipped;
 			Enemy[] alive = game.enemy_manager.enemy.Where(e => e.alive && e.row >= 0).ToArray();
-			Enemy target = alive.Where(e => !e.super && !(e.reflector && e.super_fade < 1 && e.flipped == top) &&
+			Enemy target = alive.Where(e => (!e.super || ship.power_active) && !(e.reflector && e.super_fade < 1 && e.flipped == top) &&
 				!alive.Any(o => o != e && Math.Abs(o.position.x - e.position.x) < o.size + 4 && (top ? o.position.y < e.position.y : o.position.y > e.position.y)))
 				.OrderBy(e => Math.Abs(e.position.x - ship.position.x)).FirstOrDefault();
-			if (target == null && alive.Length > 0 && !ship.warping)
+			if (target == null && alive.Length > 0 && supers && ship.segments_full > 0 && !ship.power_active)
+				Play("key X", "wait 5");
+			else if (target == null && alive.Length > 0 && !ship.warping)
 				Play("key Space", "wait 30");
 			else
 				Play(F("touch {0} 100 {1}", SliderX(target == null ? 640 : target.position.x), frames));
@@ -149,14 +153,7 @@ public class GameplayTests
 		game.auto_upgrade = true;
 		Begin(4, 2);
 		game.cheat_inv = true;
-		// The blockers' bars swallow every straight shot (Enemy.Hit), so they are taken off here.
-		Func<bool> blockers = () =>
-		{
-			foreach (Enemy e in game.enemy_manager.enemy.Where(e => e.alive && e.type == EnemyType.MEGABLOCKER))
-				e.Destroy(true);
-			return true;
-		};
-		Fight(() => blockers() && game.sub_state == 6);
+		Fight(() => game.sub_state == 6);
 		Assert.Equal((90, "CHAPTER 5 SCORE"), (game.wave_num, game.ui_manager[1].ui_element.First(e => e.alive && e.display_string2.EndsWith(" SCORE")).display_string2));
 		long total = game.score_total;
 		Play("wait 150", "tap 640 360", "wait 10");
@@ -166,7 +163,7 @@ public class GameplayTests
 			Play("touch 640 360 60");
 		Assert.Equal((GameState.GS_STORY, 91, total), (game.game_state, game.wave_num, game.score_total));
 		Play("wait 70", "tap 640 360", "wait 10");
-		Fight(() => blockers() && game.sub_state == 9);
+		Fight(() => game.sub_state == 9);
 		total = game.score_total;
 		Play("wait 70", "tap 640 360", "wait 10");
 		Assert.Equal((GameState.GS_MAIN_MENU, total, 100), (game.game_state, game.high_score_normal, game.stats[5].high_wave));
@@ -180,13 +177,7 @@ public class GameplayTests
 		game.auto_upgrade = true;
 		Begin(6, 2, 1);
 		game.cheat_inv = true;
-		// Reflectors back to back hold out against straight shots: a wave that outlasts a minute is blown up.
-		Fight(() =>
-		{
-			if (game.wave_timer > 60)
-				game.enemy_manager.DestroyAllExplode();
-			return game.wave_num == 30 && game.sub_state == 4;
-		});
+		Fight(() => game.wave_num == 30 && game.sub_state == 4);
 		long score = 0;
 		while (game.sub_state == 4)
 		{
@@ -386,6 +377,7 @@ public class GameplayTests
 		Play("key Return", "wait 5");
 		Assert.False(game.paused);
 		game.cheat_inv = true;
+		supers = false; // the super tutorial comes to a player who has not fired one
 		bool gems = false, generator = false;
 		while (game.wave_num < 14)
 		{

@@ -75,7 +75,7 @@ namespace Crossfire
 
 		/// <summary>
 		/// Mega types are twice the size; in hyper mode every formation enemy but the shield makers
-		/// carries reflectors. UFOs head for the far side from the edge they start at.
+		/// carries reflectors (SpawnGroup takes them off enemies facing up). UFOs head for the far side from the edge they start at.
 		/// </summary>
 		public void Create(Vector2 pos, int index, EnemyType et, int r, int c)
 		{
@@ -266,7 +266,7 @@ namespace Crossfire
 
 		/// <summary>
 		/// A player's shot touching the enemy does damage and flashes it; true when the shot is
-		/// spent. The blocker's bar (as drawn) swallows shots, a shielded (super) enemy shrugs them
+		/// spent. The blocker's bar (as drawn) catches shots for it, a shielded (super) enemy shrugs them
 		/// off unless a player's power is active, and a reflector sends a shot at its face back as a
 		/// reduced enemy shot. At no hit points left the enemy is destroyed.
 		/// </summary>
@@ -275,8 +275,10 @@ namespace Crossfire
 			if (!alive)
 				return false;
 			Vector2 d = shot.position - position;
-			if (d.sqrMagnitude >= (size + shot.size) * (size + shot.size))
-				return type == EnemyType.MEGABLOCKER && Mathf.Abs(d.x) < 45f + shot.size && Mathf.Abs(d.y) < 220f + fire_time * CrossfireGame.MENU_SPACING_SMALL;
+			// Outside the body only the blocker's bar (as drawn) takes a shot, and the blocker takes its damage.
+			if (d.sqrMagnitude >= (size + shot.size) * (size + shot.size) &&
+				!(type == EnemyType.MEGABLOCKER && Mathf.Abs(d.x) < 45f + shot.size && Mathf.Abs(d.y) < 220f + fire_time * CrossfireGame.MENU_SPACING_SMALL))
+				return false;
 			if (super && !game.player_manager.player[0].power_active)
 			{
 				flash = 0.5f;

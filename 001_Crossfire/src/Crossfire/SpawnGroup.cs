@@ -79,6 +79,8 @@ namespace Crossfire
 					return; // the pool is full: try again next frame
 				timer = 0f;
 				game.enemy_manager.enemy[enemy].in_formation = false;
+				// Only enemies facing down carry reflectors, so every one can be shot from the top.
+				game.enemy_manager.enemy[enemy].reflector &= !flipped;
 			}
 			Enemy e = game.enemy_manager.enemy[enemy];
 			if (!e.alive || e.in_formation || e.row != row2 || e.column != col2)
