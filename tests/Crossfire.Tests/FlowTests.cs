@@ -14,11 +14,7 @@ public class FlowTests
 	static Host Start(string folder)
 	{
 		UnityEngine.Random.seed = 1;
-		Host host = new Host(folder, TextWriter.Null);
-		for (int i = 0; i < 3000 && (host.game == null || host.game.game_state != GameState.GS_MAIN_MENU); i++)
-			host.Step();
-		host.Step(60);
-		return host;
+		return Boot.ToMainMenu(folder);
 	}
 
 	/// <summary>A new save folder holding the progress that the game's own SaveStats writes; the game started again on it.</summary>

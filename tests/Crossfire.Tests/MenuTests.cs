@@ -13,10 +13,7 @@ public class MenuTests
 			AndroidJavaObject.fields["navigationHidden"] = 1;
 		else
 			AndroidJavaObject.fields.Remove("navigationHidden");
-		Host host = new Host(Directory.CreateTempSubdirectory().FullName, TextWriter.Null);
-		for (int i = 0; i < 3000 && (host.game == null || host.game.game_state != GameState.GS_MAIN_MENU); i++)
-			host.Step();
-		host.Step(60);
+		Host host = Boot.ToMainMenu();
 		return host;
 	}
 

@@ -16,10 +16,7 @@ public class PlayerTests
 	void Chapter1()
 	{
 		UnityEngine.Random.seed = 5;
-		host = new Host(Directory.CreateTempSubdirectory().FullName, TextWriter.Null);
-		for (int i = 0; i < 3000 && (host.game == null || host.game.game_state != GameState.GS_MAIN_MENU); i++)
-			host.Step();
-		host.Step(60);
+		host = Boot.ToMainMenu();
 		game = host.game;
 		ship = game.player_manager.player[0];
 		Tap(game.menu_rect[0]);

@@ -9,16 +9,6 @@ using PlayerPrefs = PreviewLabs.PlayerPrefs;
 /// <summary>The main menu's screens: options, upgrades, store, music player, achievements, Google Play, MORE.</summary>
 public class ScreenTests
 {
-	/// <summary>From the start to the main menu, ready for input, saving in the given folder (a new one if none).</summary>
-	static Host MainMenu(string folder = null)
-	{
-		Host host = new Host(folder ?? Directory.CreateTempSubdirectory().FullName, TextWriter.Null);
-		for (int i = 0; i < 3000 && (host.game == null || host.game.game_state != GameState.GS_MAIN_MENU); i++)
-			host.Step();
-		host.Step(60);
-		return host;
-	}
-
 	/// <summary>
 	/// Plays "|"-separated script commands ("tap X Y" in screen pixels, "alert Buy"), each followed by the
 	/// screen's input guard; returns what the game and the stand-ins printed meanwhile.
@@ -44,7 +34,7 @@ public class ScreenTests
 	public void OptionsControlsAndGraphicsAreSavedAndClearDataKeepsPurchasedPoints()
 	{
 		string folder = Directory.CreateTempSubdirectory().FullName;
-		Host host = MainMenu(folder);
+		Host host = Boot.ToMainMenu(folder);
 		CrossfireGame game = host.game;
 		game.victory_points = 3000;
 		game.stats[2].high_wave = 40;
@@ -59,7 +49,7 @@ public class ScreenTests
 		Assert.Equal((GameState.GS_MAIN_MENU, 1000L, 0), (game.game_state, game.victory_points, game.stats[2].high_wave));
 		Assert.Contains("toast: 1,000 Victory Points restored!", log);
 		host.Quit();
-		game = MainMenu(folder).game;
+		game = Boot.ToMainMenu(folder).game;
 		Assert.Equal((1, true, 0f, false, 1, CrossfireGame.MoveInputType.BUTTONS, 1, 1000L),
 			(game.mouse_tilt, game.auto_upgrade, game.audio.volume_fx, game.audio.music_enabled, game.extra_gfx,
 			game.control_options.move_type, game.control_options.alignment, game.victory_points));
@@ -68,7 +58,7 @@ public class ScreenTests
 	[Fact]
 	public void UpgradesAreBoughtWithVictoryPointsAndRefusedWhenShort()
 	{
-		Host host = MainMenu();
+		Host host = Boot.ToMainMenu();
 		CrossfireGame game = host.game;
 		game.victory_points = 21000;
 		int boost_points = game.GetUpgradePoints(1);
@@ -95,7 +85,7 @@ public class ScreenTests
 	[Fact]
 	public void StoreListsFourPacksAndCreditsOnlyAPaidPurchase()
 	{
-		Host host = MainMenu();
+		Host host = Boot.ToMainMenu();
 		CrossfireGame game = host.game;
 		string log = Play(host, "tap 190 641|tap 640 480");
 		Assert.Equal(game.store.store_name, new[] { 1, 2, 3, 4 }.Select(i => game.ui_manager[2].ui_element[game.menu_ui[i]].display_string));
@@ -109,7 +99,7 @@ public class ScreenTests
 	[Fact]
 	public void MusicPlayerIsBoughtForVictoryPointsThenWindsAndPitchesTheTrack()
 	{
-		Host host = MainMenu();
+		Host host = Boot.ToMainMenu();
 		CrossfireGame game = host.game;
 		AudioLayer audio = game.audio;
 		game.victory_points = 1500;
@@ -136,7 +126,7 @@ public class ScreenTests
 	public void AchievementsUnlockedInPlayAreSavedAndListed()
 	{
 		string folder = Directory.CreateTempSubdirectory().FullName;
-		Host host = MainMenu(folder);
+		Host host = Boot.ToMainMenu(folder);
 		CrossfireGame game = host.game;
 		game.achievements.achieve_value[0] = 99;
 		// Into chapter 1 (PLAY, chapter, wave 1, ROOKIE, START, story, tutorial), then warp with the space bar
@@ -144,7 +134,7 @@ public class ScreenTests
 		Assert.Equal((true, 100L), (game.achievements.achieve_complete[0], game.achievements.achieve_value[0]));
 		host.Quit();
 		// Started again: ACHIEVEMENTS lists WARP 100 TIMES (row 0) highlighted as done, the next row as in progress.
-		host = MainMenu(folder);
+		host = Boot.ToMainMenu(folder);
 		Play(host, "tap 640 290");
 		Mesh mesh = host.manager.render_layer_script.mesh;
 		Func<float, float, bool> quad = (x, y) => Enumerable.Range(0, mesh.vertices.Length / 4)
@@ -158,7 +148,7 @@ public class ScreenTests
 	[Fact]
 	public void GooglePlayRefusesSignInThenSavesAndLoadsTheCloudBlobOnceSignedIn()
 	{
-		Host host = MainMenu();
+		Host host = Boot.ToMainMenu();
 		CrossfireGame game = host.game;
 		Func<string> cloud_status = () => game.ui_manager[1].ui_element[game.menu_ui[6]].display_string2;
 		try
@@ -206,7 +196,7 @@ public class ScreenTests
 		try
 		{
 			AndroidJavaObject.fields["navigationHidden"] = 1;
-			Host host = MainMenu();
+			Host host = Boot.ToMainMenu();
 			CrossfireGame game = host.game;
 			Play(host, "tap 190 79");
 			Assert.Equal(GameState.GS_CHARTBOOST_FAIL, game.game_state);

@@ -7,16 +7,6 @@ using Xunit;
 /// <summary>The UI pool, the camera and the audio state, through the running game.</summary>
 public class UITests
 {
-	/// <summary>From the start to the main menu, its elements faded in.</summary>
-	static Host MainMenu()
-	{
-		Host host = new Host(Directory.CreateTempSubdirectory().FullName, TextWriter.Null);
-		for (int i = 0; i < 3000 && (host.game == null || host.game.game_state != GameState.GS_MAIN_MENU); i++)
-			host.Step();
-		host.Step(60);
-		return host;
-	}
-
 	/// <summary>Index of the first quad in the drawn mesh with this lower left corner, or -1.</summary>
 	static int QuadAt(Mesh mesh, float x, float y)
 	{
@@ -29,7 +19,7 @@ public class UITests
 	[Fact]
 	public void MainMenuIsCreatedAndDrawnThroughTheUIManager()
 	{
-		Host host = MainMenu();
+		Host host = Boot.ToMainMenu();
 		CrossfireGame game = host.game;
 		UIElement play = game.ui_manager[1].ui_element[game.menu_ui[0]];
 		Assert.Equal(("PLAY", UIElementType.MEDIUM_MENU_ITEM, 1f), (play.display_string, play.type, play.alpha));
@@ -44,7 +34,7 @@ public class UITests
 	[Fact]
 	public void MusicPlayerControlsDriveTheAudioLayer()
 	{
-		Host host = MainMenu();
+		Host host = Boot.ToMainMenu();
 		CrossfireGame game = host.game;
 		AudioLayer audio = game.audio;
 		game.unlocks.unlock_complete[2] = true;
@@ -75,7 +65,7 @@ public class UITests
 	[Fact]
 	public void FullPoolGivesMinusOneAndFadingElementsKeepTheirSlotsUntilDead()
 	{
-		UIManager pool = MainMenu().game.ui_manager[0];
+		UIManager pool = Boot.ToMainMenu().game.ui_manager[0];
 		for (int i = 0; i < UIManager.MAX_UI_ELEMENTS; i++)
 			Assert.Equal(i, pool.CreateUIElement(Vector2.zero, 7000, UIElementType.MENU_ITEM, "A"));
 		Assert.Equal(-1, pool.CreateUIElement(Vector2.zero, 7000, UIElementType.SMALL_POPUP));
@@ -91,7 +81,7 @@ public class UITests
 	[Fact]
 	public void DestroyTypeFadesOnlyThatType()
 	{
-		UIManager pool = MainMenu().game.ui_manager[0];
+		UIManager pool = Boot.ToMainMenu().game.ui_manager[0];
 		int item = pool.CreateUIElement(Vector2.zero, 7000, UIElementType.MENU_ITEM, "A");
 		int popup = pool.CreateUIElement(Vector2.zero, 7000, UIElementType.SMALL_POPUP, "B");
 		pool.DestroyType(UIElementType.MENU_ITEM);
@@ -103,7 +93,7 @@ public class UITests
 	[Fact]
 	public void HigherSortIsDrawnLaterWhateverTheSlot()
 	{
-		Host host = MainMenu();
+		Host host = Boot.ToMainMenu();
 		UIManager fx = host.game.ui_manager[UIManager.UIM_OVERLAY_MESSAGES];
 		fx.CreateUIElement(new Vector2(640, 100), 9000, UIElementType.SMALL_POPUP, "TOP");
 		fx.CreateUIElement(new Vector2(640, 600), 7000, UIElementType.SMALL_POPUP, "UNDER");
@@ -116,7 +106,7 @@ public class UITests
 	[Fact]
 	public void MusicOffKeepsTheTrackAndSoundOffSilencesCues()
 	{
-		AudioLayer audio = MainMenu().game.audio;
+		AudioLayer audio = Boot.ToMainMenu().game.audio;
 		audio.music_enabled = false;
 		audio.PlayMusic(7, false);
 		Assert.Equal((7, false), (audio.music_track, audio.music_playing));
