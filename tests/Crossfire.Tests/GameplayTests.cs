@@ -18,12 +18,11 @@ public class GameplayTests
 	void Start(params (string key, int value)[] saved)
 	{
 		UnityEngine.Random.seed = 5;
-		host = new Host(Directory.CreateTempSubdirectory().FullName, TextWriter.Null);
-		foreach (var (key, value) in saved)
-			PreviewLabs.PlayerPrefs.SetInt(key, value);
-		for (int i = 0; i < 3000 && (host.game == null || host.game.game_state != GameState.GS_MAIN_MENU); i++)
-			host.Step();
-		host.Step(60);
+		host = Boot.ToMainMenu(saved: () =>
+		{
+			foreach (var (key, value) in saved)
+				PreviewLabs.PlayerPrefs.SetInt(key, value);
+		});
 		game = host.game;
 	}
 

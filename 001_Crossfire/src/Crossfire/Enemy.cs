@@ -75,7 +75,8 @@ namespace Crossfire
 
 		/// <summary>
 		/// Mega types are twice the size; in hyper mode every formation enemy but the shield makers
-		/// carries reflectors (SpawnGroup takes them off enemies facing up). UFOs head for the far side from the edge they start at.
+		/// carries reflectors (SpawnGroup takes them off enemies facing up). UFOs head for the far
+		/// side from the edge they start at.
 		/// </summary>
 		public void Create(Vector2 pos, int index, EnemyType et, int r, int c)
 		{
