@@ -137,9 +137,13 @@ public class GameplayTests
 		// Auto-boost spent each boost wave's new points.
 		Assert.Equal(game.GetUpgradePoints(), ship.UpgradeSpent() + ship.upgrade_points);
 		Assert.True(ship.upgrade_points < 3);
-		// A tap after the first second goes to the next chapter's story, and play carries the score on.
+		// A tap after the first second on the LEADERBOARDS crystal stays; the next one goes to the next
+		// chapter's story, and play carries the score on.
 		long total = game.score_total;
-		Play("wait 70", "tap 640 360", "wait 5");
+		Play("wait 70");
+		Tap(game.menu_rect[0]);
+		Assert.Equal(9, game.sub_state);
+		Play("tap 640 360", "wait 5");
 		Assert.Equal((GameState.GS_STORY, 101), (game.game_state, game.wave_num));
 		Play("wait 70", "tap 640 360", "wait 10");
 		Assert.Equal((GameState.GS_GAMEPLAY, 101, total, 0L), (game.game_state, game.wave_num, game.score_total, game.score_chapter));
@@ -155,7 +159,9 @@ public class GameplayTests
 		Fight(() => game.sub_state == 6);
 		Assert.Equal((90, "CHAPTER 5 SCORE"), (game.wave_num, game.ui_manager[1].ui_element.First(e => e.alive && e.display_string2.EndsWith(" SCORE")).display_string2));
 		long total = game.score_total;
-		Play("wait 150", "tap 640 360", "wait 10");
+		Play("wait 150");
+		Tap(game.menu_rect[0]);
+		Play("tap 640 360", "wait 10");
 		Assert.Equal(GameState.GS_ENDING, game.game_state);
 		// Held, the credits run six times as fast; then the epilogue's story, with the score carried.
 		for (int i = 0; i < 100 && game.game_state == GameState.GS_ENDING; i++)
@@ -296,10 +302,15 @@ public class GameplayTests
 		Assert.Equal(GameState.GS_UNLOCKS, game.game_state);
 		Play("tap 940 70", "wait 60");
 		Assert.Equal((GameState.GS_GAMEPLAY, true), (game.game_state, game.paused));
-		// QUIT asks first: NO stays paused, YES banks the score as the best and saves it.
+		// QUIT asks first: NO stays paused. Once the wave is cleared P still pauses, and YES banks the
+		// score with the wave's bonuses as the best and saves it.
 		Play("tap 640 140", "wait 30", "tap 640 240", "wait 60");
 		Assert.Equal((GameState.GS_GAMEPLAY, true, 2), (game.game_state, game.paused, game.pause_state));
-		long score = game.score_total;
+		Play("tap 640 500", "wait 5");
+		Fight(() => game.sub_state == 4, 10);
+		Play("key P", "wait 60");
+		Assert.True(game.paused);
+		long score = game.score_total + game.score_bonus;
 		Play("tap 640 140", "wait 30", "tap 640 360", "wait 30");
 		Assert.Equal((GameState.GS_MAIN_MENU, score, score), (game.game_state, game.high_score_normal, PreviewLabs.PlayerPrefs.GetLong("HIGH_SCORE_NORMAL", 0)));
 	}

@@ -33,11 +33,12 @@ public class MenuTests
 		}
 	}
 
+	// A tap where no open item is (the locked chapter 3, empty space) leaves the screen as it is.
 	[Theory]
-	[InlineData(false, "tap 640 460>GS_MODE_SELECT|tap 640 60>GS_MAIN_MENU")]
+	[InlineData(false, "tap 640 460>GS_MODE_SELECT/1|tap 1040 445>GS_MODE_SELECT/1|tap 640 60>GS_MAIN_MENU")]
 	[InlineData(false, "tap 640 370>GS_UNLOCKS|tap 940 70>GS_MAIN_MENU")]
 	[InlineData(false, "tap 640 290>GS_ACHIEVEMENTS|tap 640 60>GS_MAIN_MENU")]
-	[InlineData(false, "tap 640 210>GS_OPTIONS|tap 940 180>GS_CONTROLS|tap 640 180>GS_OPTIONS|tap 390 60>GS_OPTIONS2|tap 640 200>GS_OPTIONS|tap 890 60>GS_MAIN_MENU")]
+	[InlineData(false, "tap 640 210>GS_OPTIONS/1|tap 1200 680>GS_OPTIONS/1|tap 940 180>GS_CONTROLS|tap 640 180>GS_OPTIONS|tap 390 60>GS_OPTIONS2|tap 640 200>GS_OPTIONS|tap 890 60>GS_MAIN_MENU")]
 	[InlineData(false, "tap 190 641>GS_STORE|tap 640 40>GS_MAIN_MENU")]
 	[InlineData(false, "tap 190 79>GS_CHARTBOOST_FAIL|tap 640 180>GS_MAIN_MENU")]
 	[InlineData(false, "tap 190 360>GS_GOOGLE_PLAY|tap 640 60>GS_MAIN_MENU")]
@@ -61,9 +62,10 @@ public class MenuTests
 	{
 		Host host = MainMenu();
 		GoogleIAB.TestGrantNextPurchase();
-		Walk(host, "tap 640 130>GS_MAIN_MENU");
+		// After OPTIONS, whose CLEAR DATA lies over its left half.
+		Walk(host, "tap 640 210>GS_OPTIONS|tap 890 60>GS_MAIN_MENU|tap 500 150>GS_MAIN_MENU");
 		Assert.Equal("You haven't purchased this yet!", EtceteraAndroid.open_alert_title);
-		Walk(host, "alert Buy>GS_MUSIC_PLAYER|tap 640 45>GS_MAIN_MENU");
+		Walk(host, "alert Buy>GS_MUSIC_PLAYER|tap 640 45>GS_MAIN_MENU|tap 640 50>GS_MAIN_MENU/3");
 	}
 
 	[Theory]

@@ -285,6 +285,8 @@ namespace Crossfire
                     a.y += MENU_SPACING_SMALL;
                     this.menu_ui[7] = this.ui_manager[1].CreateUIElement(a, 0x1d4c, UIElementType.MENU_ITEM, "EXIT");
                     this.menu_rect[7] = this.RectButtonSmall(a);
+                    // Slot 8 has no item here, but the hover tests read it: clear what another screen left.
+                    this.menu_rect[8] = new Rect();
                     // No button is selected until the pointer or keys choose one, so Enter does
                     // nothing at first.
                     this.menu_selection = -1;

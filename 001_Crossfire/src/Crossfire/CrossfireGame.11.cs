@@ -416,6 +416,9 @@ namespace Crossfire {
 						
 						break;
 					case 4: //WAVE COMPLETE STATE
+						// Pausing still counts until the next wave: the pause menu's QUIT banks score_bonus.
+						if (PressedPause())
+							PauseGame();
 						// One orb is dropped per frame until the count reaches zero.
 						if (orb_drop_count > 0) {
 							DropOrb();
@@ -632,6 +635,7 @@ namespace Crossfire {
 							if (menu_selection == 0) {				
 								audio.PlayCueUI(35);
 								HighlightSelection(1, 1, menu_selection);
+								menu_selection = -1;
 							}
 							else {
 								audio.StopMusic();
@@ -681,6 +685,7 @@ namespace Crossfire {
 						
 						if (PressedEnter() && state_timer > 1) {
 							if (menu_selection == 0) {
+								menu_selection = -1;
 							}
 							else {
 								audio.StopMusic();

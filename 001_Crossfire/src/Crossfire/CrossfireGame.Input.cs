@@ -147,8 +147,9 @@ namespace Crossfire
 					touch.pos_prev_end = pos;
 				}
 			}
-			if (down || touch.ended)
-				mouse_position = ScreenToMenu(pos);
+			// The pointer the menus hover with follows a finger or button that is down, and the tap
+			// on the frame it lifts; then it points at nothing.
+			mouse_position = (down || touch.ended) ? ScreenToMenu(pos) : Vector2.one * -1000f;
 
 			// The doubled layouts' second warp and super act as the first.
 			pressed[(int)ButtonList.WARP] |= double_button_warp && pressed[(int)ButtonList.WARP_DOUBLE];
