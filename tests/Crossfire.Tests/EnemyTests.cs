@@ -226,10 +226,16 @@ public class EnemyTests
 		Assert.Equal(score + 2 * 100 * game.ScoreMultiplier(), game.score_total);
 		Assert.Equal(kills + 1, game.achievements.achieve_value[4]);
 		Assert.Contains(game.item_manager.item, i => i.alive && i.type == ItemType.ORB);
+		// A UFO raider leaves credits too, and a mega enemy a health item.
+		game.enemy_manager.enemy[game.enemy_manager.CreateEnemy(new Vector2(300, 135), EnemyType.UFO1, -1, -1)].Destroy(true);
+		Make(EnemyType.MEGASPINNER, 4, 2).Destroy(true);
+		Assert.Contains(game.item_manager.item, i => i.alive && i.type == ItemType.CREDITS);
+		Assert.Contains(game.item_manager.item, i => i.alive && i.type == ItemType.IT_HEALTH);
 		// Once the ship is dead (the game-over sweep) enemies go without scoring.
+		score = game.score_total;
 		ship.alive = false;
 		blocker.Destroy(true);
-		Assert.Equal(score + 2 * 100 * game.ScoreMultiplier(), game.score_total);
+		Assert.Equal(score, game.score_total);
 	}
 
 	[Fact]

@@ -79,7 +79,13 @@ public class WaveTests
 				// Players respawn and power-ups drop at ARENA_CENTER on these waves.
 				if (game.UpgradeWave(w) || game.PowerupWave(w))
 					Assert.DoesNotContain(enemies, e => e.column == 5 || e.column == 6);
+				// Shot down with the two UFO raiders, they count toward DESTROY EVERY ENEMY TYPE.
+				game.spawn_manager.SpawnUFO1();
+				game.spawn_manager.SpawnUFO2();
+				foreach (Enemy e in game.enemy_manager.enemy.Where(e => e.alive))
+					e.Destroy(true);
 			}
 		}
+		Assert.True(game.achievements.achieve_complete[3]);
 	}
 }

@@ -306,8 +306,8 @@ namespace Crossfire
 		/// <summary>
 		/// Frees the slot. With explode it bursts into particles, shakes the camera and, while a
 		/// player lives, scores (double with the DOUBLER unlock), drops gems and counts toward the
-		/// enemy achievements: 4 all kills, 3 each kind (type, or type + 10 for reflectors), 5 kills
-		/// under the player's power, 6 kills in one time-bomb slowdown.
+		/// enemy achievements: 4 all kills, 3 each kind, 5 kills under the player's power, 6 kills in
+		/// one time-bomb slowdown.
 		/// </summary>
 		public void Destroy(bool explode)
 		{
@@ -336,19 +336,29 @@ namespace Crossfire
 				return;
 			game.AddScore(SCORE[(int)type] * (game.unlocks.unlock_complete[(int)Unlocks.UnlockID.DOUBLER] ? 2 : 1));
 			for (int i = (row < 0 ? 5 : (mega ? 3 : 1)); i > 0; i--)
-			{
-				int orb = game.item_manager.CreateItem(position + new Vector2(Random.Range(-size, size), Random.Range(-size, size)), ItemType.ORB, row, column);
-				if (orb > -1)
-					game.item_manager.item[orb].flipped = flipped;
-			}
+				Drop(ItemType.ORB);
+			// A UFO raider leaves credits too, and a mega enemy a health item.
+			if (row < 0 || mega)
+				Drop(row < 0 ? ItemType.CREDITS : ItemType.IT_HEALTH);
 			game.achievements.AchieveAdd(4);
-			game.achievements.AchieveVariety(3, (int)type + (reflector ? 10 : 0));
+			// Each type counts once, and once more in DARK as type + 10, where the two UFO raiders are one.
+			game.achievements.AchieveVariety(3, Mathf.Min((int)type + (game.hyper_mode ? 10 : 0), TracerData.ENEMY_ID_NUM - 1));
 			if (game.player_manager.player[0].power_active)
 				game.achievements.AchieveAdd(5);
 			if (game.time_bomb > 0f)
 				game.achievements.AchieveMax(6, ++game.ach_slowdown_kills);
 			else
 				game.ach_slowdown_kills = 0;
+		}
+
+		/// <summary>
+		/// An item about the enemy, heading for the side it faces.
+		/// </summary>
+		void Drop(ItemType it)
+		{
+			int n = game.item_manager.CreateItem(position + new Vector2(Random.Range(-size, size), Random.Range(-size, size)), it, row, column);
+			if (n > -1)
+				game.item_manager.item[n].flipped = flipped;
 		}
 
 		/// <summary>
