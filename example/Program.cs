@@ -102,6 +102,7 @@ public class Host
 					EtceteraAndroid.AnswerAlert(line.Trim().Substring(6));
 				Step();
 				break;
+			case "tilt": Input.acceleration = new Vector3(f(1), f(2), f(3)); Step(); break;
 			case "pause": FrameDriver.SendToAll("OnApplicationPause", true); Step(); break;
 			case "resume": FrameDriver.SendToAll("OnApplicationPause", false); Step(); break;
 			case "focus": FrameDriver.SendToAll("OnApplicationFocus", bool.Parse(a[1])); Step(); break;

@@ -61,9 +61,9 @@ public class PlayerTests
 		// TILT: past the deadzone the tilt steers; LandscapeLeft tilted +y goes right.
 		game.SetControlType(CrossfireGame.MoveInputType.TILT);
 		float x = ship.position.x;
-		Input.acceleration = new Vector3(0, 0.3f, 0);
+		host.Play("tilt 0 0.3 0");
 		host.Step(30);
-		Input.acceleration = Vector3.zero;
+		host.Play("tilt 0 0 0");
 		Assert.True(ship.position.x > x + 100f);
 	}
 
