@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using Crossfire;
@@ -28,21 +27,7 @@ public class EnemyTests
 	void Chapter1()
 	{
 		Start();
-		Tap(game.menu_rect[0]);
-		host.Step(60);
-		Tap(game.menu_rect[0]);
-		host.Step(60);
-		Tap(game.menu_rect[game.WAVE_STARTS + 3]);
-		host.Step(90);
-		host.Play("tap 640 360");
-		host.Step(70);
-		host.Play("tap 640 360");
-		host.Step(60);
-	}
-
-	void Tap(Rect r)
-	{
-		host.Play(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", r.x + r.width / 2, 720 - (r.y + r.height / 2)));
+		Boot.ToChapter1(host);
 	}
 
 	/// <summary>Steps until cond holds, at most n frames; the ship keeps under the nearest enemy it faces and warps when none is left on its side.</summary>

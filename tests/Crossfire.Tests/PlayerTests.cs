@@ -19,16 +19,7 @@ public class PlayerTests
 		host = Boot.ToMainMenu();
 		game = host.game;
 		ship = game.player_manager.player[0];
-		Tap(game.menu_rect[0]);
-		host.Step(60);
-		Tap(game.menu_rect[0]);
-		host.Step(60);
-		Tap(game.menu_rect[game.WAVE_STARTS + 3]);
-		host.Step(90);
-		host.Play("tap 640 360");
-		host.Step(70);
-		host.Play("tap 640 360");
-		host.Step(60);
+		Boot.ToChapter1(host);
 	}
 
 	/// <summary>A tap or a hold of n frames on a point of the 1280 x 720 menu space (origin top left).</summary>
