@@ -436,6 +436,7 @@ public class PlayGameServicesConnect
 				shouldWriteToCloud = true;
 				EtceteraAndroid.showProgressDialog ("Saving", "Saving data to the cloud...");
 				SaveAndUpload (LoadType.SYNC_SAVE);
+				return;
 			}
 			else
 			{
@@ -458,7 +459,7 @@ public class PlayGameServicesConnect
 			break;
 		}
 		// This is reached only by non-returning branches. Alert branches return early and leave
-		// the state to their handlers.
+		// the state to their handlers, and upload branches to the callback of the upload's load.
 		loadType = LoadType.NORMAL;
 		WaitingForSync = false;
 	}

@@ -179,6 +179,11 @@ public class ScreenTests
 			Assert.Equal("Overwrite Local Save Data?", EtceteraAndroid.open_alert_title);
 			Play(host, "alert Use Cloud Data");
 			Assert.Equal(2000L, game.victory_points);
+			// CLOUD STATUS off and on for an account whose cloud is empty: it uploads at once
+			PlayGameServices.TestSignIn("screen-tests-empty");
+			host.Step(40);
+			Play(host, "tap 940 380");
+			Assert.Contains("toast: Data saved to the cloud.", Play(host, "tap 940 380"));
 			// CLOUD STATUS off and on again; SIGN OUT confirmed
 			Play(host, "tap 940 380");
 			Assert.Equal("NOT SAVING", cloud_status());
