@@ -216,6 +216,10 @@ public class EnemyTests
 		Make(EnemyType.MEGASPINNER, 4, 2).Destroy(true);
 		Assert.Contains(game.item_manager.item, i => i.alive && i.type == ItemType.CREDITS);
 		Assert.Contains(game.item_manager.item, i => i.alive && i.type == ItemType.IT_HEALTH);
+		// A full item pool cleared at the end of play takes the next drop in its first slot.
+		while (game.item_manager.CreateItem(ship.position, ItemType.ORB) > -1) { }
+		game.GameplayEnd(false);
+		Assert.Equal(0, game.item_manager.CreateItem(ship.position, ItemType.ORB));
 		// Once the ship is dead (the game-over sweep) enemies go without scoring.
 		score = game.score_total;
 		ship.alive = false;

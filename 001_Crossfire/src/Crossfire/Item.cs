@@ -64,6 +64,9 @@ namespace Crossfire
 				return;
 			alive = false;
 			game.item_manager.num_items--;
+			// A full pool has no free slot marked; this one is free now.
+			if (game.item_manager.next_item < 0)
+				game.item_manager.next_item = entity_num;
 			if (p < 0)
 				return;
 			Player player = game.player_manager.player[p];

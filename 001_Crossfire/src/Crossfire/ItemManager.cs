@@ -43,6 +43,7 @@ namespace Crossfire
 				item[i].alive = false;
 			}
 			num_items = 0;
+			next_item = 0;
 		}
 		public void DestroyRange(float x1, float x2)
 		{
