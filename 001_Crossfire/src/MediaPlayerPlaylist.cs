@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public class MediaPlayerPlaylist : MonoBehaviour
+public class MediaPlayerPlaylist
 {
 	/// <summary>
 	/// Expects "id|||title". Any other number of fields leaves both values unset. A null string

@@ -16,6 +16,7 @@ public class RulesTests
 
 		MediaPlayerPlaylist list = MediaPlayerPlaylist.playlistFromString("7|||Mix");
 		Assert.Equal(("7", "Mix"), (list.playlistId, list.title));
+		Assert.True(list != null);
 		Assert.Null(MediaPlayerPlaylist.playlistFromString("no separator").playlistId);
 	}
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace Crossfire
 {
-public partial class CrossfireGame : MonoBehaviour 
+public partial class CrossfireGame 
 {
 	/// <summary>
 	/// Per-frame driver of the upgrade screen, run as a state machine on pause_state: 0 builds the
