@@ -67,10 +67,6 @@ namespace Crossfire
             // set above (the new Stats, Unlocks, Achievements and the LUNAR_SKIES start wave) is
             // what a fresh install keeps when a key is missing.
             LoadStats();
-			if(PlayGameServices.isSignedIn())
-			{
-				UpdateGoogleLeaderboards();
-			}
             // Must follow LoadStats, which is where option_sfx and option_music get their saved
             // values.
             game_manager.audio_layer_script.volume_fx = option_sfx ? 1.0f : 0.0f;
@@ -81,6 +77,10 @@ namespace Crossfire
             UpdateControlOptions();
 
             CompositeScoresUpdate();
+			if(PlayGameServices.isSignedIn())
+			{
+				UpdateGoogleLeaderboards();
+			}
             option_vibration = true;
 
             cheat_inv = false;
@@ -874,7 +874,7 @@ namespace Crossfire
         {
             // Inverse of AngleToVector: VectorToAngle(AngleToVector(a)) returns a wrapped into
             // (-pi, pi].
-            return Mathf.Atan2(-vec.x, vec.y);
+            return Mathf.Atan2(vec.x, -vec.y);
         }
 
         public float PointDistance(Vector2 vec1, Vector2 vec2)
@@ -984,12 +984,16 @@ namespace Crossfire
                 Vector2 e = pos - player_manager.player[i].position;
                 if (player_manager.player[i].alive && d.sqrMagnitude > e.sqrMagnitude)
                 {
+                    d = e;
                     c = i;
                 }
                 else
                 {
-                    if (!player_manager.player[0].alive)
-                        c = 1;
+                    if (!player_manager.player[c].alive)
+                    {
+                        d = e;
+                        c = i;
+                    }
                 }
             }
             return player_manager.player[c].position;

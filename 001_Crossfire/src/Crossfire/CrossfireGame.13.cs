@@ -16,12 +16,14 @@ namespace Crossfire {
 
             // Player 0 is the starting candidate, and only players below num_players are compared.
             for (int i = 1; i < player_manager.num_players; i++) {
-                var x_dist_temp = Mathf.Abs(pos.x - player_manager.player[1].position.x);
+                var x_dist_temp = Mathf.Abs(pos.x - player_manager.player[i].position.x);
                 if (player_manager.player[i].alive && x_dist > x_dist_temp) {
+                    x_dist = x_dist_temp;
                     closest = i;
                 }
-                else if (!player_manager.player[0].alive) {
-                    closest = 1;
+                else if (!player_manager.player[closest].alive) {
+                    x_dist = x_dist_temp;
+                    closest = i;
                 }
             }
 
@@ -38,17 +40,19 @@ namespace Crossfire {
             Vector2 vec = pos - player_manager.player[0].position;
             Vector2 vec_temp;
             float distance = vec.magnitude;
+            int closest = 0;
 
             float distance_temp;
             for (int i = 1; i < player_manager.num_players; i++) {
                 vec_temp = pos - player_manager.player[i].position;
                 distance_temp = vec_temp.magnitude;
-                // When player 0 is dead, any living later player replaces the current distance
-                // even if it is farther. After that, a still later living player only replaces it
-                // if it is closer.
+                // While the current distance is a dead player's, any living later player replaces
+                // it even if it is farther. After that, a still later living player only replaces
+                // it if it is closer.
                 if (player_manager.player[i].alive && distance > distance_temp 
-                 || !player_manager.player[0].alive && player_manager.player[i].alive) {
+                 || !player_manager.player[closest].alive && player_manager.player[i].alive) {
                     distance = distance_temp;
+                    closest = i;
                 }
             }
             // Returns a true distance rather than a squared one, because GetGoodRandomPosition
@@ -74,8 +78,9 @@ namespace Crossfire {
                     vec = vec_temp;
                     closest = i;
                 }
-                else if (!player_manager.player[0].alive) {
-                    closest = 1;
+                else if (!player_manager.player[closest].alive) {
+                    vec = vec_temp;
+                    closest = i;
                 }
             }
 
@@ -94,14 +99,15 @@ namespace Crossfire {
 
             for (int i = 1; i < player_manager.num_players; i++) {
                 vec_temp = pos - player_manager.player[i].position;
-                // Same comparison as ClosestPlayer with the direction reversed. Only living
-                // players after index 0 can replace player 0.
+                // Same comparison as ClosestPlayer with the direction reversed. A dead candidate
+                // gives way to the next player.
                 if (player_manager.player[i].alive && vec.sqrMagnitude < vec_temp.sqrMagnitude) {
                     vec = vec_temp;
                     furthest = i;
                 }
-                else if (!player_manager.player[0].alive) {
-                    furthest = 1;
+                else if (!player_manager.player[furthest].alive) {
+                    vec = vec_temp;
+                    furthest = i;
                 }
             }
 
