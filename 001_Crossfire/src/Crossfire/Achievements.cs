@@ -293,12 +293,12 @@ public class Achievements {
 		if (!achieve_complete[type]) {
 			achieve_value[type] = 0;
 			// Recounted from the saved high scores on every call. Chapters 0 to 5 in both modes
-			// give up to 12 matches. A score of exactly 1,000,000 does not count.
+			// give up to 12 matches. A score of exactly 1,000,000 counts.
 			for (int i=0;i<6;i++) {
-				if (game.stats[i].high_score > 1000000) {
+				if (game.stats[i].high_score >= 1000000) {
 					achieve_value[type] +=1;
 				}
-				if (game.stats[i].high_score_hyper > 1000000) {
+				if (game.stats[i].high_score_hyper >= 1000000) {
 					achieve_value[type] +=1;
 				}
 			}

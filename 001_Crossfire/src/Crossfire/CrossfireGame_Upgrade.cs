@@ -878,6 +878,8 @@ public partial class CrossfireGame
 							audio.PlayCueUI(23);
 							player_manager.player[0].upgrade_points += (unlock_selection+1-temp_upgrade_value) * U_BASE;
 							victory_points -= GetTempUpgradeCost(unlock_selection+1);
+							flurry_params.Clear();
+							flurry_params.Add("previous", (temp_upgrade_value * U_BASE).ToString());
 							// Stats are saved right after the balance changes, so the purchase is
 							// kept.
 							temp_upgrade_value = (unlock_selection+1);
@@ -888,13 +890,9 @@ public partial class CrossfireGame
 							setGOPos("UPGRADE_MORE_BACK_MP");
 							SaveStats();
 							
-							flurry_params.Clear();
-							// "previous" is logged after temp_upgrade_value has been updated, so
-							// it equals the new amount and not the earlier one.
-							flurry_params.Add("previous", (temp_upgrade_value * U_BASE).ToString());
 							flurry_params.Add("amount", ((unlock_selection+1) * U_BASE).ToString());
 							
-							FlurryAndroid.logEvent("getmore_tempboost_vp_purchase");
+							FlurryAndroid.logEvent("getmore_tempboost_vp_purchase", flurry_params);
 							if (Debug.isDebugBuild)
 							{
 								Debug.Log("Flurry: getmore_tempboost_vp_purchase");
