@@ -223,13 +223,13 @@ namespace Crossfire
                     // rebuilt after the quit dialog is cancelled.
                     if (!this.ui_manager[1].TypeExists(UIElementType.TITLE_CROSSFIRE))
                     {
-                        int num2 = this.ui_manager[1].CreateUIElement((Vector2) SCREEN_CENTER - (Vector2.up * 200f), 8000, UIElementType.TITLE_CROSSFIRE);
+                        int num2 = this.ui_manager[1].CreateUIElement(SCREEN_CENTER - (Vector2.up * 200f), 8000, UIElementType.TITLE_CROSSFIRE);
                         this.ui_manager[1].ui_element[num2].special = true;
                     }
                     // The vertical list starts one border thickness above the centre. It runs
                     // play, then four small items spaced by MENU_SPACING_SMALL. Play sits 90 units
                     // above upgrades because it uses the larger button.
-                    a = (Vector2) SCREEN_CENTER;
+                    a = SCREEN_CENTER;
                     a.y -= BORDERS_THICK;
                     // The menu_ui and menu_rect indices must match the menu_selection cases
                     // handled below: 0 play, 1 upgrades, 2 achievements, 3 options, 4 music
@@ -251,13 +251,13 @@ namespace Crossfire
                     // The music player button is drawn according to its unlock state. It stays
                     // selectable, because selecting it while locked offers a purchase.
                     this.ui_manager[1].ui_element[this.menu_ui[4]].unlocked = this.unlocks.unlock_complete[2];
-                    a = ((Vector2) SCREEN_CENTER) + (Vector2.up * OO_RIGHT) + (Vector2.right * 450f);
+                    a = SCREEN_CENTER + (Vector2.up * OO_RIGHT) + (Vector2.right * 450f);
                     this.menu_ui[5] = this.ui_manager[1].CreateUIElement(a, 0x1d4c, UIElementType.RAINBOW);
                     // Each hit rect is built at the same position as its element, so taps line up
                     // with what is drawn.
                     this.ui_manager[1].ui_element[this.menu_ui[5]].special2 = 1;
                     this.menu_rect[5] = this.RectButtonWave(a);
-                    a = ((Vector2) SCREEN_CENTER) + (Vector2.up * -281f) - (Vector2.right * 450f);
+                    a = SCREEN_CENTER + (Vector2.up * -281f) - (Vector2.right * 450f);
                     this.menu_ui[6] = this.ui_manager[1].CreateUIElement(a, 0x1d4c, UIElementType.MENU_ITEM, "BUY");
                     this.ui_manager[1].ui_element[this.menu_ui[6]].special2 = 0x4d;
                     this.ui_manager[1].ui_element[this.menu_ui[6]].anim_state2 = 35f;
@@ -267,13 +267,13 @@ namespace Crossfire
                     // Otherwise their slots keep whatever values they held before.
                     if (ContentLockConstants.MonetizationAllowed())
                     {
-                        a = ((Vector2) SCREEN_CENTER) + (Vector2.up * 281f) - (Vector2.right * 450f);
+                        a = SCREEN_CENTER + (Vector2.up * 281f) - (Vector2.right * 450f);
                         this.menu_ui[9] = this.ui_manager[1].CreateUIElement(a, 0x1d4c, UIElementType.MENU_ITEM, "MORE");
                         this.ui_manager[1].ui_element[this.menu_ui[9]].special2 = 0x4d;
                         this.ui_manager[1].ui_element[this.menu_ui[9]].anim_state2 = 35f;
                         this.ui_manager[1].ui_element[this.menu_ui[9]].anim_state3 = 35f;
                         this.menu_rect[9] = this.RectButtonWave(a);
-                        a = ((Vector2) SCREEN_CENTER) - (Vector2.up * 0f) - (Vector2.right * 450f);
+                        a = SCREEN_CENTER - (Vector2.up * 0f) - (Vector2.right * 450f);
                         this.menu_ui[U_BASE] = this.ui_manager[1].CreateUIElement(a, 0x1d4c, UIElementType.MENU_ITEM, "GOOGLE PLAY");
                         this.ui_manager[1].ui_element[this.menu_ui[U_BASE]].special2 = 0x4d;
                         this.ui_manager[1].ui_element[this.menu_ui[U_BASE]].anim_state2 = 35f;
@@ -281,7 +281,7 @@ namespace Crossfire
                         this.menu_rect[U_BASE] = this.RectButtonWave(a);
                     }
                     // Exit is placed MENU_SPACING_SMALL below centre plus 230.
-                    a = ((Vector2) SCREEN_CENTER) + (Vector2.up * 230f);
+                    a = SCREEN_CENTER + (Vector2.up * 230f);
                     a.y += MENU_SPACING_SMALL;
                     this.menu_ui[7] = this.ui_manager[1].CreateUIElement(a, 0x1d4c, UIElementType.MENU_ITEM, "EXIT");
                     this.menu_rect[7] = this.RectButtonSmall(a);
@@ -304,7 +304,7 @@ namespace Crossfire
                 // cannot confirm quitting.
                 case 2:
                     this.setGOPos("NO_MP");
-                    a = (Vector2) SCREEN_CENTER;
+                    a = SCREEN_CENTER;
                     this.sub_state = 3;
                     this.time = Time.realtimeSinceStartup + 0.4f;
                     this.state_timer = 0f;
