@@ -145,7 +145,7 @@ namespace Crossfire
                 this.setGOPos("OPTIONS_DONE_MP");
                 return;
             }
-            Vector2 a = Vector2.zero;
+            Vector2 pos = Vector2.zero;
             this.state_timer += FRAMETIME_ACTUAL;
             switch (this.sub_state)
             {
@@ -223,68 +223,68 @@ namespace Crossfire
                     // rebuilt after the quit dialog is cancelled.
                     if (!this.ui_manager[1].TypeExists(UIElementType.TITLE_CROSSFIRE))
                     {
-                        int num2 = this.ui_manager[1].CreateUIElement(SCREEN_CENTER - (Vector2.up * 200f), 8000, UIElementType.TITLE_CROSSFIRE);
-                        this.ui_manager[1].ui_element[num2].special = true;
+                        int title = this.ui_manager[1].CreateUIElement(SCREEN_CENTER - (Vector2.up * 200f), 8000, UIElementType.TITLE_CROSSFIRE);
+                        this.ui_manager[1].ui_element[title].special = true;
                     }
                     // The vertical list starts one border thickness above the centre. It runs
                     // play, then four small items spaced by MENU_SPACING_SMALL. Play sits 90 units
                     // above upgrades because it uses the larger button.
-                    a = SCREEN_CENTER;
-                    a.y -= BORDERS_THICK;
+                    pos = SCREEN_CENTER;
+                    pos.y -= BORDERS_THICK;
                     // The menu_ui and menu_rect indices must match the menu_selection cases
                     // handled below: 0 play, 1 upgrades, 2 achievements, 3 options, 4 music
                     // player, 5 rainbow, 6 buy, 7 exit, 9 more, U_BASE Google Play.
-                    this.menu_ui[0] = this.ui_manager[1].CreateUIElement(a, 0x1d4c, UIElementType.MEDIUM_MENU_ITEM, "PLAY");
-                    this.menu_rect[0] = this.RectButtonLarge(a);
-                    a.y += 90f;
-                    this.menu_ui[1] = this.ui_manager[1].CreateUIElement(a, 0x1d4c, UIElementType.MENU_ITEM, "UPGRADES");
-                    this.menu_rect[1] = this.RectButtonSmall(a);
-                    a.y += MENU_SPACING_SMALL;
-                    this.menu_ui[2] = this.ui_manager[1].CreateUIElement(a, 0x1d4c, UIElementType.MENU_ITEM, "ACHIEVEMENTS");
-                    this.menu_rect[2] = this.RectButtonSmall(a);
-                    a.y += MENU_SPACING_SMALL;
-                    this.menu_ui[3] = this.ui_manager[1].CreateUIElement(a, 0x1d4c, UIElementType.MENU_ITEM, "OPTIONS");
-                    this.menu_rect[3] = this.RectButtonSmall(a);
-                    a.y += MENU_SPACING_SMALL;
-                    this.menu_ui[4] = this.ui_manager[1].CreateUIElement(a, 0x1d4c, UIElementType.MENU_ITEM, "MUSIC PLAYER");
-                    this.menu_rect[4] = this.RectButtonSmall(a);
+                    this.menu_ui[0] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MEDIUM_MENU_ITEM, "PLAY");
+                    this.menu_rect[0] = this.RectButtonLarge(pos);
+                    pos.y += 90f;
+                    this.menu_ui[1] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MENU_ITEM, "UPGRADES");
+                    this.menu_rect[1] = this.RectButtonSmall(pos);
+                    pos.y += MENU_SPACING_SMALL;
+                    this.menu_ui[2] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MENU_ITEM, "ACHIEVEMENTS");
+                    this.menu_rect[2] = this.RectButtonSmall(pos);
+                    pos.y += MENU_SPACING_SMALL;
+                    this.menu_ui[3] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MENU_ITEM, "OPTIONS");
+                    this.menu_rect[3] = this.RectButtonSmall(pos);
+                    pos.y += MENU_SPACING_SMALL;
+                    this.menu_ui[4] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MENU_ITEM, "MUSIC PLAYER");
+                    this.menu_rect[4] = this.RectButtonSmall(pos);
                     // The music player button is drawn according to its unlock state. It stays
                     // selectable, because selecting it while locked offers a purchase.
                     this.ui_manager[1].ui_element[this.menu_ui[4]].unlocked = this.unlocks.unlock_complete[2];
-                    a = SCREEN_CENTER + (Vector2.up * OO_RIGHT) + (Vector2.right * 450f);
-                    this.menu_ui[5] = this.ui_manager[1].CreateUIElement(a, 0x1d4c, UIElementType.RAINBOW);
+                    pos = SCREEN_CENTER + (Vector2.up * OO_RIGHT) + (Vector2.right * 450f);
+                    this.menu_ui[5] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.RAINBOW);
                     // Each hit rect is built at the same position as its element, so taps line up
                     // with what is drawn.
                     this.ui_manager[1].ui_element[this.menu_ui[5]].special2 = 1;
-                    this.menu_rect[5] = this.RectButtonWave(a);
-                    a = SCREEN_CENTER + (Vector2.up * -281f) - (Vector2.right * 450f);
-                    this.menu_ui[6] = this.ui_manager[1].CreateUIElement(a, 0x1d4c, UIElementType.MENU_ITEM, "BUY");
+                    this.menu_rect[5] = this.RectButtonWave(pos);
+                    pos = SCREEN_CENTER + (Vector2.up * -281f) - (Vector2.right * 450f);
+                    this.menu_ui[6] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MENU_ITEM, "BUY");
                     this.ui_manager[1].ui_element[this.menu_ui[6]].special2 = 0x4d;
                     this.ui_manager[1].ui_element[this.menu_ui[6]].anim_state2 = 35f;
                     this.ui_manager[1].ui_element[this.menu_ui[6]].anim_state3 = 35f;
-                    this.menu_rect[6] = this.RectButtonWave(a);
+                    this.menu_rect[6] = this.RectButtonWave(pos);
                     // More and Google Play are created only when monetization is allowed.
                     // Otherwise their slots keep whatever values they held before.
                     if (ContentLockConstants.MonetizationAllowed())
                     {
-                        a = SCREEN_CENTER + (Vector2.up * 281f) - (Vector2.right * 450f);
-                        this.menu_ui[9] = this.ui_manager[1].CreateUIElement(a, 0x1d4c, UIElementType.MENU_ITEM, "MORE");
+                        pos = SCREEN_CENTER + (Vector2.up * 281f) - (Vector2.right * 450f);
+                        this.menu_ui[9] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MENU_ITEM, "MORE");
                         this.ui_manager[1].ui_element[this.menu_ui[9]].special2 = 0x4d;
                         this.ui_manager[1].ui_element[this.menu_ui[9]].anim_state2 = 35f;
                         this.ui_manager[1].ui_element[this.menu_ui[9]].anim_state3 = 35f;
-                        this.menu_rect[9] = this.RectButtonWave(a);
-                        a = SCREEN_CENTER - (Vector2.up * 0f) - (Vector2.right * 450f);
-                        this.menu_ui[U_BASE] = this.ui_manager[1].CreateUIElement(a, 0x1d4c, UIElementType.MENU_ITEM, "GOOGLE PLAY");
+                        this.menu_rect[9] = this.RectButtonWave(pos);
+                        pos = SCREEN_CENTER - (Vector2.up * 0f) - (Vector2.right * 450f);
+                        this.menu_ui[U_BASE] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MENU_ITEM, "GOOGLE PLAY");
                         this.ui_manager[1].ui_element[this.menu_ui[U_BASE]].special2 = 0x4d;
                         this.ui_manager[1].ui_element[this.menu_ui[U_BASE]].anim_state2 = 35f;
                         this.ui_manager[1].ui_element[this.menu_ui[U_BASE]].anim_state3 = 35f;
-                        this.menu_rect[U_BASE] = this.RectButtonWave(a);
+                        this.menu_rect[U_BASE] = this.RectButtonWave(pos);
                     }
                     // Exit is placed MENU_SPACING_SMALL below centre plus 230.
-                    a = SCREEN_CENTER + (Vector2.up * 230f);
-                    a.y += MENU_SPACING_SMALL;
-                    this.menu_ui[7] = this.ui_manager[1].CreateUIElement(a, 0x1d4c, UIElementType.MENU_ITEM, "EXIT");
-                    this.menu_rect[7] = this.RectButtonSmall(a);
+                    pos = SCREEN_CENTER + (Vector2.up * 230f);
+                    pos.y += MENU_SPACING_SMALL;
+                    this.menu_ui[7] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MENU_ITEM, "EXIT");
+                    this.menu_rect[7] = this.RectButtonSmall(pos);
                     // Slot 8 has no item here, but the hover tests read it: clear what another screen left.
                     this.menu_rect[8] = new Rect();
                     // No button is selected until the pointer or keys choose one, so Enter does
@@ -304,19 +304,19 @@ namespace Crossfire
                 // cannot confirm quitting.
                 case 2:
                     this.setGOPos("NO_MP");
-                    a = SCREEN_CENTER;
+                    pos = SCREEN_CENTER;
                     this.sub_state = 3;
                     this.time = Time.realtimeSinceStartup + 0.4f;
                     this.state_timer = 0f;
                     this.ui_manager[1].DestroyAll();
-                    a.y -= MENU_SPACING_LARGE;
-                    this.ui_manager[1].CreateUIElement(a, 0x1d4c, UIElementType.SMALL_POPUP, "CONFIRM QUIT");
-                    a.y += MENU_SPACING_LARGE;
-                    this.menu_ui[0] = this.ui_manager[1].CreateUIElement(a, 0x1d4c, UIElementType.MEDIUM_MENU_ITEM, "YES");
-                    this.menu_rect[0] = this.RectButtonLarge(a);
-                    a.y += MENU_SPACING_LARGE;
-                    this.menu_ui[1] = this.ui_manager[1].CreateUIElement(a, 0x1d4c, UIElementType.MEDIUM_MENU_ITEM, "NO");
-                    this.menu_rect[1] = this.RectButtonLarge(a);
+                    pos.y -= MENU_SPACING_LARGE;
+                    this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.SMALL_POPUP, "CONFIRM QUIT");
+                    pos.y += MENU_SPACING_LARGE;
+                    this.menu_ui[0] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MEDIUM_MENU_ITEM, "YES");
+                    this.menu_rect[0] = this.RectButtonLarge(pos);
+                    pos.y += MENU_SPACING_LARGE;
+                    this.menu_ui[1] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MEDIUM_MENU_ITEM, "NO");
+                    this.menu_rect[1] = this.RectButtonLarge(pos);
                     this.menu_selection = -1;
                     break;
             }
@@ -642,7 +642,7 @@ namespace Crossfire
         /// </summary>
         public void UpdateMenuSelectionScroll(int SCROLLS, int COUNT, int UI_LAYER, float scroll)
         {
-            int num = -1;
+            int selection = -1;
             Vector2 point = this.mouse_position - (Vector2.right * scroll);
             for (int i = 0; i < COUNT; i++)
             {
@@ -650,34 +650,34 @@ namespace Crossfire
                 {
                     if (this.menu_rect[i].Contains(point) && this.ui_manager[UI_LAYER].ui_element[this.menu_ui[i]].unlocked)
                     {
-                        num = i;
+                        selection = i;
                     }
                 }
                 else if (this.menu_rect[i].Contains(mouse_position) && this.ui_manager[UI_LAYER].ui_element[this.menu_ui[i]].unlocked)
                 {
-                    num = i;
+                    selection = i;
                 }
             }
-            if ((this.menu_selection != num) && (num != -1))
+            if ((this.menu_selection != selection) && (selection != -1))
             {
-                this.menu_selection = num;
+                this.menu_selection = selection;
             }
         }
 
         public void UpdateMenuSelection(int COUNT, int UI_LAYER)
         {
-            int num = -1;
+            int selection = -1;
             for (int i = 0; i < COUNT; i++)
             {
                 // While game_state is 0, locked items can be selected too.
                 if (this.menu_rect[i].Contains(this.mouse_position) && ((this.ui_manager[UI_LAYER].ui_element[this.menu_ui[i]].unlocked) || (((int)this.game_state) == 0)))
                 {
-                    num = i;
+                    selection = i;
                 }
             }
-            if ((this.menu_selection != num) && (num != -1))
+            if ((this.menu_selection != selection) && (selection != -1))
             {
-                this.menu_selection = num;
+                this.menu_selection = selection;
             }
         }
 
@@ -706,17 +706,17 @@ namespace Crossfire
         /// </summary>
         public void UpdatePauseSelection(int COUNT, int UI_LAYER)
         {
-            int num = -1;
+            int selection = -1;
             for (int i = 0; i < COUNT; i++)
             {
                 if (this.menu_rect[i].Contains(this.mouse_position) && this.ui_manager[UI_LAYER].ui_element[this.menu_ui[i]].unlocked)
                 {
-                    num = i;
+                    selection = i;
                 }
             }
-            if ((this.pause_selection != num) && this.touch.tapped)
+            if ((this.pause_selection != selection) && this.touch.tapped)
             {
-                this.pause_selection = num;
+                this.pause_selection = selection;
             }
         }
 
