@@ -21,10 +21,10 @@ namespace Crossfire
 				ui_manager[1].CreateUIElement(SCREEN_CENTER + Vector2.up * MS_SMALL_Y_OFFSET, 1000, UIElementType.SELECT_BACKDROP);
 		
 				mode_select_scroll = 0;
-				// b stays true until the first chapter with no wave reached; that one chapter
-				// becomes the purchasable one (special3) and every later locked chapter is shown
-				// locked.
-				bool b = true;
+				// noneOffered stays true until the first chapter with no wave reached; that one
+				// chapter becomes the purchasable one (special3) and every later locked chapter is
+				// shown locked.
+				bool noneOffered = true;
 				// Slots 0-5 are the story chapters; slots 6-11 reuse the same layout offsets one
 				// page to the right for the dark chapters, so index i and i+6 refer to the same
 				// stats entry.
@@ -53,7 +53,7 @@ namespace Crossfire
 					
 					if(stats[i].high_wave < 1)
 					{
-						if(b)
+						if(noneOffered)
 						{
 							// The epilogue is never enabled as the purchasable chapter while it
 							// has no wave reached, so it cannot be bought early.
@@ -61,7 +61,7 @@ namespace Crossfire
 							mousePoints["CHAPTER_" + (i+1) + "_MP"].isEnabled = true;
 							
 							ui_manager[1].ui_element[menu_ui[i]].special3 = true;
-							b=false;
+							noneOffered=false;
 						}
 						else
 						{
@@ -77,7 +77,7 @@ namespace Crossfire
 					ui_manager[1].ui_element[menu_ui[i]].display_string3 = ConvertToScore(stats[i].high_score);
 				}
 				// Pulse the victory overlay only when some chapter is offered for unlock.
-				if(!b)
+				if(!noneOffered)
 					overlay_victory_pulse = 1.5f;
 
 				
@@ -118,9 +118,9 @@ namespace Crossfire
 				if(dark_coming_soon)
 				{
 					pos = SCREEN_CENTER + Vector2.right * MS_PAGE_WIDTH + Vector2.up * MS_SMALL_Y_OFFSET;
-					int temp = ui_manager[1].CreateUIElement(
+					int comingSoon = ui_manager[1].CreateUIElement(
 						pos, 5000, UIElementType.BIG_POPUP, "COMING SOON", string.Empty, "DARK CHAPTERS");
-					ui_manager[1].ui_element[temp].special = true;
+					ui_manager[1].ui_element[comingSoon].special = true;
 				}
 				
 				pos = SCREEN_CENTER + Vector2.up * 225;
@@ -135,8 +135,8 @@ namespace Crossfire
 					ui_manager[1].CreateUIElement(pos,8000,UIElementType.MODE_ARROW);
 					pos.x -= 480 * 2;
 					
-					int temp = ui_manager[1].CreateUIElement(pos,8000,UIElementType.MODE_ARROW);
-					ui_manager[1].ui_element[temp].special = true;
+					int leftArrow = ui_manager[1].CreateUIElement(pos,8000,UIElementType.MODE_ARROW);
+					ui_manager[1].ui_element[leftArrow].special = true;
 				}
 				
 				pos = SCREEN_CENTER + Vector2.up * OO_RIGHT;
@@ -203,10 +203,10 @@ namespace Crossfire
 						{
 							if(i != 3)
 							{
-								string obj = (mode_select_destination == -MS_PAGE_WIDTH? "DARK_" : string.Empty ) + "CHAPTER_" + i + "_MP";
-								if(mousePoints[obj].isEnabled)
+								string pointName = (mode_select_destination == -MS_PAGE_WIDTH? "DARK_" : string.Empty ) + "CHAPTER_" + i + "_MP";
+								if(mousePoints[pointName].isEnabled)
 								{
-								    setGOPos(obj);
+								    setGOPos(pointName);
 									state_timer = 0;
 									break;
 								}
@@ -737,12 +737,12 @@ namespace Crossfire
 			if (wave == -1)
 				return false;
 			
-			int m = GetModeNum(wave);
+			int mode = GetModeNum(wave);
 			
 			if (hyper)
-				return stats[m].high_wave_hyper >= wave;
+				return stats[mode].high_wave_hyper >= wave;
 			else
-				return stats[m].high_wave >= wave;
+				return stats[mode].high_wave >= wave;
 		}
 
 	    public void UpdateSelect(string objName, int layer, int uiNum)
