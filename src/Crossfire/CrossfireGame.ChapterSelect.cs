@@ -337,7 +337,7 @@ namespace Crossfire
 
 									// Dark mode is chosen only for slots 6-11, and never while
 									// dark chapters are marked as coming soon.
-									hyper_mode = (dark_coming_soon && menu_selection >= 6)? false : menu_selection < 6? false : true;
+									hyper_mode = !dark_coming_soon && menu_selection >= 6;
 
 									mode_start = menu_selection < 6 ? menu_selection : menu_selection - 6;
 									wave_start = 0;
