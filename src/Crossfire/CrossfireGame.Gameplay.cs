@@ -360,7 +360,7 @@ namespace Crossfire {
 								achievements.AchieveMax(8, ach_nohit_waves);
 							}
 							else {
-								hit_bonus = 0 * ScoreMultiplier();
+								hit_bonus = 0;
 								ach_nohit_waves = 0;
 							}
 							
