@@ -632,7 +632,7 @@ namespace Crossfire {
 						// wave does not skip the screen.
 						if (PressedEnter() && state_timer > 1) {
 							if (menu_selection == 0) {				
-								audio.PlayCueUI(35);
+								audio.PlayCueUI(UIAudio.UI_BACK);
 								HighlightSelection(1, 1, menu_selection);
 								menu_selection = -1;
 							}

@@ -362,7 +362,7 @@ namespace Crossfire
                 if (this.PressedEnter() && ((this.menu_selection > -1) && (this.time < Time.realtimeSinceStartup)) && !this.iap_waiting)
                 {
                     this.HighlightSelection(MAIN_MENU_OPTIONS, 1, this.menu_selection);
-                    this.audio.PlayCueUI(0x23);
+                    this.audio.PlayCueUI(UIAudio.UI_BACK);
                     switch (this.menu_selection)
                     {
                         case 0:
@@ -519,7 +519,7 @@ namespace Crossfire
                 }
                 if ((Time.realtimeSinceStartup > this.time) && (this.PressedEnter() && (this.menu_selection > -1)))
                 {
-                    this.audio.PlayCueUI(0x23);
+                    this.audio.PlayCueUI(UIAudio.UI_BACK);
                     this.HighlightSelection(2, 1, this.menu_selection);
                     this.setGOPos("EXIT_MP");
                     if (this.menu_selection == 1)
