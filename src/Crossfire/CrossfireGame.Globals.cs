@@ -837,8 +837,8 @@ namespace Crossfire
 			Vector2 result = Vector2.zero;
 			// Positions span the 1280-wide arena horizontally and start 45 units down, kept buffer
 			// units inside each edge.
-			result.x = Random.Range(0.0f + buffer, 1280.0f - buffer);
-			result.y = Random.Range(45.0f + buffer, ARENA_BOTTOM - buffer);
+			result.x = Random.Range(ARENA_LEFT + buffer, ARENA_RIGHT - buffer);
+			result.y = Random.Range(ARENA_TOP + buffer, ARENA_BOTTOM - buffer);
 			return result;
 		}
 

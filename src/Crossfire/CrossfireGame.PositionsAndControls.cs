@@ -121,8 +121,8 @@ namespace Crossfire {
         public Vector2 GetCenter() {
             Vector2 center = Vector2.zero;
             // These are half of the 1280 by 720 coordinates used throughout this file.
-            center.x = 640f;
-            center.y = 360f;
+            center.x = ARENA_CENTER.x;
+            center.y = ARENA_CENTER.y;
             return center;
         }
 
@@ -135,8 +135,8 @@ namespace Crossfire {
             Vector2 temp = Vector2.zero;
             // Random.Range with floats can return either end value. The y band starts 45 units
             // down, matching the top bound used in CapToArena.
-            temp.x = Random.Range(0f + offset, 1280f - (0f + offset));
-            temp.y = Random.Range(45f + offset, 720f - (45f + offset));
+            temp.x = Random.Range(SIDE_BORDER + offset, VIEWPORT_WIDTH - (SIDE_BORDER + offset));
+            temp.y = Random.Range(TOP_BORDER + offset, VIEWPORT_HEIGHT - (TOP_BORDER + offset));
             return temp;
         }
 
@@ -149,13 +149,13 @@ namespace Crossfire {
         public Vector2 CapToArena(Vector2 pos, float buffer) {
             Vector2 temp = pos;
             // Don't let boss get outside arena
-            if (temp.x < 0f + buffer) {
-                temp.x = 0f + buffer; 
-            } else if (temp.x > 1280f - buffer) {
-                temp.x = 1280f - buffer;
+            if (temp.x < ARENA_LEFT + buffer) {
+                temp.x = ARENA_LEFT + buffer; 
+            } else if (temp.x > ARENA_RIGHT - buffer) {
+                temp.x = ARENA_RIGHT - buffer;
             }
-            if (temp.y < 45f + buffer) {
-                temp.y = 45f + buffer;
+            if (temp.y < ARENA_TOP + buffer) {
+                temp.y = ARENA_TOP + buffer;
             } else if (temp.y > ARENA_BOTTOM - buffer) {
                 temp.y = ARENA_BOTTOM - buffer;
             }
@@ -173,8 +173,8 @@ namespace Crossfire {
             Vector2 new_pos = Vector2.zero;
             // The point is drawn inside the arena bounds inset by w and h, the same bounds
             // CapToArena clamps to.
-            new_pos.x = Random.Range(0f + w, 1280f - w);
-            new_pos.y = Random.Range(45f + h, ARENA_BOTTOM - h);
+            new_pos.x = Random.Range(ARENA_LEFT + w, ARENA_RIGHT - w);
+            new_pos.y = Random.Range(ARENA_TOP + h, ARENA_BOTTOM - h);
             if (ClosestPlayerDistance(new_pos) < range) {
                 // Each retry relaxes the required range by 5%, so 100 becomes 95, then 90.25. In a
                 // crowded arena this lets a point eventually be accepted instead of retrying
@@ -192,7 +192,7 @@ namespace Crossfire {
         /// <returns> True if the position is outside player movement areas, false otherwise. </returns>
         public bool InPlayerArea(float x) {
             // True for enemies outside of player movement area.
-            if (x > 0f + Player.PLAYER_SIDE_BUFFER && x < 1280f - Player.PLAYER_SIDE_BUFFER) {
+            if (x > ARENA_LEFT + Player.PLAYER_SIDE_BUFFER && x < ARENA_RIGHT - Player.PLAYER_SIDE_BUFFER) {
                 return true;
             }
             return false;
