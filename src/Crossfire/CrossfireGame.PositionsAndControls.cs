@@ -132,12 +132,12 @@ namespace Crossfire {
         /// <param name="offset"> Offset from border walls. </param>
         /// <returns> Random in-bound position with the given screen offset. </returns>
         public Vector2 RandomScreenOffset(float offset) {
-            Vector2 temp = Vector2.zero;
+            Vector2 result = Vector2.zero;
             // Random.Range with floats can return either end value. The y band starts 45 units
             // down, matching the top bound used in CapToArena.
-            temp.x = Random.Range(SIDE_BORDER + offset, VIEWPORT_WIDTH - (SIDE_BORDER + offset));
-            temp.y = Random.Range(TOP_BORDER + offset, VIEWPORT_HEIGHT - (TOP_BORDER + offset));
-            return temp;
+            result.x = Random.Range(SIDE_BORDER + offset, VIEWPORT_WIDTH - (SIDE_BORDER + offset));
+            result.y = Random.Range(TOP_BORDER + offset, VIEWPORT_HEIGHT - (TOP_BORDER + offset));
+            return result;
         }
 
         /// <summary>
@@ -147,19 +147,19 @@ namespace Crossfire {
         /// <param name="buffer"> Offset from arena borders. </param>
         /// <returns> Capped position. </returns>
         public Vector2 CapToArena(Vector2 pos, float buffer) {
-            Vector2 temp = pos;
+            Vector2 capped = pos;
             // Don't let boss get outside arena
-            if (temp.x < ARENA_LEFT + buffer) {
-                temp.x = ARENA_LEFT + buffer; 
-            } else if (temp.x > ARENA_RIGHT - buffer) {
-                temp.x = ARENA_RIGHT - buffer;
+            if (capped.x < ARENA_LEFT + buffer) {
+                capped.x = ARENA_LEFT + buffer; 
+            } else if (capped.x > ARENA_RIGHT - buffer) {
+                capped.x = ARENA_RIGHT - buffer;
             }
-            if (temp.y < ARENA_TOP + buffer) {
-                temp.y = ARENA_TOP + buffer;
-            } else if (temp.y > ARENA_BOTTOM - buffer) {
-                temp.y = ARENA_BOTTOM - buffer;
+            if (capped.y < ARENA_TOP + buffer) {
+                capped.y = ARENA_TOP + buffer;
+            } else if (capped.y > ARENA_BOTTOM - buffer) {
+                capped.y = ARENA_BOTTOM - buffer;
             }
-            return temp;
+            return capped;
         }
 
         /// <summary>
@@ -201,10 +201,10 @@ namespace Crossfire {
         /// <summary>
         /// Returns the number of true entries as text. An empty array gives "0".
         /// </summary>
-        public string BoolCount(bool[] b) {
+        public string BoolCount(bool[] flags) {
             int count = 0;
-            for (int i = 0; i < b.Length; i++) {
-                if (b[i]) {
+            for (int i = 0; i < flags.Length; i++) {
+                if (flags[i]) {
                     count++;
                 }
             }
@@ -214,59 +214,59 @@ namespace Crossfire {
         /// <summary>
         /// Converts a rough number score into a properly formatted string.
         /// </summary>
-        /// <param name="i"> Integer to be formatted. </param>
+        /// <param name="score"> Integer to be formatted. </param>
         /// <returns> Properly formatted string for a score. </returns>
-        public string ConvertToScore(long i) {
-            string s = string.Empty;
+        public string ConvertToScore(long score) {
+            string formatted = string.Empty;
             // Billions decimal
-            if (i >= 1000000000) {
-                s += ((i - i % 1000000000) / 1000000000).ToString();
-                s += ",";
+            if (score >= 1000000000) {
+                formatted += ((score - score % 1000000000) / 1000000000).ToString();
+                formatted += ",";
                 // The middle group is isolated by removing everything above and below it. For
                 // 2345678901 this is (345678901 - 678901) / 1000000 = 345.
-                s += PadThousandString((i % 1000000000L - i % 1000000L) / 1000000L);
-                s += ",";
-                s += PadThousandString((i % 1000000 - (i % 1000)) / 1000);
-                s += ",";
-                s += PadThousandString(i % 1000);
-                return s;
+                formatted += PadThousandString((score % 1000000000L - score % 1000000L) / 1000000L);
+                formatted += ",";
+                formatted += PadThousandString((score % 1000000 - (score % 1000)) / 1000);
+                formatted += ",";
+                formatted += PadThousandString(score % 1000);
+                return formatted;
             }
             // Millions decimal
-            if (i >= 1000000) {
+            if (score >= 1000000) {
                 // Subtracting the remainder before dividing keeps the leading group exact. For
                 // 1234567 this is (1234567 - 234567) / 1000000 = 1.
-                s += ((i - i % 1000000) / 1000000).ToString();
-                s += ",";
-                s += PadThousandString((i % 1000000 - (i % 1000)) / 1000);
-                s += ",";
-                s += PadThousandString(i % 1000);
-                return s;
+                formatted += ((score - score % 1000000) / 1000000).ToString();
+                formatted += ",";
+                formatted += PadThousandString((score % 1000000 - (score % 1000)) / 1000);
+                formatted += ",";
+                formatted += PadThousandString(score % 1000);
+                return formatted;
             }
             // Thousands decimal
-            if (i >= 1000) {
+            if (score >= 1000) {
                 // For 1005 this is (1005 - 5) / 1000 = 1, and the remainder 5 is padded to "005".
-                s += ((i - i % 1000) / 1000).ToString();
-                s += ",";
-                s += PadThousandString(i % 1000);
-                return s;
+                formatted += ((score - score % 1000) / 1000).ToString();
+                formatted += ",";
+                formatted += PadThousandString(score % 1000);
+                return formatted;
             }
 
             // Values below 1000 need no separator. Zero and negative values also fall through here
             // and use plain ToString.
-            return i.ToString();
+            return score.ToString();
         }
 
         /// <summary>
         /// Expects a group value from 0 to 999 and always returns three digits, so 5 becomes "005"
         /// and 42 becomes "042". Values of 1000 or more are returned unpadded as they are.
         /// </summary>
-        public string PadThousandString(long i) {
-            if (i >= 100) {
-                return i.ToString();
-            } else if (i >= 10) {
-                return "0" + i.ToString();
+        public string PadThousandString(long group) {
+            if (group >= 100) {
+                return group.ToString();
+            } else if (group >= 10) {
+                return "0" + group.ToString();
             }
-            return "00" + i.ToString();
+            return "00" + group.ToString();
         }
 
         /// <summary>
@@ -777,8 +777,8 @@ namespace Crossfire {
 
         public void UpdateDynamicSlider() {
             // Update button overlays
-            Vector2 temp_vec = Vector2.zero;
-            temp_vec = Vector2.up * (OVERLAY_BOTTOM - 54f);
+            Vector2 button_pos = Vector2.zero;
+            button_pos = Vector2.up * (OVERLAY_BOTTOM - 54f);
             var half_slider_size = GetSliderSize() / 2;
             // TOUCH_OFFSET is a fraction of half the overlay width, so 0 keeps the slider centred
             // and 1 - 1/TOUCH_RANGE moves it right until its end meets the overlay's right edge.
@@ -786,21 +786,21 @@ namespace Crossfire {
 
             // buttons_center[0] and [1] are the two slider ends, placed symmetrically around the
             // shifted centre.
-            temp_vec.x = SCREEN_CENTER.x - half_slider_size + offset_coord;
-            buttons_center[0] = temp_vec;
+            button_pos.x = SCREEN_CENTER.x - half_slider_size + offset_coord;
+            buttons_center[0] = button_pos;
 
-            temp_vec.x = SCREEN_CENTER.x + half_slider_size + offset_coord;
-            buttons_center[1] = temp_vec;
+            button_pos.x = SCREEN_CENTER.x + half_slider_size + offset_coord;
+            buttons_center[1] = button_pos;
 
             // Check if it is special super situation
             if (control_options.button_type == ButtonLayoutType.SPECIAL && control_options.warp_touch) {
                 double_button_super = false;
-                temp_vec.x = SCREEN_CENTER.x + offset_coord;
+                button_pos.x = SCREEN_CENTER.x + offset_coord;
                 // The y value still holds the slider row, so the button is placed relative to that
                 // row.
-                temp_vec.y -= VOFFSET_SIDE * 0.7f;
-                buttons[3] = RectButtonVirtual(temp_vec, VBUTTON_SIZE_X, VBUTTON_SIZE_Y);
-                buttons_center[3] = temp_vec;
+                button_pos.y -= VOFFSET_SIDE * 0.7f;
+                buttons[3] = RectButtonVirtual(button_pos, VBUTTON_SIZE_X, VBUTTON_SIZE_Y);
+                buttons_center[3] = button_pos;
             }
         }
     }
