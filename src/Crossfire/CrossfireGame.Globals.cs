@@ -739,17 +739,17 @@ namespace Crossfire
 
 
         //SCORE FUNCTIONS
-        public void AddScore(int s)
+        public void AddScore(int score)
         {
-            if (s < 0 && Debug.isDebugBuild)
+            if (score < 0 && Debug.isDebugBuild)
                 Debug.Log("Score less than zero");
             // The raw score is scaled by the difficulty multiplier, with a separate table in hyper
             // mode.
-            int m = s * (hyper_mode ? d_hyper_multiplier[difficulty]:d_score_multiplier[difficulty]);
-            score_total += m;
-            score_chapter += m;
+            int scaled_score = score * (hyper_mode ? d_hyper_multiplier[difficulty]:d_score_multiplier[difficulty]);
+            score_total += scaled_score;
+            score_chapter += scaled_score;
             // The pulse grows more for larger awards and is capped at 1.
-            overlay_score_pulse = Mathf.Min(1.0f, overlay_score_pulse + (s > 1000 ? 0.25f : (s > 100 ? 0.12f : 0.03f)));
+            overlay_score_pulse = Mathf.Min(1.0f, overlay_score_pulse + (score > 1000 ? 0.25f : (score > 100 ? 0.12f : 0.03f)));
         }
 
         //returns the score multiplier
@@ -757,15 +757,15 @@ namespace Crossfire
         {
             return (hyper_mode ? d_hyper_multiplier[difficulty] : d_score_multiplier[difficulty]);
         }
-        public void AddScoreNoBonus(int s)
+        public void AddScoreNoBonus(int score)
         {
-            if (s < 0 && Debug.isDebugBuild)
+            if (score < 0 && Debug.isDebugBuild)
                 Debug.Log("Score less than zero");
-            score_total += s;
-            score_chapter += s;
+            score_total += score;
+            score_chapter += score;
             // Unscaled awards pulse more strongly than AddScore for the same size and share the
             // cap of 1.
-            overlay_score_pulse = Mathf.Min(1.0f, overlay_score_pulse + (s > 1000 ? 0.4f : 0.2f));
+            overlay_score_pulse = Mathf.Min(1.0f, overlay_score_pulse + (score > 1000 ? 0.4f : 0.2f));
         }
 
         public void AddToLifetimeScore()
@@ -779,10 +779,10 @@ namespace Crossfire
                     high_score_normal = (high_score_normal > score_total ? high_score_normal : score_total);
                 // The online achievement advances one step per 10000 lifetime points; for example
                 // going from 29000 to 44000 crosses two thresholds and sends an increment of 2.
-                int q = (int)(achievements.achieve_value[ACHIEVE_SCORE] / 10000);
+                int steps_before = (int)(achievements.achieve_value[ACHIEVE_SCORE] / 10000);
                 achievements.AchieveAddValue(ACHIEVE_SCORE, score_total);
-                int n = (int)(achievements.achieve_value[ACHIEVE_SCORE] / 10000);
-                PlayGameServicesConnect.incrementAchievement(achievements.achieve_gms_id[ACHIEVE_SCORE], n - q);
+                int steps_after = (int)(achievements.achieve_value[ACHIEVE_SCORE] / 10000);
+                PlayGameServicesConnect.incrementAchievement(achievements.achieve_gms_id[ACHIEVE_SCORE], steps_after - steps_before);
             }
 			if(PlayGameServices.isSignedIn())
 			{
@@ -895,19 +895,19 @@ namespace Crossfire
             return Mathf.Atan2(-dist.y, dist.x);
         }
 
-        public float ClampAngle(float a1)
+        public float ClampAngle(float angle)
         {
             // Wraps into about (-pi, pi]; for example 4 radians becomes about -2.28.
-            float a = a1%DEGREES_360;
-            if (a > DEGREES_180)
+            float wrapped = angle%DEGREES_360;
+            if (wrapped > DEGREES_180)
             {
-                a -= DEGREES_360; ;
+                wrapped -= DEGREES_360; ;
             }
-            else if (a < -Mathf.PI)
+            else if (wrapped < -Mathf.PI)
             {
-                a += DEGREES_360;
+                wrapped += DEGREES_360;
             }
-            return a;
+            return wrapped;
         }
 
         /// <summary>
@@ -977,26 +977,26 @@ namespace Crossfire
 
         public Vector2 ClosestPlayerPosition(Vector2 pos)
         {
-            int c = 0;
-            Vector2 d = pos - player_manager.player[0].position;
+            int closest = 0;
+            Vector2 closest_offset = pos - player_manager.player[0].position;
             for (int i = 1; i < player_manager.num_players; ++i)
             {
-                Vector2 e = pos - player_manager.player[i].position;
-                if (player_manager.player[i].alive && d.sqrMagnitude > e.sqrMagnitude)
+                Vector2 offset = pos - player_manager.player[i].position;
+                if (player_manager.player[i].alive && closest_offset.sqrMagnitude > offset.sqrMagnitude)
                 {
-                    d = e;
-                    c = i;
+                    closest_offset = offset;
+                    closest = i;
                 }
                 else
                 {
-                    if (!player_manager.player[c].alive)
+                    if (!player_manager.player[closest].alive)
                     {
-                        d = e;
-                        c = i;
+                        closest_offset = offset;
+                        closest = i;
                     }
                 }
             }
-            return player_manager.player[c].position;
+            return player_manager.player[closest].position;
         }
 	}
 }
