@@ -828,8 +828,7 @@ namespace Crossfire
 
         public bool RandomBool()
         {
-            float a = Random.Range(0.0f, 1.0f);
-            return (a < 0.5f ? true : false);
+            return Random.Range(0.0f, 1.0f) < 0.5f;
         }
 
 		public Vector2 RandomArenaPosition(float buffer)
