@@ -727,11 +727,11 @@ namespace Crossfire
         {
             score_comp_normal = 0;
             // Composites sum the first six modes' best scores, normal and dark separately.
-            for (int i = 0; i < 6; ++i)
+            for (int i = 0; i < U_MODE_NUM; ++i)
                 score_comp_normal += stats[i].high_score;
 
             score_comp_dark = 0;
-            for (int i = 0; i < 6; ++i)
+            for (int i = 0; i < U_MODE_NUM; ++i)
                 score_comp_dark += stats[i].high_score_hyper;
             achievements.AchieveMax(ACHIEVE_COMPOSITE, score_comp_normal);
             achievements.AchieveMax(ACHIEVE_COMPOSITE, score_comp_dark);
