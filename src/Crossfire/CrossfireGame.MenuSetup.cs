@@ -540,22 +540,22 @@ namespace Crossfire {
         /// KeyNotFoundException for an unknown key, so every initMP call in a screen must come
         /// before its links.
         /// </summary>
-        private void addActionMP(string obj1, string obj2,
+        private void addActionMP(string fromName, string toName,
             ActionDir action) {
-            action(mousePoints[obj1], mousePoints[obj2]);
+            action(mousePoints[fromName], mousePoints[toName]);
         }
 
         /// <summary>
-        /// Links obj1 to obj2, or to altObj when obj2 is disabled. isEnabled is read once, at the
-        /// time of this call, so the link only reflects the state when the screen is set up. altObj
-        /// is used without checking whether it is itself enabled.
+        /// Links fromName to toName, or to altName when toName is disabled. isEnabled is read once,
+        /// at the time of this call, so the link only reflects the state when the screen is set up.
+        /// altName is used without checking whether it is itself enabled.
         /// </summary>
-        private void addActionMP(string obj1, string obj2, string altObj,
+        private void addActionMP(string fromName, string toName, string altName,
             ActionDir action) {
-            if (mousePoints[obj2].isEnabled)
-                action(mousePoints[obj1], mousePoints[obj2]);
+            if (mousePoints[toName].isEnabled)
+                action(mousePoints[fromName], mousePoints[toName]);
             else {
-                action(mousePoints[obj1], mousePoints[altObj]);
+                action(mousePoints[fromName], mousePoints[altName]);
             }
         }
         #endregion
