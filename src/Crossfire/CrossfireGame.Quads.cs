@@ -257,12 +257,12 @@ public partial class CrossfireGame {
 	} // end of DrawQuad
 
 	// Draw a quad
-	public void DrawQuadUI(Vector2 position, float w, float h, Color color, float a, int tex_index) {
+	public void DrawQuadUI(Vector2 position, float w, float h, Color color, float alpha, int tex_index) {
 		if (quadIndex >= numTotalQuads) {
 			return;
 		}
-		// a replaces the colour's alpha. Color is a struct, so the caller's value is unchanged.
-		color.a = a;
+		// alpha replaces the colour's own alpha. Color is a struct, so the caller's value is unchanged.
+		color.a = alpha;
 		int i = quadIndex * 4;
 
 		vertices[i].x =  position.x - w;
@@ -289,13 +289,13 @@ public partial class CrossfireGame {
 		quadIndex++;
 	} // end of DrawQuadUI
 
-	public void DrawQuadUIRotated(Vector2 position, float w, float h, float rotation, Color color, float a, int tex_index) {
+	public void DrawQuadUIRotated(Vector2 position, float w, float h, float rotation, Color color, float alpha, int tex_index) {
 		if (quadIndex >= numTotalQuads) {
 			return;
 		}
 		float sin = Mathf.Sin(rotation);
 		float cos = Mathf.Cos(rotation);
-		color.a = a;
+		color.a = alpha;
 		int i = quadIndex * 4;
 		vertices[i].x = position.x - cos * w - sin * h;
 		vertices[i + 1].x = position.x - cos * w + sin * h;
@@ -321,13 +321,13 @@ public partial class CrossfireGame {
 		quadIndex++;
 	} // end of DrawQuadUIRotated
 
-	public void DrawQuadUIRotatedFlip(Vector2 position, float w, float h, float rotation, Color color, float a, int tex_index) {
+	public void DrawQuadUIRotatedFlip(Vector2 position, float w, float h, float rotation, Color color, float alpha, int tex_index) {
 		if (quadIndex >= numTotalQuads) {
 			return;
 		}
 		float sin = Mathf.Sin(rotation);
 		float cos = Mathf.Cos(rotation);
-		color.a = a;
+		color.a = alpha;
 		int i = quadIndex * 4;
 		vertices[i].x = position.x - cos * w - sin * h;
 		vertices[i + 1].x = position.x - cos * w + sin * h;
