@@ -168,7 +168,7 @@ namespace Crossfire
 			Enemy e;
 			Vector2 v = Vector2.zero;
 			Vector2 offset = Vector2.zero;
-			Vector2 v2;
+			Vector2 flower_scale;
 			int i;
 			
 			for (i = 0; i < EnemyManager.MAX_ENEMIES; i++){
@@ -195,7 +195,7 @@ namespace Crossfire
 			}
 
 			float h;
-			v2 = Vector2.right*50 + Vector2.up*CrossfireGame.LARGE_BUFFER;
+			flower_scale = Vector2.right*50 + Vector2.up*CrossfireGame.LARGE_BUFFER;
 			for (i = 0; i < EnemyManager.MAX_ENEMIES; i++){
 				if (enemy_manager.enemy[i].alive&& (enemy_manager.enemy[i].type == EnemyType.BURNER || enemy_manager.enemy[i].type == EnemyType.MEGABURNER)){
 					e = enemy_manager.enemy[i];
@@ -237,7 +237,7 @@ namespace Crossfire
 							// double its size.
 							h = UnityEngine.Random.Range(1,1.4f) * (e.mega?2:1);
 
-							DrawQuad(v,v2*h,c,(int)Atlas.AtlasCoordinateId.BeamImpact);
+							DrawQuad(v,flower_scale*h,c,(int)Atlas.AtlasCoordinateId.BeamImpact);
 
 							// Mega burners spawn streaks at any extra_gfx above 0, while normal
 							// burners need extra_gfx above 1.
@@ -277,7 +277,7 @@ namespace Crossfire
 					// The spread flower grows as refire falls.
 					h = (CrossfireGame.TILE_SIZE-e.refire)*0.03f * UnityEngine.Random.Range(1,1.4f);
 
-					DrawQuad(e.position,v2*h,c,(int)Atlas.AtlasCoordinateId.BeamImpact);
+					DrawQuad(e.position,flower_scale*h,c,(int)Atlas.AtlasCoordinateId.BeamImpact);
 
 				}
 			}
@@ -585,11 +585,11 @@ namespace Crossfire
 				atlas_right_bottom[i].y = 1.0f - (float)(atlas_coordinates[i].height + atlas_coordinates[i].top - 1)/(float)atlas_height;
 			}
 			//adjust uv to be centered on line
-			int ibv = (int)Atlas.AtlasCoordinateId.FadeRing;
+			int fade_ring = (int)Atlas.AtlasCoordinateId.FadeRing;
 			// This insets FadeRing by 2 pixels on each side horizontally. It overwrites the values
 			// from the loop, so it must stay after it.
-			atlas_left_top[ibv].x = (float)(atlas_coordinates[ibv].left + 2) / (float)atlas_width;
-			atlas_right_bottom[ibv].x = (float)(atlas_coordinates[ibv].width + atlas_coordinates[ibv].left - 1 - 2) / (float)atlas_width;
+			atlas_left_top[fade_ring].x = (float)(atlas_coordinates[fade_ring].left + 2) / (float)atlas_width;
+			atlas_right_bottom[fade_ring].x = (float)(atlas_coordinates[fade_ring].width + atlas_coordinates[fade_ring].left - 1 - 2) / (float)atlas_width;
 
 			// InitTextUVs reads atlas_coordinates filled by InitAtlas and char_infos filled by
 			// InitCharInfo, so these calls must stay in this order.
@@ -807,7 +807,7 @@ namespace Crossfire
 			MXUVs = new Vector2[MXnumQuads * 4];
 			MXtriIndices = new int[MXnumQuads * 6];
 		
-			int val;
+			int quad_count;
 			XnumQuads = new int[X_STEPS];
 			Xvertices = new Vector3[X_STEPS][];
 			XUVs = new Vector2[X_STEPS][];
@@ -818,15 +818,15 @@ namespace Crossfire
 				// Step i holds 256 + i * X_QUADS_STEP quads, for example 640 for i = 3 with a step
 				// of 128. Each step owns its own arrays, so switching steps swaps references
 				// instead of resizing.
-				val = 256 + i * X_QUADS_STEP;
-				XnumQuads[i] = val;
+				quad_count = 256 + i * X_QUADS_STEP;
+				XnumQuads[i] = quad_count;
 
-				Xvertices[i] = new Vector3[val * 4];
-				XUVs[i] = new Vector2[val * 4];
-				Xcolors[i] = new Color[val * 4];
-				XtriIndices[i] = new int[val * 6];
+				Xvertices[i] = new Vector3[quad_count * 4];
+				XUVs[i] = new Vector2[quad_count * 4];
+				Xcolors[i] = new Color[quad_count * 4];
+				XtriIndices[i] = new int[quad_count * 6];
 				
-				for (int j=0;j<val;j++){
+				for (int j=0;j<quad_count;j++){
 					// Two triangles per quad share the 1–3 diagonal. The vertex writers rely on
 					// the left-bottom, left-top, right-top, right-bottom order.
 					XtriIndices[i][j*6] = j * 4;
@@ -860,16 +860,16 @@ namespace Crossfire
 
 			//overlay ui art
 
-			val = OVERLAY_UI_MAX_QUADS;
+			quad_count = OVERLAY_UI_MAX_QUADS;
 
 			// The overlay UI buffers have a fixed quad count that does not depend on the quality
 			// level.
-			u_vertices = new Vector3[val * 4];
-			u_UVs = new Vector2[val * 4];
-			u_colors = new Color[val * 4];
-			u_triIndices = new int[val * 6];
+			u_vertices = new Vector3[quad_count * 4];
+			u_UVs = new Vector2[quad_count * 4];
+			u_colors = new Color[quad_count * 4];
+			u_triIndices = new int[quad_count * 6];
 
-			for (int j=0;j<val;j++){
+			for (int j=0;j<quad_count;j++){
 				u_triIndices[j*6] = j * 4;
 				u_triIndices[j*6 + 1] = j * 4 + 1;
 				u_triIndices[j*6 + 2] = j * 4 + 3;
