@@ -592,7 +592,7 @@ namespace Crossfire
 				temp_color = C_ui_outline1;
 				temp_color.a = overlay_fade_victory;
 				
-				temp_vector.x = 640f;
+				temp_vector.x = SCREEN_CENTER.x;
 				temp_vector.y = OVERLAY_TOP + 20f;
 				
 				DrawQuad(temp_vector, Vector2.right*200f + Vector2.up*20f, temp_color,62);
@@ -630,7 +630,7 @@ namespace Crossfire
 				temp_color = C_ui_outline1;
 				temp_color.a = overlay_fade_tapjoy;
 				
-				temp_vector.x = 640f;
+				temp_vector.x = SCREEN_CENTER.x;
 				temp_vector.y = OVERLAY_TOP + 20f;
 				
 				DrawQuad(temp_vector, Vector2.right*200f + Vector2.up*20f, temp_color, 62);

@@ -260,7 +260,7 @@ namespace Crossfire
 							c.a = e.alpha;
 							// While charging, the beam end is set to the arena edge the enemy
 							// faces (45 when flipped), so the charge bar reaches that edge.
-							e.beam_hit_pos = e.flipped?45:CrossfireGame.ARENA_BOTTOM;
+							e.beam_hit_pos = e.flipped?CrossfireGame.ARENA_TOP:CrossfireGame.ARENA_BOTTOM;
 
 							DrawBurnerBar(e.position,e.scale*h,c,e.flipped,e.beam_hit_pos);
 						}
@@ -459,7 +459,7 @@ namespace Crossfire
 				
 				DrawQuadRotatedDepth(v, i * CrossfireGame.TILE_SIZE, scale, 0, bgc, (int)Atlas.AtlasCoordinateId.White);
 
-				v.y = 45 + i * 5;
+				v.y = CrossfireGame.ARENA_TOP + i * 5;
 
 				DrawQuadRotatedDepth(v,i * CrossfireGame.TILE_SIZE,scale,0,bgc,(int)Atlas.AtlasCoordinateId.White);
 			}
