@@ -777,7 +777,7 @@ namespace Crossfire
 				// press (overlay_fade_super) brightens it further.
 				if(player_manager.player[0].segments_full > 0)
 				{
-					temp_color = Color.Lerp(C_ui_backdrop2, C_ui_highlight1, pulse_out * 1f);
+					temp_color = Color.Lerp(C_ui_backdrop2, C_ui_highlight1, pulse_out);
 					temp_color = Color.Lerp(temp_color, C_ui_highlight1, overlay_fade_super);
 				}
 				else

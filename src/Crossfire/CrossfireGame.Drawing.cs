@@ -446,7 +446,7 @@ namespace Crossfire
 			// There are eight grid lines per edge, drawn from the deepest (i = 8) to the nearest,
 			// so grid_alpha needs at least 8 entries.
 			for (i=8;i>0;i--){
-				bgc = Color.Lerp(c2,C_ui_backdrop2,grid_alpha[i-1] * 1.0f);
+				bgc = Color.Lerp(c2,C_ui_backdrop2,grid_alpha[i-1]);
 
 				// The alpha override applies only while fading, so at full fade the lerped color
 				// keeps its own alpha.
