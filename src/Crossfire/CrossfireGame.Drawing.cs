@@ -550,20 +550,20 @@ namespace Crossfire
 		}
 
 		public void DrawBoxGradientLeftSize(Color c,float x, float y,float sx, float sy){
-			Vector2 v1 = Vector2.right * x + Vector2.up * y;
+			Vector2 center = Vector2.right * x + Vector2.up * y;
 
 			// sx and sy swap because the quad is rotated a quarter turn, and both are halved into
 			// half extents.
 			Vector2 size = Vector2.right * (sy * 0.5f) + Vector2.up * (sx * 0.5f);
 			
-			DrawQuadRotated(v1,size,CrossfireGame.DEGREES_90,c,(int)Atlas.AtlasCoordinateId.Black);
+			DrawQuadRotated(center,size,CrossfireGame.DEGREES_90,c,(int)Atlas.AtlasCoordinateId.Black);
 		}
 		public void DrawBoxGradientRightSize(Color c,float x, float y,float sx, float sy){
-			Vector2 v1 = Vector2.right * x + Vector2.up * y;
+			Vector2 center = Vector2.right * x + Vector2.up * y;
 			
 			Vector2 size = Vector2.right * (sy * 0.5f) + Vector2.up * (sx * 0.5f);
 			
-			DrawQuadRotated(v1,size,CrossfireGame.DEGREES_270,c,(int)Atlas.AtlasCoordinateId.Black);
+			DrawQuadRotated(center,size,CrossfireGame.DEGREES_270,c,(int)Atlas.AtlasCoordinateId.Black);
 		}
 
 
