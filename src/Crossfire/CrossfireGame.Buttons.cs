@@ -1,5 +1,4 @@
 using System;
-using System.Security.Cryptography;
 using UnityEngine;
 
 
@@ -544,7 +543,7 @@ namespace Crossfire
 
         public bool PressedMenu()
         {
-            return Input.GetKeyDown(KeyCode.Menu) ? true : false;
+            return Input.GetKeyDown(KeyCode.Menu);
         }
 
     };
