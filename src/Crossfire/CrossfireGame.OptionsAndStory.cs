@@ -7,7 +7,7 @@ namespace Crossfire
 	{
 		public void OptionsUpdate()
 		{
-			Vector2 vector = SCREEN_CENTER;
+			Vector2 pos = SCREEN_CENTER;
 			state_timer += FRAMETIME_ACTUAL;
 			switch (sub_state)
 			{
@@ -43,44 +43,44 @@ namespace Crossfire
                     mousePoints["OPTIONS_GRAPHICS_MP"].downAction.target = mousePoints["OPTIONS_CLEAR_MP"];
                 }
 
-                int num = 0;
-				vector = SCREEN_CENTER;
-				ui_manager[2].CreateUIElement(vector - Vector2.up * OO_RIGHT, 7500, UIElementType.SCREEN_TITLE, "OPTIONS");
-				vector = SCREEN_CENTER - Vector2.up * 220f;
-				menu_ui[num] = ui_manager[2].CreateUIElement(vector, 7500, UIElementType.MENU_OPTION, "CAMERA TILT", "HIGH");
-				menu_rect[num] = RectButtonSmall(vector + Vector2.right * OO_RIGHT);
-				num++;
-				vector.y += 80f;
-				menu_ui[num] = ui_manager[2].CreateUIElement(vector, 7500, UIElementType.MENU_OPTION, "AUTO-BOOST", "OFF");
-				menu_rect[num] = RectButtonSmall(vector + Vector2.right * OO_RIGHT);
-				num++;
-				vector.y += 80f;
-				menu_ui[num] = ui_manager[2].CreateUIElement(vector, 7500, UIElementType.MENU_OPTION, "SOUND EFFECTS", "ON");
-				menu_rect[num] = RectButtonSmall(vector + Vector2.right * OO_RIGHT);
-				num++;
-				vector.y += 80f;
-				menu_ui[num] = ui_manager[2].CreateUIElement(vector, 7500, UIElementType.MENU_OPTION, "MUSIC", "ON");
-				menu_rect[num] = RectButtonSmall(vector + Vector2.right * OO_RIGHT);
-				num++;
-				vector.y += 80f;
-				// Uses index 4 directly rather than num; num is still 4 here, and slot 4 is what
+                int item = 0;
+				pos = SCREEN_CENTER;
+				ui_manager[2].CreateUIElement(pos - Vector2.up * OO_RIGHT, 7500, UIElementType.SCREEN_TITLE, "OPTIONS");
+				pos = SCREEN_CENTER - Vector2.up * 220f;
+				menu_ui[item] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.MENU_OPTION, "CAMERA TILT", "HIGH");
+				menu_rect[item] = RectButtonSmall(pos + Vector2.right * OO_RIGHT);
+				item++;
+				pos.y += 80f;
+				menu_ui[item] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.MENU_OPTION, "AUTO-BOOST", "OFF");
+				menu_rect[item] = RectButtonSmall(pos + Vector2.right * OO_RIGHT);
+				item++;
+				pos.y += 80f;
+				menu_ui[item] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.MENU_OPTION, "SOUND EFFECTS", "ON");
+				menu_rect[item] = RectButtonSmall(pos + Vector2.right * OO_RIGHT);
+				item++;
+				pos.y += 80f;
+				menu_ui[item] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.MENU_OPTION, "MUSIC", "ON");
+				menu_rect[item] = RectButtonSmall(pos + Vector2.right * OO_RIGHT);
+				item++;
+				pos.y += 80f;
+				// Uses index 4 directly rather than item; item is still 4 here, and slot 4 is what
 				// the every-frame refresh reads for the control scheme name.
-				menu_ui[4] = ui_manager[2].CreateUIElement(vector, 7500, UIElementType.MENU_OPTION, "CONTROLS", "TOUCH");
-				menu_rect[4] = RectButtonSmall(vector + Vector2.right * OO_RIGHT);
-				num++;
-				vector.y += 80f;
-				menu_ui[num] = ui_manager[2].CreateUIElement(vector + Vector2.right * OO_RIGHT, 7500, UIElementType.MENU_ITEM, "CUSTOMIZE");
-				menu_rect[num] = RectButtonSmall(vector + Vector2.right * OO_RIGHT);
-				num++;
-				vector.y += 120f;
-				vector.x += 250f;
-				menu_ui[num] = ui_manager[2].CreateUIElement(vector, 7500, UIElementType.MENU_ITEM, "DONE");
-				menu_rect[num] = RectButtonSmall(vector);
-				num++;
-				vector.x -= 500f;
-				menu_ui[num] = ui_manager[2].CreateUIElement(vector, 7500, UIElementType.MENU_ITEM, "GRAPHICS");
-				menu_rect[num] = RectButtonSmall(vector);
-				num++;
+				menu_ui[4] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.MENU_OPTION, "CONTROLS", "TOUCH");
+				menu_rect[4] = RectButtonSmall(pos + Vector2.right * OO_RIGHT);
+				item++;
+				pos.y += 80f;
+				menu_ui[item] = ui_manager[2].CreateUIElement(pos + Vector2.right * OO_RIGHT, 7500, UIElementType.MENU_ITEM, "CUSTOMIZE");
+				menu_rect[item] = RectButtonSmall(pos + Vector2.right * OO_RIGHT);
+				item++;
+				pos.y += 120f;
+				pos.x += 250f;
+				menu_ui[item] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.MENU_ITEM, "DONE");
+				menu_rect[item] = RectButtonSmall(pos);
+				item++;
+				pos.x -= 500f;
+				menu_ui[item] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.MENU_ITEM, "GRAPHICS");
+				menu_rect[item] = RectButtonSmall(pos);
+				item++;
                 // Clear data only exists from the main menu, so its gamepad point is enabled here
                 // and disabled for in-game options, keeping navigation off a button that was never
                 // created.
@@ -90,11 +90,11 @@ namespace Crossfire
                     {
                         mousePoints["OPTIONS_CLEAR_MP"].isEnabled = true;
                     }
-                    vector.y -= 110f;
+                    pos.y -= 110f;
                     // Index 8 matches the item count of 9 passed to UpdateMenuSelection outside a
                     // game; in-game only 8 items exist.
-                    menu_ui[8] = ui_manager[2].CreateUIElement(vector, 7500, UIElementType.MENU_ITEM, "CLEAR DATA");
-                    menu_rect[8] = RectButtonSmall(vector);
+                    menu_ui[8] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.MENU_ITEM, "CLEAR DATA");
+                    menu_rect[8] = RectButtonSmall(pos);
                 }
                 else if (mousePoints["OPTIONS_CLEAR_MP"].isEnabled)
                 {
@@ -250,19 +250,19 @@ namespace Crossfire
 				break;
 			case 2:
                 setGOPos("NO_MP");
-                vector = SCREEN_CENTER;
+                pos = SCREEN_CENTER;
 				sub_state = 3;
 				time = Time.realtimeSinceStartup + 0.4f;
-				vector.y -= 120f;
-				ui_manager[2].CreateUIElement(vector, 7500, UIElementType.MEDIUM_POPUP, "CONFIRM RESET DATA");
-				vector.y += 80f;
-                ui_manager[2].CreateUIElement(vector, 7500, UIElementType.SMALL_POPUP, "ALL PURCHASED VICTORY POINTS WILL BE RESTORED!");
-                vector.y += 120f;
-				menu_ui[0] = ui_manager[2].CreateUIElement(vector, 7500, UIElementType.MEDIUM_MENU_ITEM, "YES");
-				menu_rect[0] = RectButtonLarge(vector);
-				vector.y += 120f;
-				menu_ui[1] = ui_manager[2].CreateUIElement(vector, 7500, UIElementType.MEDIUM_MENU_ITEM, "NO");
-				menu_rect[1] = RectButtonLarge(vector);
+				pos.y -= 120f;
+				ui_manager[2].CreateUIElement(pos, 7500, UIElementType.MEDIUM_POPUP, "CONFIRM RESET DATA");
+				pos.y += 80f;
+                ui_manager[2].CreateUIElement(pos, 7500, UIElementType.SMALL_POPUP, "ALL PURCHASED VICTORY POINTS WILL BE RESTORED!");
+                pos.y += 120f;
+				menu_ui[0] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.MEDIUM_MENU_ITEM, "YES");
+				menu_rect[0] = RectButtonLarge(pos);
+				pos.y += 120f;
+				menu_ui[1] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.MEDIUM_MENU_ITEM, "NO");
+				menu_rect[1] = RectButtonLarge(pos);
 				menu_selection = -1;
 				break;
             case 3:
@@ -336,30 +336,30 @@ namespace Crossfire
 
 		public void Options2Update()
 		{
-			Vector2 vector = SCREEN_CENTER;
+			Vector2 pos = SCREEN_CENTER;
 			state_timer += FRAMETIME_ACTUAL;
 			switch (sub_state)
 			{
 			case 0:
 				graphics_changed = false;
-				int num = 0;
-				vector = SCREEN_CENTER;
-				ui_manager[2].CreateUIElement(vector - Vector2.up * OO_RIGHT, 7500, UIElementType.SCREEN_TITLE, "GRAPHICS SETTINGS");
-				vector = SCREEN_CENTER - Vector2.up * 220f;
-				menu_ui[num] = ui_manager[2].CreateUIElement(vector, 7500, UIElementType.MENU_OPTION, "AWESOMENESS", "HIGH");
-				menu_rect[num] = RectButtonSmall(vector + Vector2.right * OO_RIGHT);
-				vector.y += 80f;
+				int item = 0;
+				pos = SCREEN_CENTER;
+				ui_manager[2].CreateUIElement(pos - Vector2.up * OO_RIGHT, 7500, UIElementType.SCREEN_TITLE, "GRAPHICS SETTINGS");
+				pos = SCREEN_CENTER - Vector2.up * 220f;
+				menu_ui[item] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.MENU_OPTION, "AWESOMENESS", "HIGH");
+				menu_rect[item] = RectButtonSmall(pos + Vector2.right * OO_RIGHT);
+				pos.y += 80f;
 				// Levels 2, 1 and anything else map to HIGH, MEDIUM and LOW, matching the label
 				// logic used for the setting itself.
-				ui_manager[2].CreateUIElement(vector, 7500, UIElementType.SMALL_POPUP, "RECOMMENDED SETTING - " + ((extra_recommended != 2) ? ((extra_recommended != 1) ? "LOW" : "MEDIUM") : "HIGH"));
-				vector.y += 120f;
-				ui_manager[2].CreateUIElement(vector, 7500, UIElementType.SMALL_POPUP, "RECOMMENDED AND AVAILABLE SETTINGS");
-				vector.y += 60f;
-				ui_manager[2].CreateUIElement(vector, 7500, UIElementType.SMALL_POPUP, "ARE BASED ON YOUR DEVICE");
-				num++;
-				vector.y += 120f;
-                menu_ui[num] = ui_manager[2].CreateUIElement(vector, 7500, UIElementType.MEDIUM_MENU_ITEM, "DONE");
-                menu_rect[num] = RectButtonLarge(vector);
+				ui_manager[2].CreateUIElement(pos, 7500, UIElementType.SMALL_POPUP, "RECOMMENDED SETTING - " + ((extra_recommended != 2) ? ((extra_recommended != 1) ? "LOW" : "MEDIUM") : "HIGH"));
+				pos.y += 120f;
+				ui_manager[2].CreateUIElement(pos, 7500, UIElementType.SMALL_POPUP, "RECOMMENDED AND AVAILABLE SETTINGS");
+				pos.y += 60f;
+				ui_manager[2].CreateUIElement(pos, 7500, UIElementType.SMALL_POPUP, "ARE BASED ON YOUR DEVICE");
+				item++;
+				pos.y += 120f;
+                menu_ui[item] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.MEDIUM_MENU_ITEM, "DONE");
+                menu_rect[item] = RectButtonLarge(pos);
                 menu_selection = -1;
 
                 setGOPos("OPTIONS2_DONE_MP");
@@ -430,7 +430,7 @@ namespace Crossfire
 
 		public void EndingUpdate()
 		{
-			Vector2 vector = SCREEN_CENTER + Vector2.up * 150f;
+			Vector2 pos = SCREEN_CENTER + Vector2.up * 150f;
 			state_timer += FRAMETIME_ACTUAL;
 			switch (sub_state)
 			{
@@ -438,9 +438,9 @@ namespace Crossfire
 				PlayMusicTrack(7);
 				border_fade_out = true;
 				time_delay_total = 0f;
-				vector.y = SCREEN_CENTER.y;
-				ui_manager[1].CreateUIElement(vector, 4000, UIElementType.STORY_BARS);
-				ui_manager[1].CreateUIElement(vector - Vector2.up * 260f, 8000, UIElementType.SCREEN_TITLE, "SUPER CROSSFIRE");
+				pos.y = SCREEN_CENTER.y;
+				ui_manager[1].CreateUIElement(pos, 4000, UIElementType.STORY_BARS);
+				ui_manager[1].CreateUIElement(pos - Vector2.up * 260f, 8000, UIElementType.SCREEN_TITLE, "SUPER CROSSFIRE");
 				show_skip = false;
 				// Skip is offered only if wave high score 5 is above zero for the current mode,
 				// meaning the ending has been reached before.
@@ -457,48 +457,47 @@ namespace Crossfire
 				}
 				if (show_skip)
 				{
-					vector.y += 300f;
-					menu_ui[0] = ui_manager[1].CreateUIElement(vector, 7500, UIElementType.MENU_ITEM, "SKIP");
-					menu_rect[0] = RectButtonSmall(vector);
+					pos.y += 300f;
+					menu_ui[0] = ui_manager[1].CreateUIElement(pos, 7500, UIElementType.MENU_ITEM, "SKIP");
+					menu_rect[0] = RectButtonSmall(pos);
 				}
 				sub_state = 1;
 				state_timer = 0f;
 				break;
 			case 1:
 			{
-				// This local shadows the time cooldown field within this case. Each story line
-				// adds its delay to a running total that sets when it appears; chapter headings
-				// wait 0.5 seconds for the first and 3.2 seconds afterwards, and body lines wait
-				// 1.6 seconds.
-				float time = 1.6f;
-				float num = 10f / 20f;
+				// Each story line adds its delay to a running total that sets when it appears;
+				// chapter headings wait 0.5 seconds for the first and 3.2 seconds afterwards, and
+				// body lines wait 1.6 seconds.
+				float line_delay = 1.6f;
+				float heading_delay = 0.5f;
 				for (int i = 0; i < 5; i++)
 				{
-					AddStoryLine(GetWorldName2(GetStartWave(i), false), num, true, string.Empty);
-					AddStoryLine(GetStory1(i), time, false, string.Empty);
-					AddStoryLine(GetStory2(i), time, false, string.Empty);
-					AddStoryLine(GetStory3(i), time, false, string.Empty);
-					AddStoryLine(GetStory4(i), time, false, string.Empty);
-					num = 16f / 5f;
+					AddStoryLine(GetWorldName2(GetStartWave(i), false), heading_delay, true, string.Empty);
+					AddStoryLine(GetStory1(i), line_delay, false, string.Empty);
+					AddStoryLine(GetStory2(i), line_delay, false, string.Empty);
+					AddStoryLine(GetStory3(i), line_delay, false, string.Empty);
+					AddStoryLine(GetStory4(i), line_delay, false, string.Empty);
+					heading_delay = 3.2f;
 				}
-				AddStoryLine("FINAL CHAPTER", num, true, string.Empty);
+				AddStoryLine("FINAL CHAPTER", heading_delay, true, string.Empty);
 				// All end lines but the last use the short delay; the last uses the longer heading
 				// delay so a pause precedes the credits.
 				for (int j = 0; j < end_strings.Length - 1; j++)
 				{
-					AddStoryLine(GetEndStory(j), time, false, string.Empty);
+					AddStoryLine(GetEndStory(j), line_delay, false, string.Empty);
 				}
-				AddStoryLine(GetEndStory(end_strings.Length - 1), num, false, string.Empty);
-				AddStoryLine("CREDITS", num * 2f, true, string.Empty);
-				AddStoryLine("DEVELOPED BY RALVELIA", num, true, string.Empty);
-				AddStoryLine("ALEX MORGAN", time, false, string.Empty);
-				AddStoryLine("SPECIAL THANKS", num, true, string.Empty);
-				AddStoryLine("DANA, ROBIN, AND KIM", time, false, string.Empty);
-				AddStoryLine("CHRIS MORGAN", time, false, string.Empty);
-				AddStoryLine("THANKS FOR PLAYING!", num * 2f, false, string.Empty);
+				AddStoryLine(GetEndStory(end_strings.Length - 1), heading_delay, false, string.Empty);
+				AddStoryLine("CREDITS", heading_delay * 2f, true, string.Empty);
+				AddStoryLine("DEVELOPED BY RALVELIA", heading_delay, true, string.Empty);
+				AddStoryLine("ALEX MORGAN", line_delay, false, string.Empty);
+				AddStoryLine("SPECIAL THANKS", heading_delay, true, string.Empty);
+				AddStoryLine("DANA, ROBIN, AND KIM", line_delay, false, string.Empty);
+				AddStoryLine("CHRIS MORGAN", line_delay, false, string.Empty);
+				AddStoryLine("THANKS FOR PLAYING!", heading_delay * 2f, false, string.Empty);
 				// Adds 12.8 seconds of hold after the last line before the ending finishes on its
 				// own.
-				time_delay_total += num * 4f;
+				time_delay_total += heading_delay * 4f;
 				sub_state = 2;
 				break;
 			}
@@ -544,18 +543,17 @@ namespace Crossfire
 			// one.
 			time_delay_total += delay_time;
 			UIElementType type = (major ? UIElementType.STORY_LINE_MAJOR : UIElementType.STORY_LINE);
-			Vector2 pos = SCREEN_CENTER;
-			int num = ui_manager[1].CreateUIElement(pos, 7000, type, s, s2);
-			ui_manager[1].ui_element[num].anim_state4 = time_delay_total;
+			int ui_element = ui_manager[1].CreateUIElement(SCREEN_CENTER, 7000, type, s, s2);
+			ui_manager[1].ui_element[ui_element].anim_state4 = time_delay_total;
 		}
 
 		public void StoryUpdate()
 		{
 			// Hyper mode reveals the four story lines faster: the first at 0.1 seconds and then
 			// every 0.25, instead of 0.25 and every 0.5.
-			float num = ((!hyper_mode) ? 0.25f : 0.1f);
-			float num2 = ((!hyper_mode) ? 0.5f : 0.25f);
-			Vector2 vector = SCREEN_CENTER;
+			float first_delay = ((!hyper_mode) ? 0.25f : 0.1f);
+			float line_gap = ((!hyper_mode) ? 0.5f : 0.25f);
+			Vector2 pos = SCREEN_CENTER;
 			state_timer += FRAMETIME_ACTUAL;
 			switch (sub_state)
 			{
@@ -563,28 +561,28 @@ namespace Crossfire
 				PlayMusicTrack(8);
 				UpdateUIColors();
 				state_timer = 0f;
-				vector.y -= 200f;
-				ui_manager[1].CreateUIElement(vector, 7500, UIElementType.BIG_POPUP, GetWorldName(wave_num));
-				vector.y += 160f;
-				int num3 = ui_manager[1].CreateUIElement(vector, 7500, UIElementType.STORY_TEXT, GetStory1(GetModeNum(wave_num)));
-				ui_manager[1].ui_element[num3].anim_state4 = num + num2 * 0f;
-				vector.y += 80f;
-				num3 = ui_manager[1].CreateUIElement(vector, 7500, UIElementType.STORY_TEXT, GetStory2(GetModeNum(wave_num)));
-				ui_manager[1].ui_element[num3].anim_state4 = num + num2 * 1f;
-				vector.y += 80f;
-				num3 = ui_manager[1].CreateUIElement(vector, 7500, UIElementType.STORY_TEXT, GetStory3(GetModeNum(wave_num)));
-				ui_manager[1].ui_element[num3].anim_state4 = num + num2 * 2f;
-				vector.y += 80f;
-				num3 = ui_manager[1].CreateUIElement(vector, 7500, UIElementType.STORY_TEXT, GetStory4(GetModeNum(wave_num)));
-				ui_manager[1].ui_element[num3].anim_state4 = num + num2 * 3f;
-				vector.y = SCREEN_CENTER.y;
-				num3 = ui_manager[1].CreateUIElement(vector, 7000, UIElementType.STORY_BARS);
+				pos.y -= 200f;
+				ui_manager[1].CreateUIElement(pos, 7500, UIElementType.BIG_POPUP, GetWorldName(wave_num));
+				pos.y += 160f;
+				int ui_element = ui_manager[1].CreateUIElement(pos, 7500, UIElementType.STORY_TEXT, GetStory1(GetModeNum(wave_num)));
+				ui_manager[1].ui_element[ui_element].anim_state4 = first_delay + line_gap * 0f;
+				pos.y += 80f;
+				ui_element = ui_manager[1].CreateUIElement(pos, 7500, UIElementType.STORY_TEXT, GetStory2(GetModeNum(wave_num)));
+				ui_manager[1].ui_element[ui_element].anim_state4 = first_delay + line_gap * 1f;
+				pos.y += 80f;
+				ui_element = ui_manager[1].CreateUIElement(pos, 7500, UIElementType.STORY_TEXT, GetStory3(GetModeNum(wave_num)));
+				ui_manager[1].ui_element[ui_element].anim_state4 = first_delay + line_gap * 2f;
+				pos.y += 80f;
+				ui_element = ui_manager[1].CreateUIElement(pos, 7500, UIElementType.STORY_TEXT, GetStory4(GetModeNum(wave_num)));
+				ui_manager[1].ui_element[ui_element].anim_state4 = first_delay + line_gap * 3f;
+				pos.y = SCREEN_CENTER.y;
+				ui_element = ui_manager[1].CreateUIElement(pos, 7000, UIElementType.STORY_BARS);
 				// The tutorial offer appears only on wave 1 of normal mode once the upgrade screen
 				// is unlocked.
 				if (wave_num == 1 && upgrade_screen_unlocked && !hyper_mode)
 				{
-					menu_ui[0] = ui_manager[1].CreateUIElement(vector - Vector2.up * 300f, 7500, UIElementType.MENU_ITEM, "SHOW TUTORIAL");
-					menu_rect[0] = RectButtonMode(vector - Vector2.up * 300f);
+					menu_ui[0] = ui_manager[1].CreateUIElement(pos - Vector2.up * 300f, 7500, UIElementType.MENU_ITEM, "SHOW TUTORIAL");
+					menu_rect[0] = RectButtonMode(pos - Vector2.up * 300f);
 				}
 				sub_state = 1;
 				break;
@@ -617,15 +615,15 @@ namespace Crossfire
 				}
                 // The continue prompt appears once all four lines are due; the existence check
                 // stops it being created every frame.
-                if (state_timer > num + num2 * 4f && !ui_manager[1].TypeExists(UIElementType.SMALL_POPUP))
+                if (state_timer > first_delay + line_gap * 4f && !ui_manager[1].TypeExists(UIElementType.SMALL_POPUP))
 				{
                     if (isPSPhoneSlided() && isGamePad())
                     {
-                        ui_manager[1].CreateUIElement(vector + Vector2.up * OO_RIGHT, 7500, UIElementType.SMALL_POPUP, "PRESS X TO CONTINUE");
+                        ui_manager[1].CreateUIElement(pos + Vector2.up * OO_RIGHT, 7500, UIElementType.SMALL_POPUP, "PRESS X TO CONTINUE");
                     }
                     else
                     {
-                        ui_manager[1].CreateUIElement(vector + Vector2.up * OO_RIGHT, 7500, UIElementType.SMALL_POPUP, "TAP TO CONTINUE");
+                        ui_manager[1].CreateUIElement(pos + Vector2.up * OO_RIGHT, 7500, UIElementType.SMALL_POPUP, "TAP TO CONTINUE");
                     }
                 }
 				break;
