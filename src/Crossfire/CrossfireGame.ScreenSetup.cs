@@ -281,9 +281,9 @@ public partial class CrossfireGame{
 		setActiveMP(mousePoints[objName]);
 	}
 
-	public void setActiveMP(MouseTabControlPoint obj)
+	public void setActiveMP(MouseTabControlPoint point)
 	{
-		 game_manager.GetComponent<MouseTabController>().activePoint = obj;
+		 game_manager.GetComponent<MouseTabController>().activePoint = point;
 	}
 
 	/// <summary>
@@ -300,8 +300,7 @@ public partial class CrossfireGame{
 	/// </summary>
 	public void initMP(string objName)
 	{
-		GameObject temp = new GameObject(objName);
-		mousePoints[objName] = temp.AddComponent<MouseTabControlPoint>();
+		mousePoints[objName] = new GameObject(objName).AddComponent<MouseTabControlPoint>();
 		mousePoints[objName].downAction = new MouseTabAction();
 		mousePoints[objName].upAction = new MouseTabAction();
 		mousePoints[objName].leftAction = new MouseTabAction();
