@@ -341,10 +341,10 @@ public partial class CrossfireGame{
 		state_timer = 0f;
 		sub_state = 0;
 
-		// The camera start point sits 45 units above the origin.
-		Vector2 starman = Vector2.up * 45f + Vector2.right * 0f;
-		Vector2 ending = Vector2.up * ARENA_BOTTOM + Vector2.right * 1280f;
-		camera.InitializeCamera(SCREEN_CENTER, SCREEN_CENTER, starman, ending, SCREEN_CENTER, 1f);
+		// The camera's world spans the arena, from its top left corner to its bottom right.
+		Vector2 world_topleft = Vector2.up * ARENA_TOP + Vector2.right * ARENA_LEFT;
+		Vector2 world_bottomright = Vector2.up * ARENA_BOTTOM + Vector2.right * ARENA_RIGHT;
+		camera.InitializeCamera(SCREEN_CENTER, SCREEN_CENTER, world_topleft, world_bottomright, SCREEN_CENTER, 1f);
 
 		StarfieldInit();
 
