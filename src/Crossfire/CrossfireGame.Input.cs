@@ -162,8 +162,7 @@ namespace Crossfire
 			// mouse's instead of the gamepad's in mouse mode), Start pauses.
 			stick_left = GetLeft();
 			stick_right = GetRight();
-			bool super = IKeyboardSuperFire() || (mouse_controls ? IMouseSuperFire() : IGamepadSuperFire());
-			stick_super = super ? stick_super + 1 : 0;
+			stick_super = (IKeyboardSuperFire() || (mouse_controls ? IMouseSuperFire() : IGamepadSuperFire())) ? stick_super + 1 : 0;
 			stick_warp = (IKeyboardWarpDown() || (mouse_controls ? IMouseWarpDown() : IGamepadWarpDown())) ? 1 : 0;
 			stick_pause = Input.GetKey(GAMEPAD_START) ? stick_pause + 1 : 0;
 		}
