@@ -357,11 +357,11 @@ namespace Crossfire
 						if (PlayGameServices.isSignedIn ()) {
 							UpdateSelect ("GP_BACK_MP", MENU_GPG_BACK);
 							UpdateSelect ("GP_SIGN_OUT_MP", MENU_GPG_SIGN_OUT);
-							UpdateSelect ("GP_ACHIEVEMENTS_MP", 2);
-							UpdateSelect ("GP_LEADERBOARDS_MP", 3);
-							UpdateSelect("GP_SAVE_MP", 4);
-							UpdateSelect("GP_LOAD_MP", 5);
-							UpdateSelect("GP_SYNC_MP", 6);
+							UpdateSelect ("GP_ACHIEVEMENTS_MP", MENU_GPG_ACHIEVE);
+							UpdateSelect ("GP_LEADERBOARDS_MP", MENU_GPG_SP_LEADERBOARDS);
+							UpdateSelect("GP_SAVE_MP", MENU_GPG_SAVE);
+							UpdateSelect("GP_LOAD_MP", MENU_GPG_LOAD);
+							UpdateSelect("GP_SYNC_MP", MENU_GPG_SYNC);
 						} else {
 							UpdateSelect ("GP_BACK_MP", MENU_GPG_BACK);
 							UpdateSelect ("GP_SIGN_IN_MP", MENU_GPG_SIGN_OUT);
@@ -377,7 +377,7 @@ namespace Crossfire
 					if (time < Time.realtimeSinceStartup && PressedEnter () && menu_selection > -1) {
 						// 7 items are selectable when signed in, 2 when signed out, matching the
 						// two layouts built in sub-state 0.
-						HighlightSelection (PlayGameServices.isSignedIn()? 7 : 2, AUTH_UI, menu_selection);
+						HighlightSelection (PlayGameServices.isSignedIn()? MENU_GPSS_NUM_SELECT : MENU_GPS_NUM_SELECT, AUTH_UI, menu_selection);
 
 						Debug.Log("menu selection = " + menu_selection);
 
@@ -443,11 +443,11 @@ namespace Crossfire
 				}
 				break;
 			}
-			// Reads menu_ui[6], the cloud status option built fifth from MENU_GPG_ACHIEVE; this
-			// holds only while MENU_GPG_ACHIEVE is 2, as the selection indices in the signed-in
-			// branch assume.
+			// Reads menu_ui[MENU_GPG_SYNC], the cloud status option built fifth from
+			// MENU_GPG_ACHIEVE; this holds only while the signed-in slot constants follow
+			// MENU_GPG_ACHIEVE in build order.
 			if(sub_state == 2) {
-				ui_manager [AUTH_UI].ui_element[menu_ui[6]].display_string2
+				ui_manager [AUTH_UI].ui_element[menu_ui[MENU_GPG_SYNC]].display_string2
 					= PlayGameServicesConnect.shouldWriteToCloud ? "SAVING" : "NOT SAVING";
 			}
 
@@ -641,9 +641,9 @@ namespace Crossfire
 		public void tjsuccesscallback () { waitingForTJ = false; }
 		
 		public void tjfailcallback () {
-			// Acts only while a request is outstanding and the game is in state 0; the waiting
+			// Acts only while a request is outstanding and the game is on the main menu; the waiting
 			// flag is cleared so a repeated failure callback does nothing.
-			if(waitingForTJ && game_state == 0) {
+			if(waitingForTJ && game_state == GameState.GS_MAIN_MENU) {
 				ui_manager [1].DestroyAll ();
 				sub_state = 0;
 				next_game_state = GameState.GS_TAPJOY_FAIL;
