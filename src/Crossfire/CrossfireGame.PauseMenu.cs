@@ -1,6 +1,4 @@
 using UnityEngine;
-using System;
-using Crossfire;
 
 namespace Crossfire {
 	public partial class CrossfireGame {
