@@ -113,13 +113,11 @@ namespace Crossfire {
 		}
 		
 		public bool AddUpgradePoint(int p, int u) {
-			Player player = player_manager.player[p];
-			return player.UpgradeAdd(u);
+			return player_manager.player[p].UpgradeAdd(u);
 		}
 		
 		public bool RemoveUpgradePoint(int p, int u) {
-			Player player = player_manager.player[p];
-			return player.UpgradeRemove(u);
+			return player_manager.player[p].UpgradeRemove(u);
 		}
 		
 		public int MaxUpgrade() {
@@ -431,12 +429,11 @@ namespace Crossfire {
 				menu_rect[0] = RectButtonLarge(pos);
 				pos.y += MENU_SPACING_LARGE;
 				menu_ui[1] = ui_manager[2].CreateUIElement(pos, 7000, UIElementType.MEDIUM_MENU_ITEM, "RECONFIGURE");
-				UIElement r = ui_manager[2].ui_element[menu_ui[1]];
 				// RECONFIGURE is disabled while the upgrade screen is locked or the tutorial is
 				// forced; down-navigation then skips from CONTINUE straight to QUIT.
 				bool unlocked = upgrade_screen_unlocked && tutorial_force == false;
 				mousePoints["OVER_RECON_MP"].enabled = unlocked;
-				r.unlocked = unlocked;
+				ui_manager[2].ui_element[menu_ui[1]].unlocked = unlocked;
 				if(upgrade_screen_unlocked == false || tutorial_force == true) {
 					addActionMP("OVER_CONT_MP", "OVER_QUIT_MP", new ActionDir(MouseTabControlPoint.addDownAction));
 				} else {
