@@ -142,46 +142,47 @@ namespace Crossfire {
 		/// number is 1, 11 or 21.
 		/// </summary>
 		public void UnlockWaveStart() {
-			int wave0 = -1;
-			int wave1 = -1;
-			int pos = -1;
+			int old_high_wave = -1;
+			int new_high_wave = -1;
+			int popup = -1;
 			
 			Vector2 ui_pos = SCREEN_CENTER;
 			int m = GetModeNum();
 			
 			if(hyper_mode == true) {		
-				wave0 = stats[m].high_wave_hyper;
+				old_high_wave = stats[m].high_wave_hyper;
 				
 				stats[m].high_wave_hyper = Mathf.Max(stats[m].high_wave_hyper, wave_num);
 				
-				wave1 = stats[m].high_wave_hyper;
+				new_high_wave = stats[m].high_wave_hyper;
 			}
 			else {
-				wave0 = stats[m].high_wave;	
+				old_high_wave = stats[m].high_wave;	
 				
 				stats[m].high_wave = Mathf.Max(stats[m].high_wave, wave_num);
 
-				wave1 = stats[m].high_wave;
+				new_high_wave = stats[m].high_wave;
 			}
 			
-			// wave0 equal to wave1 means the record did not rise, so no unlock message is shown.
-			if(wave0 != wave1) {
-				switch(GetWaveNumConverted(wave1)) {
+			// old_high_wave equal to new_high_wave means the record did not rise, so no unlock
+			// message is shown.
+			if(old_high_wave != new_high_wave) {
+				switch(GetWaveNumConverted(new_high_wave)) {
 				case 1:
-					pos = ui_manager[1].CreateUIElement(ui_pos, 7000, UIElementType.MEDIUM_POPUP, "WAVE 1 START UNLOCKED", GetWorldName(wave_num));
+					popup = ui_manager[1].CreateUIElement(ui_pos, 7000, UIElementType.MEDIUM_POPUP, "WAVE 1 START UNLOCKED", GetWorldName(wave_num));
 					break;
 				case 11:
-					pos = ui_manager[1].CreateUIElement(ui_pos, 7000, UIElementType.MEDIUM_POPUP, "WAVE 11 START UNLOCKED", GetWorldName(wave_num));
+					popup = ui_manager[1].CreateUIElement(ui_pos, 7000, UIElementType.MEDIUM_POPUP, "WAVE 11 START UNLOCKED", GetWorldName(wave_num));
 					break;
 				case 21:
-					pos = ui_manager[1].CreateUIElement(ui_pos, 7000, UIElementType.MEDIUM_POPUP, "WAVE 21 START UNLOCKED", GetWorldName(wave_num));
+					popup = ui_manager[1].CreateUIElement(ui_pos, 7000, UIElementType.MEDIUM_POPUP, "WAVE 21 START UNLOCKED", GetWorldName(wave_num));
 					break;
 				}
 			}
-			// pos stays -1 when no popup was created, so the timer is only set on an element that
-			// exists.
-			if(pos > -1) {
-				ui_manager[1].ui_element[pos].death_timer = 2.5f;
+			// popup stays -1 when no popup was created, so the timer is only set on an element
+			// that exists.
+			if(popup > -1) {
+				ui_manager[1].ui_element[popup].death_timer = 2.5f;
 			}
 		}
 		
@@ -590,18 +591,18 @@ namespace Crossfire {
 			
 			Player p = player_manager.player[0];
 			
-			int upgrade_spent = p.UpgradeSpent() - GetUpgradePoints();
+			int overage = p.UpgradeSpent() - GetUpgradePoints();
 			for (int u_level = 3; u_level >=0; u_level--){
 				for(int u = MAX_UPGRADES - 1; u >= 0; --u) {
-					if(upgrade_spent > 0 && p.upgrade[u] == (u_level + 1)) {
+					if(overage > 0 && p.upgrade[u] == (u_level + 1)) {
 						p.upgrade[u] -= 1;
-						upgrade_spent -= p.UpgradeCostLevel(u, u_level);
+						overage -= p.UpgradeCostLevel(u, u_level);
 					}
 				}
 			}
-			// upgrade_spent is zero or negative here, so its negation is the refund still
+			// overage is zero or negative here, so its negation is the refund still
 			// unassigned.
-			p.upgrade_points = - upgrade_spent;
+			p.upgrade_points = - overage;
 		}
 		
 		/// <summary>
@@ -736,33 +737,32 @@ namespace Crossfire {
 		/// bg_hue.
 		/// </summary>
 		public void UpdateUIColors() {
-			int m = old_color;
-			int ts = GetModeNum();
-			switch(ts) {
+			int theme = old_color;
+			switch(GetModeNum()) {
 				case 0:
-					m = 3;
+					theme = 3;
 					break;
 				case 1:
-					m = 0;
+					theme = 0;
 					break;
 				case 2:
-					m = 5;
+					theme = 5;
 					break;
 				case 3:
-					m = 2;
+					theme = 2;
 					break;
 				case 4:
-					m = 1;
+					theme = 1;
 					break;
 				case 5:
-					m = 4;
+					theme = 4;
 					break;
 				default:
-					m = 3;
+					theme = 3;
 					break;
 			}
 			brightness_overload = 1.0f;
-			switch(m) {
+			switch(theme) {
 			case 0:
 				bg_hue = 0.000f;
 				bg_hue_hi = 0.160f;
@@ -836,10 +836,10 @@ namespace Crossfire {
 		public void StarfieldUpdate() {
 			// Stars move 1.5 times faster in story scenes, and in hyper mode they reverse
 			// direction at 1.5 times speed.
-			float f = FRAMETIME_RATIO * 
+			float speed_scale = FRAMETIME_RATIO * 
 					((game_state == GameState.GS_STORY) ? 1.5f : 1.0f) * ((hyper_mode == true)? -1.5f : 1.0f);
 			for(int i = 0; i < NUM_STARS; i++) {
-				star_pos[i].x += star_speed[i] * f;
+				star_pos[i].x += star_speed[i] * speed_scale;
 				// Stars leaving the 2000-wide band wrap to the opposite edge with a new height and
 				// speed, so both scroll directions work.
 				if(star_pos[i].x < ARENA_CENTER.x - 1000) {
