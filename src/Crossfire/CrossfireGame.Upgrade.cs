@@ -15,8 +15,8 @@ public partial class CrossfireGame
 		// pause_timer grows every frame and is reset to zero when a screen is built, so state 1
 		// ignores selection input until it has run for more than one second.
 		pause_timer += FRAMETIME_ACTUAL;
-		Vector2 vec;
-		vec = SCREEN_CENTER;
+		Vector2 pos;
+		pos = SCREEN_CENTER;
 		
 		
 #region UPGRADE_POPUP_INIT
@@ -34,7 +34,7 @@ public partial class CrossfireGame
 			
 			// Index 2 of ui_manager holds this screen. DestroyAll and DestroyType on it leave the
 			// managers at 0 and 1 alone.
-			ui_player_shop = ui_manager[2].CreateUIElement(vec, 7500, UIElementType.UPGRADE_PLAYER);
+			ui_player_shop = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.UPGRADE_PLAYER);
 			
 			// These two values are overwritten at the end of this block, so the first frame of
 			// state 1 starts with no grid cell selected.
@@ -64,22 +64,22 @@ public partial class CrossfireGame
 			
 			// The buttons are placed relative to the screen centre: AUTOFILL sits below the centre
 			// and to its left, and DONE is 500 units to the right of AUTOFILL.
-			vec.x -= STAR_RANGE_Y;vec.y += 310.0f;
-			menu_ui[0] = ui_manager[2].CreateUIElement(vec, 8000, UIElementType.MENU_ITEM, "AUTOFILL");
-			menu_rect[0] = RectButtonLarge(vec);
+			pos.x -= STAR_RANGE_Y;pos.y += 310.0f;
+			menu_ui[0] = ui_manager[2].CreateUIElement(pos, 8000, UIElementType.MENU_ITEM, "AUTOFILL");
+			menu_rect[0] = RectButtonLarge(pos);
 			// AUTOFILL can only be used while NeedToUpgrade is true. DONE is drawn as special in
 			// that same case.
 			ui_manager[2].ui_element[menu_ui[0]].unlocked = NeedToUpgrade();
 			
-			vec.x += 500;
-			menu_ui[1] = ui_manager[2].CreateUIElement(vec, 8000, UIElementType.MENU_ITEM, "DONE");
-			menu_rect[1] = RectButtonLarge(vec);
+			pos.x += 500;
+			menu_ui[1] = ui_manager[2].CreateUIElement(pos, 8000, UIElementType.MENU_ITEM, "DONE");
+			menu_rect[1] = RectButtonLarge(pos);
 			ui_manager[2].ui_element[menu_ui[1]].special = NeedToUpgrade();
 			
-			vec.y = SCREEN_CENTER.y - 320.0f;
-			vec.x = SCREEN_CENTER.x;
-			menu_ui[2] = ui_manager[2].CreateUIElement(vec, 8000, UIElementType.MENU_ITEM, "GET MORE");
-			menu_rect[2] = RectButtonLarge(vec);
+			pos.y = SCREEN_CENTER.y - 320.0f;
+			pos.x = SCREEN_CENTER.x;
+			menu_ui[2] = ui_manager[2].CreateUIElement(pos, 8000, UIElementType.MENU_ITEM, "GET MORE");
+			menu_rect[2] = RectButtonLarge(pos);
 			
 			// Once all three temporary levels are bought and unlock 7 is owned, nothing more can
 			// be got, so GET MORE is disabled and the cursor is placed back on AUTOFILL.
@@ -429,16 +429,16 @@ public partial class CrossfireGame
 									pause_state = 3;				
 									ui_manager[2].ui_element[menu_ui[1]].flash = true;
 									ui_manager[2].DestroyAll();
-									vec.y -= MENU_SPACING_LARGE;
-									ui_manager[2].CreateUIElement(vec, 7500, UIElementType.SMALL_POPUP, "MORE THAN 5 BOOST POINTS REMAINING");
-									vec.y += MENU_SPACING_LARGE;
+									pos.y -= MENU_SPACING_LARGE;
+									ui_manager[2].CreateUIElement(pos, 7500, UIElementType.SMALL_POPUP, "MORE THAN 5 BOOST POINTS REMAINING");
+									pos.y += MENU_SPACING_LARGE;
 									
-									menu_ui[0] = ui_manager[2].CreateUIElement(vec, 7500, UIElementType.MEDIUM_MENU_ITEM, "AUTOFILL");
-									menu_rect[0] = RectButtonLarge(vec);
-									vec.y += MENU_SPACING_LARGE;
+									menu_ui[0] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.MEDIUM_MENU_ITEM, "AUTOFILL");
+									menu_rect[0] = RectButtonLarge(pos);
+									pos.y += MENU_SPACING_LARGE;
 									
-									menu_ui[1] = ui_manager[2].CreateUIElement(vec, 7500, UIElementType.MEDIUM_MENU_ITEM, "BACK");
-									menu_rect[1] = RectButtonLarge(vec);
+									menu_ui[1] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.MEDIUM_MENU_ITEM, "BACK");
+									menu_rect[1] = RectButtonLarge(pos);
 									
 									pause_selection = -1;
 									
@@ -648,63 +648,63 @@ public partial class CrossfireGame
 			// prices and labels are current.
 			ui_manager[2].DestroyAll();
 			
-			vec.y -= OO_RIGHT;
-			menu_ui[6] = ui_manager[2].CreateUIElement(vec, 7500, UIElementType.SCREEN_TITLE, "GET MORE BOOST POINTS", string.Empty, "CURRENT - 10");
-			vec.y += 90;
-			ui_subheader = ui_manager[2].CreateUIElement(vec, 7500, UIElementType.SMALL_POPUP, "TEMPORARY - EXPIRE ON DEATH");
+			pos.y -= OO_RIGHT;
+			menu_ui[6] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.SCREEN_TITLE, "GET MORE BOOST POINTS", string.Empty, "CURRENT - 10");
+			pos.y += 90;
+			ui_subheader = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.SMALL_POPUP, "TEMPORARY - EXPIRE ON DEATH");
 			// This placeholder text is overwritten every frame in state 5 with the real count.
 			ui_manager[2].ui_element[ui_subheader].display_string2 = "0/30 TEMPORARY BOOST POINTS";
 			
-			vec.y += 85;
-			vec.x = SCREEN_CENTER.x - BUYVP_OFFSET1;
-			ui_bonus_up1 = ui_manager[2].CreateUIElement(vec, 7000, UIElementType.SMALL_POPUP, "+10 TOTAL BOOST POINTS");
+			pos.y += 85;
+			pos.x = SCREEN_CENTER.x - BUYVP_OFFSET1;
+			ui_bonus_up1 = ui_manager[2].CreateUIElement(pos, 7000, UIElementType.SMALL_POPUP, "+10 TOTAL BOOST POINTS");
 			ui_manager[2].ui_element[ui_bonus_up1].special = true;	
 			
-			vec.x += BUYVP_OFFSET2;
-			menu_ui[0] = ui_manager[2].CreateUIElement(vec, 7500, UIElementType.MENU_ITEM, ConvertToScore(GetTempUpgradeCost(1)));
+			pos.x += BUYVP_OFFSET2;
+			menu_ui[0] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.MENU_ITEM, ConvertToScore(GetTempUpgradeCost(1)));
 			ui_manager[2].ui_element[menu_ui[0]].special2 = 1;
-			menu_rect[0] = RectButtonSmall(vec);
+			menu_rect[0] = RectButtonSmall(pos);
 			
-			vec.y += MENU_SPACING_SMALL;
-			vec.x = SCREEN_CENTER.x - BUYVP_OFFSET1;
-			ui_bonus_up2 = ui_manager[2].CreateUIElement(vec, 7000, UIElementType.SMALL_POPUP, "+20 TOTAL BOOST POINTS");
+			pos.y += MENU_SPACING_SMALL;
+			pos.x = SCREEN_CENTER.x - BUYVP_OFFSET1;
+			ui_bonus_up2 = ui_manager[2].CreateUIElement(pos, 7000, UIElementType.SMALL_POPUP, "+20 TOTAL BOOST POINTS");
 			ui_manager[2].ui_element[ui_bonus_up2].special = true;	
 			
-			vec.x += BUYVP_OFFSET2;
-			menu_ui[1] = ui_manager[2].CreateUIElement(vec, 7500, UIElementType.MENU_ITEM, ConvertToScore(GetTempUpgradeCost(2)));
+			pos.x += BUYVP_OFFSET2;
+			menu_ui[1] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.MENU_ITEM, ConvertToScore(GetTempUpgradeCost(2)));
 			ui_manager[2].ui_element[menu_ui[1]].special2 = 1;
-			menu_rect[1] = RectButtonSmall(vec);
+			menu_rect[1] = RectButtonSmall(pos);
 			
-			vec.y += MENU_SPACING_SMALL;
-			vec.x = SCREEN_CENTER.x - BUYVP_OFFSET1;
-			ui_bonus_up3 = ui_manager[2].CreateUIElement(vec, 7000, UIElementType.SMALL_POPUP, "+30 TOTAL BOOST POINTS");
+			pos.y += MENU_SPACING_SMALL;
+			pos.x = SCREEN_CENTER.x - BUYVP_OFFSET1;
+			ui_bonus_up3 = ui_manager[2].CreateUIElement(pos, 7000, UIElementType.SMALL_POPUP, "+30 TOTAL BOOST POINTS");
 			ui_manager[2].ui_element[ui_bonus_up3].special = true;	
 			
-			vec.x += BUYVP_OFFSET2;
-			menu_ui[2] = ui_manager[2].CreateUIElement(vec, 7500, UIElementType.MENU_ITEM, ConvertToScore(GetTempUpgradeCost(3)));
+			pos.x += BUYVP_OFFSET2;
+			menu_ui[2] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.MENU_ITEM, ConvertToScore(GetTempUpgradeCost(3)));
 			ui_manager[2].ui_element[menu_ui[2]].special2 = 1;
-			menu_rect[2] = RectButtonSmall(vec);
+			menu_rect[2] = RectButtonSmall(pos);
 			
-			vec.x = SCREEN_CENTER.x;
-			vec.y += MENU_SPACING_SMALL;
-			ui_manager[2].CreateUIElement(vec, 7500, UIElementType.SMALL_POPUP, "PERMANENT UPGRADE");
+			pos.x = SCREEN_CENTER.x;
+			pos.y += MENU_SPACING_SMALL;
+			ui_manager[2].CreateUIElement(pos, 7500, UIElementType.SMALL_POPUP, "PERMANENT UPGRADE");
 			
-			vec.y += 60;
+			pos.y += 60;
 			// Unlock 7 is the permanent boost. Its entry is disabled once it is owned.
-			menu_ui[3] = ui_manager[2].CreateUIElement(vec, 7000, UIElementType.UNLOCK, unlocks.unlock_name[7], ConvertToScore(unlocks.unlock_vp[7]));
+			menu_ui[3] = ui_manager[2].CreateUIElement(pos, 7000, UIElementType.UNLOCK, unlocks.unlock_name[7], ConvertToScore(unlocks.unlock_vp[7]));
 			ui_manager[2].ui_element[menu_ui[3]].unlocked = !unlocks.unlock_complete[7];
-			menu_rect[3] = RectButtonSmall(vec);
+			menu_rect[3] = RectButtonSmall(pos);
 			
 			
-			vec.x = SCREEN_CENTER.x - OO_RIGHT;
-			vec.y += MENU_SPACING_LARGE;
-			menu_ui[4] = ui_manager[2].CreateUIElement(vec, 7000, UIElementType.MEDIUM_MENU_ITEM, "BUY");
+			pos.x = SCREEN_CENTER.x - OO_RIGHT;
+			pos.y += MENU_SPACING_LARGE;
+			menu_ui[4] = ui_manager[2].CreateUIElement(pos, 7000, UIElementType.MEDIUM_MENU_ITEM, "BUY");
 			ui_manager[2].ui_element[menu_ui[4]].special = true;
-			menu_rect[4] = RectButtonLarge(vec);
+			menu_rect[4] = RectButtonLarge(pos);
 			
-			vec.x = SCREEN_CENTER.x + OO_RIGHT;
-			menu_ui[5] = ui_manager[2].CreateUIElement(vec, 7000, UIElementType.MEDIUM_MENU_ITEM, "BACK");
-			menu_rect[5] = RectButtonLarge(vec);
+			pos.x = SCREEN_CENTER.x + OO_RIGHT;
+			menu_ui[5] = ui_manager[2].CreateUIElement(pos, 7000, UIElementType.MEDIUM_MENU_ITEM, "BACK");
+			menu_rect[5] = RectButtonLarge(pos);
 			
 			time = Time.realtimeSinceStartup + 0.4f;
 			pause_selection = -1;
