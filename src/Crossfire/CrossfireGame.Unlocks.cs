@@ -110,12 +110,12 @@ public partial class CrossfireGame
     /// </summary>
     private List<MouseTabControlPoint> CreatePriorityList( int[] indexes )
     {
-        List<MouseTabControlPoint> temp = new List<MouseTabControlPoint>();
+        List<MouseTabControlPoint> priority = new List<MouseTabControlPoint>();
         foreach( int index in indexes )
         {
-            temp.Add( mousePoints[unlocks.unlock_name[index] + "_MP"] );
+            priority.Add( mousePoints[unlocks.unlock_name[index] + "_MP"] );
         }
-        return temp;
+        return priority;
     }
     
     public void UnlocksUpdate()
@@ -123,29 +123,29 @@ public partial class CrossfireGame
 		// Runs every frame while the upgrades screen is active. sub_state 0 builds the screen, 1
 		// is the grid, 2 is the confirm popup for one upgrade, 3 closes the screen, and 4 waits on
 		// a single item at index 0.
-		var menu_offscreen = SCREEN_CENTER;
+		var menu_pos = SCREEN_CENTER;
         state_timer += FRAMETIME_ACTUAL;
         overlay_victory_pulse = 1.5f;
         switch ( sub_state )
         {
            case 0:
-                menu_offscreen = SCREEN_CENTER;
+                menu_pos = SCREEN_CENTER;
                 
-                ui_manager[2].CreateUIElement( menu_offscreen - Vector2.up * OO_RIGHT, 7500, UIElementType.SCREEN_TITLE, "UPGRADES" );
+                ui_manager[2].CreateUIElement( menu_pos - Vector2.up * OO_RIGHT, 7500, UIElementType.SCREEN_TITLE, "UPGRADES" );
                 
                 int m = 0;
                 
                 // Items 0-4 form the column at x -280 and items 5-9 the column at x +280. Each
                 // column starts 230 above centre and steps down by BORDERS_THICK per item.
-                menu_offscreen = SCREEN_CENTER - (Vector2.up*230) - (Vector2.right*280);
+                menu_pos = SCREEN_CENTER - (Vector2.up*230) - (Vector2.right*280);
                 for ( m = 0; m < 5; m++ )
                 {
-                    menu_ui[m] = ui_manager[2].CreateUIElement( menu_offscreen, 7000, UIElementType.UNLOCK, unlocks.unlock_name[m], ConvertToScore( unlocks.unlock_vp[m] ) );
+                    menu_ui[m] = ui_manager[2].CreateUIElement( menu_pos, 7000, UIElementType.UNLOCK, unlocks.unlock_name[m], ConvertToScore( unlocks.unlock_vp[m] ) );
                     // Completed upgrades are drawn as not unlocked, and their points are disabled
                     // so navigation cannot land on them.
                     ui_manager[2].ui_element[menu_ui[m]].unlocked = !unlocks.unlock_complete[m];
-                    menu_rect[m] = RectButtonSmall( menu_offscreen );
-                    menu_offscreen.y += BORDERS_THICK;
+                    menu_rect[m] = RectButtonSmall( menu_pos );
+                    menu_pos.y += BORDERS_THICK;
                     mousePoints[ unlocks.unlock_name[m] + "_MP"].isEnabled = !unlocks.unlock_complete[m];
                 }
                 if ( dark_coming_soon )
@@ -154,28 +154,28 @@ public partial class CrossfireGame
                 }
                     
                 
-                menu_offscreen = SCREEN_CENTER - (Vector2.up * 230) + (Vector2.right*280);
+                menu_pos = SCREEN_CENTER - (Vector2.up * 230) + (Vector2.right*280);
                 for ( m = 5; m < 10; m++ )
                 {
-                    menu_ui[m] = ui_manager[2].CreateUIElement( menu_offscreen, 7000, UIElementType.UNLOCK, unlocks.unlock_name[m], ConvertToScore( unlocks.unlock_vp[m] ) );
+                    menu_ui[m] = ui_manager[2].CreateUIElement( menu_pos, 7000, UIElementType.UNLOCK, unlocks.unlock_name[m], ConvertToScore( unlocks.unlock_vp[m] ) );
                     ui_manager[2].ui_element[menu_ui[m]].unlocked = !unlocks.unlock_complete[m];
-                    menu_rect[m] = RectButtonSmall( menu_offscreen );
-                    menu_offscreen.y += BORDERS_THICK;
+                    menu_rect[m] = RectButtonSmall( menu_pos );
+                    menu_pos.y += BORDERS_THICK;
                     mousePoints[ unlocks.unlock_name[m] + "_MP"].isEnabled = !unlocks.unlock_complete[m];
                 }
                 
-                menu_offscreen.x = SCREEN_CENTER.x - OO_RIGHT;
-                menu_offscreen.y += 20;        
+                menu_pos.x = SCREEN_CENTER.x - OO_RIGHT;
+                menu_pos.y += 20;        
                 // When the second loop ends, m is 10, so BUY takes index 10 and DONE index 11. The
                 // Enter handling below depends on these two numbers.
-                menu_ui[m] = ui_manager[2].CreateUIElement( menu_offscreen, 7000, UIElementType.MEDIUM_MENU_ITEM, "BUY" );
+                menu_ui[m] = ui_manager[2].CreateUIElement( menu_pos, 7000, UIElementType.MEDIUM_MENU_ITEM, "BUY" );
                 ui_manager[2].ui_element[menu_ui[m]].special = true;
-                menu_rect[m] = RectButtonLarge( menu_offscreen );
+                menu_rect[m] = RectButtonLarge( menu_pos );
                 m++;
                 
-                menu_offscreen.x = SCREEN_CENTER.x + OO_RIGHT;
-                menu_ui[m] = ui_manager[2].CreateUIElement( menu_offscreen, 7000, UIElementType.MEDIUM_MENU_ITEM, "DONE" );
-                menu_rect[m] = RectButtonLarge( menu_offscreen );
+                menu_pos.x = SCREEN_CENTER.x + OO_RIGHT;
+                menu_ui[m] = ui_manager[2].CreateUIElement( menu_pos, 7000, UIElementType.MEDIUM_MENU_ITEM, "DONE" );
+                menu_rect[m] = RectButtonLarge( menu_pos );
                 
                 // -1 means nothing is selected yet. Enter is ignored until a selection is made.
                 menu_selection = -1;
@@ -237,18 +237,18 @@ public partial class CrossfireGame
                                 // The popup reuses menu_ui and menu_rect slots 0 and 1: UPGRADE is
                                 // 0 and CANCEL is 1. unlock_selection keeps the chosen upgrade
                                 // index.
-                                menu_offscreen = SCREEN_CENTER - Vector2.up * 240.0f;
+                                menu_pos = SCREEN_CENTER - Vector2.up * 240.0f;
 
-                                ui_manager[2].CreateUIElement( menu_offscreen, 8000, UIElementType.SCREEN_TITLE, unlocks.unlock_name[menu_selection], string.Empty, ConvertToScore( unlocks.unlock_vp[menu_selection] ) + " VICTORY POINTS" );
-                                menu_offscreen.y += MENU_SPACING_LARGE;
-                                ui_manager[2].CreateUIElement( menu_offscreen, 7000, UIElementType.SMALL_POPUP, unlocks.unlock_desc[menu_selection] );
-                                menu_offscreen.y += MENU_SPACING_LARGE;
+                                ui_manager[2].CreateUIElement( menu_pos, 8000, UIElementType.SCREEN_TITLE, unlocks.unlock_name[menu_selection], string.Empty, ConvertToScore( unlocks.unlock_vp[menu_selection] ) + " VICTORY POINTS" );
+                                menu_pos.y += MENU_SPACING_LARGE;
+                                ui_manager[2].CreateUIElement( menu_pos, 7000, UIElementType.SMALL_POPUP, unlocks.unlock_desc[menu_selection] );
+                                menu_pos.y += MENU_SPACING_LARGE;
                                 
-                                menu_ui[0] = ui_manager[2].CreateUIElement( menu_offscreen, 8000, UIElementType.MEDIUM_MENU_ITEM, "UPGRADE" );
-                                menu_rect[0] = RectButtonSmall( menu_offscreen );
-                                menu_offscreen.y += MENU_SPACING_LARGE;
-                                menu_ui[1] = ui_manager[2].CreateUIElement( menu_offscreen, 8000, UIElementType.MEDIUM_MENU_ITEM, "CANCEL" );
-                                menu_rect[1] = RectButtonSmall( menu_offscreen );
+                                menu_ui[0] = ui_manager[2].CreateUIElement( menu_pos, 8000, UIElementType.MEDIUM_MENU_ITEM, "UPGRADE" );
+                                menu_rect[0] = RectButtonSmall( menu_pos );
+                                menu_pos.y += MENU_SPACING_LARGE;
+                                menu_ui[1] = ui_manager[2].CreateUIElement( menu_pos, 8000, UIElementType.MEDIUM_MENU_ITEM, "CANCEL" );
+                                menu_rect[1] = RectButtonSmall( menu_pos );
                                 setGOPos( "CANCEL_MP" );
 
                                 sub_state = 2;
@@ -443,7 +443,7 @@ public partial class CrossfireGame
     public void ControlsUpdate()
     {
         state_timer += FRAMETIME_ACTUAL;
-        var menu_offscreen = SCREEN_CENTER;
+        var menu_pos = SCREEN_CENTER;
         
         int m;
         switch ( sub_state )
@@ -452,21 +452,21 @@ public partial class CrossfireGame
                 // This flag is reset per visit so LogControlChange reports only changes made
                 // during this visit.
                 controls_changed = false;
-                menu_offscreen = SCREEN_CENTER;
-                ui_manager[2].CreateUIElement( menu_offscreen - Vector2.up * OO_RIGHT, 7500, UIElementType.SCREEN_TITLE, GetMoveTypeName() + " CONTROLS - CUSTOMIZE" );
+                menu_pos = SCREEN_CENTER;
+                ui_manager[2].CreateUIElement( menu_pos - Vector2.up * OO_RIGHT, 7500, UIElementType.SCREEN_TITLE, GetMoveTypeName() + " CONTROLS - CUSTOMIZE" );
                 
                 m = 0;
                 
-                menu_offscreen = SCREEN_CENTER - Vector2.up*220;
+                menu_pos = SCREEN_CENTER - Vector2.up*220;
                 
-                menu_ui[m] = ui_manager[2].CreateUIElement( menu_offscreen, 7500, UIElementType.MENU_OPTION, "ALIGNMENT", "LEFT" );
-                menu_rect[m] = RectButtonSmall( menu_offscreen + (Vector2.right*OO_RIGHT) );
+                menu_ui[m] = ui_manager[2].CreateUIElement( menu_pos, 7500, UIElementType.MENU_OPTION, "ALIGNMENT", "LEFT" );
+                menu_rect[m] = RectButtonSmall( menu_pos + (Vector2.right*OO_RIGHT) );
                 // With tilt movement, alignment is greyed out and the row below it is placed at
                 // the same y. DONE links down to sensitivity in that case.
                 if ( !tilt_movement )
                 {
                     addActionMP( "CONTROLS_ALIGNMENT_MP", "CONTROLS_SENSITIVITY_MP", MouseTabControlPoint.addDownAction );
-                    menu_offscreen.y += MENU_SPACING_SMALL;
+                    menu_pos.y += MENU_SPACING_SMALL;
                 }
                 else
                 {
@@ -475,9 +475,9 @@ public partial class CrossfireGame
                 }
                 m++;
                 
-                menu_ui[m] = ui_manager[2].CreateUIElement( menu_offscreen , 7500, UIElementType.MENU_OPTION, "SENSITIVITY", "NORMAL" );
-                menu_rect[m] = RectButtonSmall( menu_offscreen + (Vector2.right*OO_RIGHT) );
-                menu_offscreen.y += MENU_SPACING_SMALL;
+                menu_ui[m] = ui_manager[2].CreateUIElement( menu_pos , 7500, UIElementType.MENU_OPTION, "SENSITIVITY", "NORMAL" );
+                menu_rect[m] = RectButtonSmall( menu_pos + (Vector2.right*OO_RIGHT) );
+                menu_pos.y += MENU_SPACING_SMALL;
                 // The sensitivity row is relabelled per movement type. Pad movement also chains
                 // sensitivity to width to warp, and touch chains sensitivity straight to warp.
                 if ( !tilt_movement && !touch_movement )
@@ -495,46 +495,46 @@ public partial class CrossfireGame
                 
                 // A y of 0 means no width row. A non-zero value records where the width row goes,
                 // between sensitivity and warp.
-                float menu_offscreen2 = 0;
+                float width_row_y = 0;
                 if ( !tilt_movement && !touch_movement )
                 {
-                    menu_offscreen2 = menu_offscreen.y;
-                    menu_offscreen.y += MENU_SPACING_SMALL;
+                    width_row_y = menu_pos.y;
+                    menu_pos.y += MENU_SPACING_SMALL;
                 }
                 else
                 {
-                    menu_offscreen.y += TILE_SIZE;
+                    menu_pos.y += TILE_SIZE;
                 }
-                menu_ui[m] = ui_manager[2].CreateUIElement( menu_offscreen , 7500, UIElementType.MENU_OPTION, "WARP ACTION", "BUTTON" );
-                menu_rect[m] = RectButtonSmall( menu_offscreen + (Vector2.right*OO_RIGHT) );
+                menu_ui[m] = ui_manager[2].CreateUIElement( menu_pos , 7500, UIElementType.MENU_OPTION, "WARP ACTION", "BUTTON" );
+                menu_rect[m] = RectButtonSmall( menu_pos + (Vector2.right*OO_RIGHT) );
                 m++;
                 
-                menu_offscreen.y += MENU_SPACING_SMALL;
-                menu_ui[m] = ui_manager[2].CreateUIElement( menu_offscreen , 7500, UIElementType.MENU_OPTION, "ACTION LAYOUT", "TYPE 1" );
-                menu_rect[m] = RectButtonSmall( menu_offscreen + (Vector2.right*OO_RIGHT) );
+                menu_pos.y += MENU_SPACING_SMALL;
+                menu_ui[m] = ui_manager[2].CreateUIElement( menu_pos , 7500, UIElementType.MENU_OPTION, "ACTION LAYOUT", "TYPE 1" );
+                menu_rect[m] = RectButtonSmall( menu_pos + (Vector2.right*OO_RIGHT) );
                 m++;
                 
                 // DONE is placed lower when the extra width row is present so it does not overlap.
                 if ( !tilt_movement && !touch_movement )
                 {
-                    menu_offscreen.y = SCREEN_CENTER.y + (MENU_SPACING_SMALL*2.5f);
+                    menu_pos.y = SCREEN_CENTER.y + (MENU_SPACING_SMALL*2.5f);
                 }
                 else
                 {
-                    menu_offscreen.y = SCREEN_CENTER.y + (MENU_SPACING_SMALL*2.25f);
+                    menu_pos.y = SCREEN_CENTER.y + (MENU_SPACING_SMALL*2.25f);
                 }
-                menu_ui[m] = ui_manager[2].CreateUIElement( menu_offscreen, 7500, UIElementType.MEDIUM_MENU_ITEM, "DONE" );
-                menu_rect[m] = RectButtonLarge( menu_offscreen );
+                menu_ui[m] = ui_manager[2].CreateUIElement( menu_pos, 7500, UIElementType.MEDIUM_MENU_ITEM, "DONE" );
+                menu_rect[m] = RectButtonLarge( menu_pos );
                 
                 // The width row is created after DONE so DONE keeps index 4 and width takes index
                 // 5. This matches the case numbers in the switch below. CONTROLS_MAX is the row
                 // count that navigation uses.
-                if ( menu_offscreen2 > 0 )
+                if ( width_row_y > 0 )
                 {
-                    menu_offscreen.y = menu_offscreen2;
+                    menu_pos.y = width_row_y;
                     m++;
-                    menu_ui[m] = ui_manager[2].CreateUIElement( menu_offscreen , 7500, UIElementType.MENU_OPTION, "MOVEMENT WIDTH", "NORMAL" );
-                    menu_rect[m] = RectButtonSmall( menu_offscreen + (Vector2.right*OO_RIGHT) );
+                    menu_ui[m] = ui_manager[2].CreateUIElement( menu_pos , 7500, UIElementType.MENU_OPTION, "MOVEMENT WIDTH", "NORMAL" );
+                    menu_rect[m] = RectButtonSmall( menu_pos + (Vector2.right*OO_RIGHT) );
                     CONTROLS_MAX = 6;
                 }
                 else
