@@ -212,7 +212,7 @@ public partial class CrossfireGame
                         {
                             CloseUnlocks();
                         }
-                        else if ( menu_selection == 10 )
+                        else if ( menu_selection == STORE_I )
                         {
                             // This hands over to the paid store. The upgrade UI is torn down
                             // before next_game_state changes.
