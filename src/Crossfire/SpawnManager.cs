@@ -457,18 +457,18 @@ namespace Crossfire
 
 		public void Update()
 		{
-			int num = 0;
+			int done_count = 0;
 			for (int i = 0; i < this.num_spawns; i++)
 			{
 				this.spawn_groups[i].Update();
 				if (this.spawn_groups[i].done)
 				{
-					num++;
+					done_count++;
 				}
 			}
 			// Spawning counts as done only when every active group reports done. With num_spawns 0
 			// this holds at once.
-			if (num == this.num_spawns)
+			if (done_count == this.num_spawns)
 			{
 				this.game.done_spawning = true;
 			}
@@ -485,7 +485,7 @@ namespace Crossfire
 			// outright and skips the music filter changes.
 			if (this.game.dead_acc < 0f)
 			{
-				float num2 = 1f;
+				float speed_factor = 1f;
 				if (this.game.time_bomb > 0f)
 				{
 					// Counts down once per frame and is clamped at zero, so the time-bomb branch
@@ -496,15 +496,15 @@ namespace Crossfire
 						// While more than 2 seconds remain, rows run at 0.2 of normal speed. In
 						// the last 2 seconds the factor ramps linearly: 2 s left gives 0.2, 1 s
 						// gives 0.6, 0 s gives 1.0.
-						num2 = 0.2f;
+						speed_factor = 0.2f;
 					}
 					else
 					{
-						num2 = 0.2f + 0.4f * (2f - this.game.time_bomb);
+						speed_factor = 0.2f + 0.4f * (2f - this.game.time_bomb);
 					}
 					// The filter amount is 1 − factor × 1.25. A factor of 0.2 gives 0.75, 0.6
 					// gives 0.25, and 1.0 gives −0.25.
-					this.game.audio.AdjustMusicFilter(1f - num2 * 1.25f, this.game.hyper_mode);
+					this.game.audio.AdjustMusicFilter(1f - speed_factor * 1.25f, this.game.hyper_mode);
 				}
 				else
 				{
@@ -520,8 +520,7 @@ namespace Crossfire
 						// 2.5, a difficulty factor of 1, accel_start 30 and 15 enemies left: 2.5 ×
 						// (15/30) = 1.25, giving an accelerator of 2.25. If accel_start is 0 or
 						// less, the test above is never true, so there is no division by zero.
-						float num3 = this.accel_max * this.game.d_accel_max[this.game.difficulty] * ((this.accel_start - (float)this.game.enemy_manager.num_enemies) / this.accel_start);
-						this.game.row_manager.accelerator = 1f + num3;
+						this.game.row_manager.accelerator = 1f + this.accel_max * this.game.d_accel_max[this.game.difficulty] * ((this.accel_start - (float)this.game.enemy_manager.num_enemies) / this.accel_start);
 					}
 					else
 					{
@@ -534,7 +533,7 @@ namespace Crossfire
 				}
 				// Applied in every case, so the time-bomb slowdown and the difficulty scale also
 				// act on the un-accelerated speed of 1.
-				this.game.row_manager.accelerator *= num2 * this.game.d_accelerator[this.game.difficulty];
+				this.game.row_manager.accelerator *= speed_factor * this.game.d_accelerator[this.game.difficulty];
 			}
 			else
 			{
@@ -546,9 +545,9 @@ namespace Crossfire
 		/// Passing true resets the UFO mix to even odds. Passing false keeps the current bias and
 		/// only rolls a new delay of 20 to 40 seconds.
 		/// </summary>
-		public void ResetUFO(bool type)
+		public void ResetUFO(bool reset_type)
 		{
-			if (type)
+			if (reset_type)
 			{
 				this.ufo_type = 0.5f;
 			}
