@@ -589,13 +589,13 @@ namespace Crossfire
 			if (this.game.FurthestPlayer(CrossfireGame.SCREEN_CENTER).position.y > CrossfireGame.SCREEN_CENTER.y)
 			{
 				v.y = 135f;
-				v.x = 0f;
+				v.x = CrossfireGame.ARENA_LEFT;
 				this.game.enemy_manager.CreateEnemy(v, EnemyType.UFO1, -1, -1);
 			}
 			else
 			{
 				v.y = 585f;
-				v.x = 1280f;
+				v.x = CrossfireGame.ARENA_RIGHT;
 				this.game.enemy_manager.CreateEnemyFlipped(v, EnemyType.UFO1, -1, -1);
 			}
 		}
@@ -606,13 +606,13 @@ namespace Crossfire
 			if (this.game.FurthestPlayer(CrossfireGame.SCREEN_CENTER).position.y > CrossfireGame.SCREEN_CENTER.y)
 			{
 				v.y = 135f;
-				v.x = 1280f;
+				v.x = CrossfireGame.ARENA_RIGHT;
 				this.game.enemy_manager.CreateEnemy(v, EnemyType.UFO2, -1, -1);
 			}
 			else
 			{
 				v.y = 585f;
-				v.x = 0f;
+				v.x = CrossfireGame.ARENA_LEFT;
 				this.game.enemy_manager.CreateEnemyFlipped(v, EnemyType.UFO2, -1, -1);
 			}
 		}
