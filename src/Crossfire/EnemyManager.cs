@@ -39,7 +39,7 @@ namespace Crossfire
 			sorter = new int[MAX_ENEMIES];
             enemy = new Enemy[MAX_ENEMIES];
 
-			for (int i = (int)0; i < MAX_ENEMIES; i++)
+			for (int i = 0; i < MAX_ENEMIES; i++)
 			{
                 enemy[i] = new Enemy(game);
 			}
@@ -75,7 +75,7 @@ namespace Crossfire
         //Destroy all
         public void DestroyAll()
         {
-            for (int i = (int)0; i < MAX_ENEMIES; i++)
+            for (int i = 0; i < MAX_ENEMIES; i++)
             {
                 enemy[i].alive = false;
             }
@@ -86,7 +86,7 @@ namespace Crossfire
         //Destroy all and spawn enemies
         public void DestroyAllExplode()
         {
-            for (int i = (int)0; i < MAX_ENEMIES; i++)
+            for (int i = 0; i < MAX_ENEMIES; i++)
             {
                 if (enemy[i].alive)
                     enemy[i].Destroy(true);
@@ -98,7 +98,7 @@ namespace Crossfire
         //Destroy all enemies within range
         public void DestroyRange(float x1, float x2)
         {
-            for (int i = (int)0; i < MAX_ENEMIES; i++)
+            for (int i = 0; i < MAX_ENEMIES; i++)
             {
                 if (enemy[i].alive)
                 {
@@ -112,7 +112,7 @@ namespace Crossfire
         public void WarpWipe(float x, float range)
         {
             float dist;
-            for (int i = (int)0; i < MAX_ENEMIES; i++)
+            for (int i = 0; i < MAX_ENEMIES; i++)
             {
                 if (enemy[i].alive)
                 {
