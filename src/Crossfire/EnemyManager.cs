@@ -61,13 +61,13 @@ namespace Crossfire
         //Sort enemies by alive status
         public void SortEnemies()
         {
-            int c = 0;
+            int count = 0;
             for (int i = 0; i < MAX_ENEMIES; i++)
             {
                 if (enemy[i].alive)
                 {
-                    sorter[c] = i;
-                    c++;
+                    sorter[count] = i;
+                    count++;
                 }
             }
         }
@@ -137,9 +137,9 @@ namespace Crossfire
             {
                 enemy[next_enemy].Create(p, next_enemy, et, r, c);
                 num_enemies++;
-                int tmp = next_enemy;
+                int index = next_enemy;
                 FindNextEnemy();
-                return tmp;
+                return index;
             }
             return -1;
         }
@@ -156,9 +156,9 @@ namespace Crossfire
                 if (et == EnemyType.MEGASPINNER)
                     enemy[next_enemy].rotation += (float)(Math.PI/2f);
                 num_enemies++;
-                int tmp = next_enemy;
+                int index = next_enemy;
                 FindNextEnemy();
-                return tmp;
+                return index;
             }
             return -1;
         }
