@@ -556,8 +556,8 @@ namespace Crossfire
 					tut_pos.y += 20;
 					// Folds the phase into a triangle that peaks at 0.5, then shifts it into the
 					// range -0.25..0.25, so the slide moves back and forth around centre.
-					float temp_state = ((anim_state10 > 0.5f) ? (1f - anim_state10) : anim_state10) - 0.25f;
-					temp_state *= 5;
+					float move_state = ((anim_state10 > 0.5f) ? (1f - anim_state10) : anim_state10) - 0.25f;
+					move_state *= 5;
 					tut_pos.y += 70;
 					DrawStringLarge("USE ARROWS TO MOVE SHIP", tut_pos, 0.7f, StringOffset.CENTER, game.C_ui_outline2);
 					tut_pos.y += 80;
@@ -596,11 +596,11 @@ namespace Crossfire
 						
 					}
 					tut_pos.y += 20;
-					float temp_state = ((anim_state > 0.5f) ? (1f - anim_state) : anim_state) - 0.25f;
-					temp_state *= 1.5f;
+					float move_state = ((anim_state > 0.5f) ? (1f - anim_state) : anim_state) - 0.25f;
+					move_state *= 1.5f;
 					if(game.touch_movement) {
-						game.DrawQuadUI(tut_pos + (offset * temp_state) - Vector2.up * 20 + Vector2.right * 45, 15f, Random.Range(50f, 60f), game.C_ui_outline2, 0.8f * alpha, 9);
-						game.DrawQuadUIRotatedFlip(tut_pos + (offset * temp_state), 60, 45, Mathf.PI, game.C_ui_highlight1, alpha, 78);
+						game.DrawQuadUI(tut_pos + (offset * move_state) - Vector2.up * 20 + Vector2.right * 45, 15f, Random.Range(50f, 60f), game.C_ui_outline2, 0.8f * alpha, 9);
+						game.DrawQuadUIRotatedFlip(tut_pos + (offset * move_state), 60, 45, Mathf.PI, game.C_ui_highlight1, alpha, 78);
 					} else if(game.tilt_movement) {
 						// The tilt illustration needs its own material. The current material is
 						// saved on ui_manager[1] before the swap, and the swap happens only once,
@@ -609,7 +609,7 @@ namespace Crossfire
 							game.ui_manager[1].origAtlasMat = game.game_manager.render_layer_script.material;
 							game.game_manager.render_layer_script.SetMaterial(game.game_manager.tiltTutMat);
 						}
-						game.DrawQuadRotated(tut_pos, new Vector2(125, 50f), temp_state, game.C_ui_highlight1, 81);
+						game.DrawQuadRotated(tut_pos, new Vector2(125, 50f), move_state, game.C_ui_highlight1, 81);
 					}
 					tut_pos.y += 70;
 					// Print movement for buttons for phone buttons
@@ -950,15 +950,15 @@ namespace Crossfire
 		public void DrawAchievements () {
 			Vector2 offset = position - Vector2.up * 235;
 			float spacing = 29;
-			Achievements a = game.achievements;
+			Achievements achievements = game.achievements;
 			// Draws nineteen rows 29 apart starting 235 above position. With dark_coming_soon set,
 			// entries flagged as coming soon are drawn as placeholder rows.
 			for (int i = 0; i < 19; i ++) {
-				if(a.achieve_coming_soon[i] && game.dark_coming_soon) {
+				if(achievements.achieve_coming_soon[i] && game.dark_coming_soon) {
 					game.DrawQuadUI(offset, SCROLLER_WIDTH, SMALL_STRING, game.C_ui_backdrop1, alpha * 0.8f, 60);
 					DrawStringSmall("NEW ACHIEVEMENT COMING SOON", offset, 1.1f, StringOffset.CENTER, game.C_ui_outline1);
 				} else {
-					DrawAchievement (a.achieve_complete[i], a.achieve_vp[i], a.achieve_names[i], game.ConvertToScore(a.achieve_value[i]), offset);
+					DrawAchievement (achievements.achieve_complete[i], achievements.achieve_vp[i], achievements.achieve_names[i], game.ConvertToScore(achievements.achieve_value[i]), offset);
 				}
 				offset.y += spacing;
 			}
@@ -1315,8 +1315,7 @@ namespace Crossfire
 		public void DrawScoreboard() {
 			Vector2 posF = Vector2.zero;
 			posF = Vector2.up * -280;
-			string ach = "ACHIEVEMENTS";
-			DrawHeader(position + posF, ach, anim_state);
+			DrawHeader(position + posF, "ACHIEVEMENTS", anim_state);
 			DrawAchievements();
 		}
 		
@@ -1728,8 +1727,8 @@ namespace Crossfire
 		/// Uses the given alpha directly, not the element's alpha, for text that flashes
 		/// independently.
 		/// </summary>
-		public void DrawStringSmallAlpha(string s, Vector2 pos, float scale, StringOffset so, Color c1, float a) {
-			c1.a = a;
+		public void DrawStringSmallAlpha(string s, Vector2 pos, float scale, StringOffset so, Color c1, float text_alpha) {
+			c1.a = text_alpha;
 			switch(so) {
 			case StringOffset.CENTER:
 				game.DrawStringAlignCenter(s, pos, SMALL_STRING * scale, c1);
