@@ -164,7 +164,7 @@ namespace Crossfire
 			// paths are multiplied by the ship's own alpha.
 			case UIElementType.POWER_METER:
 				if (!fade_die) {
-					position.x = 640f;
+					position.x = CrossfireGame.SCREEN_CENTER.x;
 					if (game.player_manager.player [0].warping) {
 						alpha = Mathf.Max (0.0f, alpha - 0.15f * CrossfireGame.FRAMETIME_RATIO);
 						alpha *= game.player_manager.player [0].alpha;
@@ -908,7 +908,7 @@ namespace Crossfire
 		public void DrawStoryText() {
 			// Slants the text to the left by a quarter of its distance from y=360, so lines higher
 			// or lower on screen sit further to the side.
-			Vector2 pos2 = Vector2.right * (((360f - position.y) * -0.25f) - 40);
+			Vector2 pos2 = Vector2.right * (((CrossfireGame.SCREEN_CENTER.y - position.y) * -0.25f) - 40);
 			game.DrawQuadUI (position + pos2, SCROLLER_WIDTH, 20, game.C_ui_backdrop2, alpha, 62);
 			game.DrawQuadUI (position + pos2, 800, 40, game.C_ui_highlight1, alpha * anim_state2, 58);
 			pos2.y ++;
@@ -953,7 +953,7 @@ namespace Crossfire
 			Achievements achievements = game.achievements;
 			// Draws nineteen rows 29 apart starting 235 above position. With dark_coming_soon set,
 			// entries flagged as coming soon are drawn as placeholder rows.
-			for (int i = 0; i < 19; i ++) {
+			for (int i = 0; i < CrossfireGame.ACHIEVE_NUM; i ++) {
 				if(achievements.achieve_coming_soon[i] && game.dark_coming_soon) {
 					game.DrawQuadUI(offset, SCROLLER_WIDTH, SMALL_STRING, game.C_ui_backdrop1, alpha * 0.8f, 60);
 					DrawStringSmall("NEW ACHIEVEMENT COMING SOON", offset, 1.1f, StringOffset.CENTER, game.C_ui_outline1);
@@ -1247,7 +1247,7 @@ namespace Crossfire
 				pos2.y = game.US_ROW_TOP + game.US_ROW_SPACING * (i % 5);
 				DrawUpgradePoints(pos2, player.upgrade[i], i, anim_state2);
 			}
-			pos2.x = 640;
+			pos2.x = CrossfireGame.SCREEN_CENTER.x;
 			pos2.y = 670;
 			b_color = Color.Lerp(game.C_ui_backdrop0, game.C_ui_outline1, anim_state3);
 			game.DrawQuadUI(pos2, 800, 34, b_color, alpha, 60);
