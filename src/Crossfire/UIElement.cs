@@ -1381,9 +1381,9 @@ namespace Crossfire
 				DrawVP(position + pos2, 1.5f, string.Empty, false);
 			}
 			if(unlocked && !special) {
-				DrawStringSmall(s, pos + pos2 - Vector2.right * 0, 1.5f, StringOffset.CENTER, game.C_ui_highlight2);
+				DrawStringSmall(s, pos + pos2, 1.5f, StringOffset.CENTER, game.C_ui_highlight2);
 			} else {
-				DrawStringSmall(s, pos + pos2 - Vector2.right * 0, 1.5f, StringOffset.CENTER, game.C_ui_outline1);
+				DrawStringSmall(s, pos + pos2, 1.5f, StringOffset.CENTER, game.C_ui_outline1);
 			}
 		}
 		
