@@ -23,7 +23,7 @@ public class Achievements {
 	/// </summary>
 	public const int VARIETY_POWERUP_NUM = 3;
 	public bool[] items_collected = new bool[VARIETY_POWERUP_NUM];
-	public bool[] enemy_type_killed = new bool[19];
+	public bool[] enemy_type_killed = new bool[TracerData.ENEMY_ID_NUM];
 	public bool[] normal_defeated = new bool[6];
 	public bool[] dark_defeated = new bool[6];
 	public bool[] ace_defeated = new bool[12];
@@ -76,10 +76,10 @@ public class Achievements {
 
 	public Achievements(CrossfireGame gm) {
 
-		for (int i=0;i<3;i++) {
+		for (int i=0;i<VARIETY_POWERUP_NUM;i++) {
 			items_collected[i] = false;
 		}
-		for (int i=0;i<19;i++) {
+		for (int i=0;i<TracerData.ENEMY_ID_NUM;i++) {
 			enemy_type_killed[i] = false;
 		}
 		for (int i=0;i<6;i++) {
@@ -362,7 +362,7 @@ public class Achievements {
 
 			if (!achieve_complete[type]) {
 					achieve_value[type] = 0;
-					for (int i=0;i<19;i++) {
+					for (int i=0;i<TracerData.ENEMY_ID_NUM;i++) {
 						if (enemy_type_killed[i]) {
 							achieve_value[type] +=1;
 						}		
@@ -378,7 +378,7 @@ public class Achievements {
 
 			if (!achieve_complete[type]) {
 					achieve_value[type] = 0;
-					for (int i=0;i<3;i++) {
+					for (int i=0;i<VARIETY_POWERUP_NUM;i++) {
 						if (items_collected[i]) {
 							achieve_value[type] +=1;
 						}		
