@@ -93,16 +93,16 @@ public class Achievements {
 
 		game = gm;
 
-		achieve_names = new string[19];
-		achieve_vp = new int[19];
-		achieve_goal = new long[19];
-		achieve_value = new long[19];
-		achieve_complete = new bool[19];
-		achieve_coming_soon = new bool[19];
+		achieve_names = new string[CrossfireGame.ACHIEVE_NUM];
+		achieve_vp = new int[CrossfireGame.ACHIEVE_NUM];
+		achieve_goal = new long[CrossfireGame.ACHIEVE_NUM];
+		achieve_value = new long[CrossfireGame.ACHIEVE_NUM];
+		achieve_complete = new bool[CrossfireGame.ACHIEVE_NUM];
+		achieve_coming_soon = new bool[CrossfireGame.ACHIEVE_NUM];
 	
 		// achieve_vp stays 0 for every type, so each unlocked achievement reports zero victory
 		// points.
-		for (int i=0;i<19;i++) {
+		for (int i=0;i<CrossfireGame.ACHIEVE_NUM;i++) {
 			achieve_value[i] = 0;
 			achieve_complete[i] = false;
 			achieve_coming_soon[i] = false;
@@ -179,7 +179,7 @@ public class Achievements {
 
 	public int GetAchievementCount() {
 		int achievement_count = 0;
-		for (int i=0;i<19;i++) {
+		for (int i=0;i<CrossfireGame.ACHIEVE_NUM;i++) {
 			if (achieve_complete[i]) {
 				achievement_count +=1;
 			}
