@@ -48,7 +48,7 @@ public class CameraBloom {
 	/// </summary>
 	void LookAt(Vector2 p) {
 		cam_position = new Vector3(p.x, -p.y, 0f);
-		Vector2 off = p - (Vector2)Crossfire.CrossfireGame.SCREEN_CENTER;
+		Vector2 off = p - Crossfire.CrossfireGame.SCREEN_CENTER;
 		cam_tilt = new Vector2(off.y * craziness_y, off.x * craziness_x) * 0.01f;
 	}
 	

@@ -33,7 +33,7 @@ public class FlurryConnect : MonoBehaviour {
 			instance.levels = 3;
 			
 			// in case the user doesn't quit right away
-			PreviewLabs.PlayerPrefs.SetInt ("RateNumSessions", (int)0);
+			PreviewLabs.PlayerPrefs.SetInt ("RateNumSessions", 0);
 			PreviewLabs.PlayerPrefs.SetBool ("RateEligible", true);
 			PreviewLabs.PlayerPrefs.Flush();
 			
@@ -49,7 +49,7 @@ public class FlurryConnect : MonoBehaviour {
 				"If you are enjoying Super Crossfire, would you mind taking a minute to rate it?",
 				false);
 			instance.sessions = 0;
-			PreviewLabs.PlayerPrefs.SetInt("RateNumSessions",(int)0);
+			PreviewLabs.PlayerPrefs.SetInt("RateNumSessions",0);
 			PreviewLabs.PlayerPrefs.Flush();
 			return true;
 		}
@@ -94,7 +94,7 @@ public class FlurryConnect : MonoBehaviour {
 			FlurryAndroid.setLogEnabled (true);
 			if (Debug.isDebugBuild) Debug.LogWarning("Flurry: started!");
 			eligible = PreviewLabs.PlayerPrefs.GetBool("RateEligible", false);
-			sessions = PreviewLabs.PlayerPrefs.GetInt("RateNumSessions", (int)0);
+			sessions = PreviewLabs.PlayerPrefs.GetInt("RateNumSessions", 0);
 			if (Debug.isDebugBuild) Debug.Log ("Etcetera: eligible for popup: "+eligible);
 			if (Debug.isDebugBuild) Debug.Log ("Etcetera: sessions since last popup: "+sessions);
 			// Levels are never saved, so each launch counts from zero.
