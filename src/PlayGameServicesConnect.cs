@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using PreviewLabs;
 using PlayerPrefs = PreviewLabs.PlayerPrefs;
 
 public class PlayGameServicesConnect

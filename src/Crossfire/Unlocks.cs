@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace Crossfire {
 /// <summary>
 /// Ten point-priced unlocks in parallel arrays indexed 0 to 9. unlock_vp is the price in victory
