@@ -55,8 +55,8 @@ public class CameraBloom {
 	/// <summary>
 	/// Camera tilt option, from mouse_tilt 0..2.
 	/// </summary>
-	public void SetCameraCraziness(float a, float b) {
-		craziness_x = a;
-		craziness_y = b;
+	public void SetCameraCraziness(float x, float y) {
+		craziness_x = x;
+		craziness_y = y;
 	}
 }

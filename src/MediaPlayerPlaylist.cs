@@ -9,12 +9,12 @@ public class MediaPlayerPlaylist
 	public static MediaPlayerPlaylist playlistFromString(string playlistString)
 	{
 		MediaPlayerPlaylist mediaPlayerPlaylist = new MediaPlayerPlaylist();
-		string[] array = playlistString.Split(new string[] { "|||" }, StringSplitOptions.None);
+		string[] fields = playlistString.Split(new string[] { "|||" }, StringSplitOptions.None);
 
-		if (array.Length == 2)
+		if (fields.Length == 2)
 		{
-			mediaPlayerPlaylist.playlistId = array[0];
-			mediaPlayerPlaylist.title = array[1];
+			mediaPlayerPlaylist.playlistId = fields[0];
+			mediaPlayerPlaylist.title = fields[1];
 		}
 		return mediaPlayerPlaylist;
 	}

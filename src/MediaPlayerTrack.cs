@@ -10,12 +10,12 @@ public struct MediaPlayerTrack
 	{
 		MediaPlayerTrack result;
 		result = default(MediaPlayerTrack);
-		string[] array = trackString.Split(new string[] { "|||" }, StringSplitOptions.None);
+		string[] fields = trackString.Split(new string[] { "|||" }, StringSplitOptions.None);
 
-		if (array.Length == 2)
+		if (fields.Length == 2)
 		{
-			result.artist = array[0];
-			result.title = array[1];
+			result.artist = fields[0];
+			result.title = fields[1];
 		}
 		return result;
 	}

@@ -100,42 +100,42 @@ namespace Crossfire
 		public bool CollideWithBorders()
 		{	// Regulates how far the ships and aliens can go off the side of the screen.
 			bool collide = false;
-			bool x_hit = false;
+			bool hit = false;
 			float adjust = 0;
 			if (position.x < 0 + size)
 			{
-				x_hit = true;
+				hit = true;
 				adjust = 0 + size + 0.25f;
 			}
 			else if (position.x > 1280 - size)
 			{
-				x_hit = true;
+				hit = true;
 				adjust = 1280 - size - 0.25f;
 			}
-			if (x_hit)
+			if (hit)
 			{
 				movement.x *= 0;
 				position.x = adjust;	
 			}
 			
-			collide = x_hit;
-			x_hit = false;
+			collide = hit;
+			hit = false;
 			if (position.y < 45 + size)
 			{
-				x_hit = true;
+				hit = true;
 				adjust = 45 + size + 0.25f;
 			}
 			else if (position.y > 675 - size)
 			{
-				x_hit = true;
+				hit = true;
 				adjust = 675 - size - 0.25f;
 			}
-			if (x_hit)
+			if (hit)
 			{
 				movement.y *= 0;
 				position.y = adjust;	
 			}
-			collide |= x_hit;
+			collide |= hit;
 			
 			return collide;
 		}

@@ -71,11 +71,11 @@ namespace Crossfire
 			{
 				item[next_item].Create(pos, next_item, pt, r, c);
 				num_items += 1;
-				int ret = next_item;
+				int slot = next_item;
 				
 				FindNextItem();
 
-				return ret;
+				return slot;
 			}
 			return -1;
 		}

@@ -68,14 +68,14 @@ public class PlayerManager
 	/// dead.
 	/// </summary>
 	public bool Killed(){
-		int c=0;
+		int dead=0;
 		for(int i=0;i<num_players;i++){
 			if(!player[i].alive){
-				c++;
+				dead++;
 			}	
 		}
 		
-		if(c==num_players){
+		if(dead==num_players){
 			return true;	
 		}
 			
@@ -107,9 +107,9 @@ public class PlayerManager
 		}		
 	}
 	
-	public void AddUpgradePoints(int u){
+	public void AddUpgradePoints(int points){
 		for(int i=0;i<num_players;i++){
-			player[i].upgrade_points+=u;
+			player[i].upgrade_points+=points;
 		}
 	}
 	

@@ -45,30 +45,30 @@ public class ProjectileManager {
 	/// </summary>
 	public void SortProjectiles(){
 		
-		int nump=0;
-		int nume=0;
-		int num_players=0;
+		int num_alive=0;
+		int num_enemy=0;
+		int num_player=0;
 		for(int i=0;i<MAX_PROJECTILES;i++){
 			if(projectile[i].alive){
-				sorter[nump]=i;
-				nump++;
+				sorter[num_alive]=i;
+				num_alive++;
 				if(projectile[i].team==TeamType.ENEMY){
-					enemy_sorter[nume]=i;
-					nume++;
+					enemy_sorter[num_enemy]=i;
+					num_enemy++;
 				}
 				else{
-					player_sorter[num_players]=i;
-					num_players++;
+					player_sorter[num_player]=i;
+					num_player++;
 				}
 			}
 		}
-		num_enemy_projectiles=nume;
-		num_player_projectiles=num_players;
+		num_enemy_projectiles=num_enemy;
+		num_player_projectiles=num_player;
 	}
 	
 	public void PlayerSplash(Vector2 pos,float range,bool play_sound){
 		
-		bool yes=false;
+		bool destroyed=false;
 		Vector2 delta;
 		for(int k=0;k<MAX_PROJECTILES;k++){
 			if(projectile[k].alive && projectile[k].team==TeamType.ENEMY){
@@ -77,12 +77,12 @@ public class ProjectileManager {
 				// range.
 				if(delta.sqrMagnitude<range*range){
 					projectile[k].Destroy(true);
-					yes=true;
+					destroyed=true;
 				}
 						
 			}
 		}
-		if(yes && play_sound){
+		if(destroyed && play_sound){
 			// One sound for the whole splash however many bullets it removed, placed at player 0.
 			game.audio.PlayCue(25,game.player_manager.player[0].position);
 		}
@@ -138,10 +138,10 @@ public class ProjectileManager {
 		if(num_projectiles<MAX_PROJECTILES-1){
 			projectile[next_projectile].Create(pos,rot,next_projectile,pt,c);
 			num_projectiles++;
-			int n=next_projectile;
+			int slot=next_projectile;
 			
 			FindNextProjectile();
-			return n;
+			return slot;
 		}
 		return -1;
 	}
@@ -150,10 +150,10 @@ public class ProjectileManager {
 		if(num_projectiles<MAX_PROJECTILES-1){
 			projectile[next_projectile].CreateEnemyProj(pos,rot,next_projectile,reduced,spd,hue,spread,sat,rotspd);
 			num_projectiles++;
-			int n=next_projectile;
+			int slot=next_projectile;
 			
 			FindNextProjectile();
-			return n;
+			return slot;
 		}
 		return -1;	
 	}
