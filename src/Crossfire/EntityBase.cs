@@ -102,15 +102,15 @@ namespace Crossfire
 			bool collide = false;
 			bool hit = false;
 			float adjust = 0;
-			if (position.x < 0 + size)
+			if (position.x < CrossfireGame.ARENA_LEFT + size)
 			{
 				hit = true;
-				adjust = 0 + size + 0.25f;
+				adjust = CrossfireGame.ARENA_LEFT + size + 0.25f;
 			}
-			else if (position.x > 1280 - size)
+			else if (position.x > CrossfireGame.ARENA_RIGHT - size)
 			{
 				hit = true;
-				adjust = 1280 - size - 0.25f;
+				adjust = CrossfireGame.ARENA_RIGHT - size - 0.25f;
 			}
 			if (hit)
 			{
@@ -120,15 +120,15 @@ namespace Crossfire
 			
 			collide = hit;
 			hit = false;
-			if (position.y < 45 + size)
+			if (position.y < CrossfireGame.ARENA_TOP + size)
 			{
 				hit = true;
-				adjust = 45 + size + 0.25f;
+				adjust = CrossfireGame.ARENA_TOP + size + 0.25f;
 			}
-			else if (position.y > 675 - size)
+			else if (position.y > CrossfireGame.ARENA_BOTTOM - size)
 			{
 				hit = true;
-				adjust = 675 - size - 0.25f;
+				adjust = CrossfireGame.ARENA_BOTTOM - size - 0.25f;
 			}
 			if (hit)
 			{

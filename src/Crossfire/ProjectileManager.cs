@@ -214,7 +214,7 @@ public class ProjectileManager {
 						projectile[i].CollideWithBordersDie();
 						// Wraps the angle by 2π. C# % keeps the sign of the dividend, so a
 						// negative rot_spd can leave a negative angle.
-						projectile[i].rotation=(projectile[i].rotation+projectile[i].rot_spd)%6.2831855f;
+						projectile[i].rotation=(projectile[i].rotation+projectile[i].rot_spd)%CrossfireGame.DEGREES_360;
 						break;
 					default:
 						break;
