@@ -82,7 +82,6 @@ namespace Crossfire {
 		public void CalculateCenter()
 		{
 			Vector2 center = focus * scale;
-			Vector2 orig = center;
 			// Maps the focus across the whole world onto the world shrunk by the edge buffer, so
 			// the camera slides less than the player moves.
 			center.x = game.MapRange(world_bottomright.x*scale, world_topleft.x*scale, center.x, (world_bottomright.x - edge_buffer_scaled.x)*scale, (world_topleft.x + edge_buffer_scaled.x)*scale);
@@ -95,7 +94,6 @@ namespace Crossfire {
 		public void CalculateCenter2()
 		{
 			Vector2 center = screen_center - focus * scale;
-			Vector2 orig = center;
 			// Clamps the offset so the view stops edge_buffer short of each world edge, instead of
 			// scaling it like CalculateCenter.
 			if (center.x > screen_center.x - (world_topleft.x + edge_buffer_scaled.x) * scale)
