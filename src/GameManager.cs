@@ -153,8 +153,8 @@ public class GameManager : MonoBehaviour {
 		
 		game.InitXArrays();
 		
-		render_layer_script.InitializeArryas(game.vertices, game.UVs, game.colors, game.triIndices);
-		render_layer_ui_script.InitializeArryas(game.u_vertices, game.u_UVs, game.u_colors, game.u_triIndices);
+		render_layer_script.InitializeArrays(game.vertices, game.UVs, game.colors, game.triIndices);
+		render_layer_ui_script.InitializeArrays(game.u_vertices, game.u_UVs, game.u_colors, game.u_triIndices);
 		
 		StartCoroutine(game.CheckForPhoneSlidedStatus());
 		

@@ -26,7 +26,7 @@ public class RenderLayer : MonoBehaviour {
 	/// <summary>
 	/// Hands the mesh its first buffers; GameManager refills them every frame after.
 	/// </summary>
-	public void InitializeArryas(Vector3[] vertices, Vector2[] uvs, Color[] colors, int[] triangles) {
+	public void InitializeArrays(Vector3[] vertices, Vector2[] uvs, Color[] colors, int[] triangles) {
 		mesh.Clear();
 		mesh.vertices = vertices;
 		mesh.uv = uvs;

@@ -27,7 +27,7 @@ public class Achievements {
 	public bool[] normal_defeated = new bool[6];
 	public bool[] dark_defeated = new bool[6];
 	public bool[] ace_defeated = new bool[12];
-	public bool[] half_million = new bool[12];
+	public bool[] million_scored = new bool[12];
 	
 	public string[] achieve_gms_id = {
 		"GPGS_ACHIEVEMENT_ID_00",
@@ -87,8 +87,8 @@ public class Achievements {
 			dark_defeated[i] = false;
 			ace_defeated[i] = false;
 			ace_defeated[i+6] = false;
-			half_million[i] = false;
-			half_million[i+6] = false;
+			million_scored[i] = false;
+			million_scored[i+6] = false;
 		}
 
 		game = gm;
@@ -283,13 +283,13 @@ public class Achievements {
 			case 2:
 				return AchEveryPowerup(type,variety);
 			case 14:
-				return Ach500KAll(type);
+				return AchMillionAll(type);
 			default:
 				return false;
 		}
 	}
 
-	public bool Ach500KAll(int type) {
+	public bool AchMillionAll(int type) {
 		if (!achieve_complete[type]) {
 			achieve_value[type] = 0;
 			// Recounted from the saved high scores on every call. Chapters 0 to 5 in both modes

@@ -731,7 +731,7 @@ namespace Crossfire {
 						break;
 					
 					case 7: //GAMEPLAY -- DISPLAY PAUSE MENU & interpret state transition
-						if (deathOrNot) {
+						if (death_menu_active) {
 							DeathMenu();
 						}
 						else {

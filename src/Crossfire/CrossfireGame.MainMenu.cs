@@ -233,32 +233,32 @@ namespace Crossfire
                     // The menu_ui and menu_rect indices must match the menu_selection cases
                     // handled below: 0 play, 1 upgrades, 2 achievements, 3 options, 4 music
                     // player, 5 rainbow, 6 buy, 7 exit, 9 more, U_BASE Google Play.
-                    this.menu_ui[0] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MEDIUM_MENU_ITEM, "PLAY");
+                    this.menu_ui[0] = this.ui_manager[1].CreateUIElement(pos, 7500, UIElementType.MEDIUM_MENU_ITEM, "PLAY");
                     this.menu_rect[0] = this.RectButtonLarge(pos);
                     pos.y += 90f;
-                    this.menu_ui[1] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MENU_ITEM, "UPGRADES");
+                    this.menu_ui[1] = this.ui_manager[1].CreateUIElement(pos, 7500, UIElementType.MENU_ITEM, "UPGRADES");
                     this.menu_rect[1] = this.RectButtonSmall(pos);
                     pos.y += MENU_SPACING_SMALL;
-                    this.menu_ui[2] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MENU_ITEM, "ACHIEVEMENTS");
+                    this.menu_ui[2] = this.ui_manager[1].CreateUIElement(pos, 7500, UIElementType.MENU_ITEM, "ACHIEVEMENTS");
                     this.menu_rect[2] = this.RectButtonSmall(pos);
                     pos.y += MENU_SPACING_SMALL;
-                    this.menu_ui[3] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MENU_ITEM, "OPTIONS");
+                    this.menu_ui[3] = this.ui_manager[1].CreateUIElement(pos, 7500, UIElementType.MENU_ITEM, "OPTIONS");
                     this.menu_rect[3] = this.RectButtonSmall(pos);
                     pos.y += MENU_SPACING_SMALL;
-                    this.menu_ui[4] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MENU_ITEM, "MUSIC PLAYER");
+                    this.menu_ui[4] = this.ui_manager[1].CreateUIElement(pos, 7500, UIElementType.MENU_ITEM, "MUSIC PLAYER");
                     this.menu_rect[4] = this.RectButtonSmall(pos);
                     // The music player button is drawn according to its unlock state. It stays
                     // selectable, because selecting it while locked offers a purchase.
                     this.ui_manager[1].ui_element[this.menu_ui[4]].unlocked = this.unlocks.unlock_complete[2];
                     pos = SCREEN_CENTER + (Vector2.up * OO_RIGHT) + (Vector2.right * 450f);
-                    this.menu_ui[5] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.RAINBOW);
+                    this.menu_ui[5] = this.ui_manager[1].CreateUIElement(pos, 7500, UIElementType.RAINBOW);
                     // Each hit rect is built at the same position as its element, so taps line up
                     // with what is drawn.
                     this.ui_manager[1].ui_element[this.menu_ui[5]].special2 = 1;
                     this.menu_rect[5] = this.RectButtonWave(pos);
                     pos = SCREEN_CENTER + (Vector2.up * -281f) - (Vector2.right * 450f);
-                    this.menu_ui[6] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MENU_ITEM, "BUY");
-                    this.ui_manager[1].ui_element[this.menu_ui[6]].special2 = 0x4d;
+                    this.menu_ui[6] = this.ui_manager[1].CreateUIElement(pos, 7500, UIElementType.MENU_ITEM, "BUY");
+                    this.ui_manager[1].ui_element[this.menu_ui[6]].special2 = 77;
                     this.ui_manager[1].ui_element[this.menu_ui[6]].anim_state2 = 35f;
                     this.ui_manager[1].ui_element[this.menu_ui[6]].anim_state3 = 35f;
                     this.menu_rect[6] = this.RectButtonWave(pos);
@@ -267,14 +267,14 @@ namespace Crossfire
                     if (ContentLockConstants.MonetizationAllowed())
                     {
                         pos = SCREEN_CENTER + (Vector2.up * 281f) - (Vector2.right * 450f);
-                        this.menu_ui[9] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MENU_ITEM, "MORE");
-                        this.ui_manager[1].ui_element[this.menu_ui[9]].special2 = 0x4d;
+                        this.menu_ui[9] = this.ui_manager[1].CreateUIElement(pos, 7500, UIElementType.MENU_ITEM, "MORE");
+                        this.ui_manager[1].ui_element[this.menu_ui[9]].special2 = 77;
                         this.ui_manager[1].ui_element[this.menu_ui[9]].anim_state2 = 35f;
                         this.ui_manager[1].ui_element[this.menu_ui[9]].anim_state3 = 35f;
                         this.menu_rect[9] = this.RectButtonWave(pos);
                         pos = SCREEN_CENTER - (Vector2.up * 0f) - (Vector2.right * 450f);
-                        this.menu_ui[U_BASE] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MENU_ITEM, "GOOGLE PLAY");
-                        this.ui_manager[1].ui_element[this.menu_ui[U_BASE]].special2 = 0x4d;
+                        this.menu_ui[U_BASE] = this.ui_manager[1].CreateUIElement(pos, 7500, UIElementType.MENU_ITEM, "GOOGLE PLAY");
+                        this.ui_manager[1].ui_element[this.menu_ui[U_BASE]].special2 = 77;
                         this.ui_manager[1].ui_element[this.menu_ui[U_BASE]].anim_state2 = 35f;
                         this.ui_manager[1].ui_element[this.menu_ui[U_BASE]].anim_state3 = 35f;
                         this.menu_rect[U_BASE] = this.RectButtonWave(pos);
@@ -282,7 +282,7 @@ namespace Crossfire
                     // Exit is placed MENU_SPACING_SMALL below centre plus 230.
                     pos = SCREEN_CENTER + (Vector2.up * 230f);
                     pos.y += MENU_SPACING_SMALL;
-                    this.menu_ui[7] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MENU_ITEM, "EXIT");
+                    this.menu_ui[7] = this.ui_manager[1].CreateUIElement(pos, 7500, UIElementType.MENU_ITEM, "EXIT");
                     this.menu_rect[7] = this.RectButtonSmall(pos);
                     // Slot 8 has no item here, but the hover tests read it: clear what another screen left.
                     this.menu_rect[8] = new Rect();
@@ -309,12 +309,12 @@ namespace Crossfire
                     this.state_timer = 0f;
                     this.ui_manager[1].DestroyAll();
                     pos.y -= MENU_SPACING_LARGE;
-                    this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.SMALL_POPUP, "CONFIRM QUIT");
+                    this.ui_manager[1].CreateUIElement(pos, 7500, UIElementType.SMALL_POPUP, "CONFIRM QUIT");
                     pos.y += MENU_SPACING_LARGE;
-                    this.menu_ui[0] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MEDIUM_MENU_ITEM, "YES");
+                    this.menu_ui[0] = this.ui_manager[1].CreateUIElement(pos, 7500, UIElementType.MEDIUM_MENU_ITEM, "YES");
                     this.menu_rect[0] = this.RectButtonLarge(pos);
                     pos.y += MENU_SPACING_LARGE;
-                    this.menu_ui[1] = this.ui_manager[1].CreateUIElement(pos, 0x1d4c, UIElementType.MEDIUM_MENU_ITEM, "NO");
+                    this.menu_ui[1] = this.ui_manager[1].CreateUIElement(pos, 7500, UIElementType.MEDIUM_MENU_ITEM, "NO");
                     this.menu_rect[1] = this.RectButtonLarge(pos);
                     this.menu_selection = -1;
                     break;

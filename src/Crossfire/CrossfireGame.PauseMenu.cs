@@ -517,9 +517,9 @@ namespace Crossfire {
 				}
 				break;
 			// Leaves the death menu for the confirmation screen: pause_state resets to 0 so that
-			// screen builds its UI first, and deathOrNot marks that it is in control.
+			// screen builds its UI first, and clearing death_menu_active hands control to it.
 			case 4:
-				deathOrNot = false;
+				death_menu_active = false;
 				pause_state = 0;
 				DrawQuitConfirmation();
 				break;
@@ -567,12 +567,12 @@ namespace Crossfire {
 				} 
 				break;
 			case 2:
-				deathOrNot = true;
+				death_menu_active = true;
 				pause_state = 0;
 				GoToMenu();
 				break;
 			case 3:
-				deathOrNot = true;
+				death_menu_active = true;
 				pause_state = 0;
 				ui_manager[2].DestroyAll();
 				DeathMenu();

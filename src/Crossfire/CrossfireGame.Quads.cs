@@ -21,8 +21,8 @@ public partial class CrossfireGame {
 	/// nothing. fade 0.5 halves r, g and b and adds 75 to z. fade 0 blackens and adds 150.
 	/// </summary>
 	public void FadeQuads(float fade) {
-		start_index = quadIndex * 4;
-		for (int i = 0; i < start_index; i++) {
+		vertex_count = quadIndex * 4;
+		for (int i = 0; i < vertex_count; i++) {
 			colors[i].r *= fade;
 			colors[i].g *= fade;
 			colors[i].b *= fade;

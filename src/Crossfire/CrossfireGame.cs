@@ -112,7 +112,7 @@ namespace Crossfire
 		public Vector3[] MXvertices; public Vector2[] MXUVs; public Color[] MXcolors; public int[] MXtriIndices;
 
 		public float rot;
-		private int start_index;
+		private int vertex_count;
 		public CharacterInfo[] char_infos;
 		public int char_res_w, char_res_h, char_height, char_base;
 
@@ -145,7 +145,7 @@ namespace Crossfire
 		private GameObject chapter6MP;
 		private Dictionary<string, MouseTabControlPoint> mousePoints;
 
-		private bool deathOrNot = true;
+		private bool death_menu_active = true;
 
 		public bool isBillingAvailable;
 		public bool isBillingBound;

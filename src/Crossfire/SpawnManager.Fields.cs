@@ -23,7 +23,7 @@ namespace Crossfire
 		/// <summary>
 		/// Chance, 0 to 1, that the next UFO raid is a UFO2.
 		/// </summary>
-		public float ufo_type;
+		public float ufo2_chance;
 
 		public CrossfireGame game;
 

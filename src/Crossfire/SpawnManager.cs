@@ -548,7 +548,7 @@ namespace Crossfire
 		{
 			if (reset_type)
 			{
-				this.ufo_type = 0.5f;
+				this.ufo2_chance = 0.5f;
 			}
 			this.ufo_timer = UnityEngine.Random.Range(20f, 40f);
 		}
@@ -562,17 +562,17 @@ namespace Crossfire
 				this.ufo_timer -= CrossfireGame.FRAMETIME_ACTUAL * Mathf.Min(1f, this.game.row_manager.accelerator);
 				if (this.ufo_timer <= 0f)
 				{
-					// ufo_type is the chance of a UFO2. Each UFO1 raises it by 0.1 and each UFO2
+					// Each UFO1 raises ufo2_chance by 0.1 and each UFO2
 					// lowers it by 0.1, clamped to 0-1, so the two kinds tend to alternate.
-					if (UnityEngine.Random.Range(0f, 1f) > this.ufo_type)
+					if (UnityEngine.Random.Range(0f, 1f) > this.ufo2_chance)
 					{
 						this.SpawnUFO1();
-						this.ufo_type = Mathf.Min(this.ufo_type + 0.1f, 1f);
+						this.ufo2_chance = Mathf.Min(this.ufo2_chance + 0.1f, 1f);
 					}
 					else
 					{
 						this.SpawnUFO2();
-						this.ufo_type = Mathf.Max(this.ufo_type - 0.1f, 0f);
+						this.ufo2_chance = Mathf.Max(this.ufo2_chance - 0.1f, 0f);
 					}
 					this.ResetUFO(false);
 				}
