@@ -900,7 +900,7 @@ namespace Crossfire
             float wrapped = angle%DEGREES_360;
             if (wrapped > DEGREES_180)
             {
-                wrapped -= DEGREES_360; ;
+                wrapped -= DEGREES_360;
             }
             else if (wrapped < -Mathf.PI)
             {
