@@ -72,12 +72,10 @@ namespace Crossfire
 			atlas_coordinates[13].top = 1;
 			atlas_coordinates[13].width = 144;
 			atlas_coordinates[13].height = 144;
-			// Index 14 is written through MENU_OPTIONS, so changing MENU_OPTIONS moves which slot
-			// gets this rectangle and leaves slot 14 unset.
-			atlas_coordinates[MENU_OPTIONS].left = 83;
-			atlas_coordinates[MENU_OPTIONS].top = 761;
-			atlas_coordinates[MENU_OPTIONS].width = 80;
-			atlas_coordinates[MENU_OPTIONS].height = 80;
+			atlas_coordinates[14].left = 83;
+			atlas_coordinates[14].top = 761;
+			atlas_coordinates[14].width = 80;
+			atlas_coordinates[14].height = 80;
 			atlas_coordinates[15].left = 1;
 			atlas_coordinates[15].top = 761;
 			atlas_coordinates[15].width = 80;
@@ -679,7 +677,7 @@ namespace Crossfire
 			overlay_score_pulse = Mathf.Max(overlay_score_pulse - FRAMETIME_ACTUAL * 1f, 0f);
 
 			temp_color = Color.Lerp(C_ui_backdrop1,C_ui_highlight1, overlay_score_pulse);
-			temp_color.a = overlay_fade_all*VBUTTON_DRAW;
+			temp_color.a = overlay_fade_all*0.9f;
 			// Draw Score Bubble
 			temp_vector.x = OVERLAY_LEFT + 125f;
 			temp_vector.y = OVERLAY_TOP + 18;

@@ -61,7 +61,7 @@ namespace Crossfire
 
 				//shield draw
 				if (player_manager.player [i].shield_timer > 0) {
-					c = HSBColor.ConvertToColor (UnityEngine.Random.Range (CrossfireGame.FRAMETIME_MINIMUM, 0.3f), 0.8f, 1.0f);
+					c = HSBColor.ConvertToColor (UnityEngine.Random.Range (0.05f, 0.3f), 0.8f, 1.0f);
 					// Below 2 remaining shield time, alpha is randomized each frame, which gives
 					// the fading flicker.
 					if (player_manager.player [i].shield_timer < 2.0f) {
@@ -120,7 +120,7 @@ namespace Crossfire
 							} else {
 								scale_mod = UnityEngine.Random.Range(1.3f,1.36f);
 							}
-							c = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.23f,0.42f) + e.flash * UnityEngine.Random.Range(-0.4f,0.4f),VBUTTON_DRAW,1);
+							c = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.23f,0.42f) + e.flash * UnityEngine.Random.Range(-0.4f,0.4f),0.9f,1);
 
 							// The super fade layer fades in as super_fade rises from 0 to 1.
 							c.a = e.alpha*0.7f*e.super_fade;
@@ -141,7 +141,7 @@ namespace Crossfire
 							v.y = v.x * 0.333f;
 
 							// The face is offset along y toward the side given by flipped.
-							offset.y = (e.flipped?-1:1) * (e.scale.y * VBUTTON_DRAW);
+							offset.y = (e.flipped?-1:1) * (e.scale.y * 0.9f);
 
 							c = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.1f,0.2f),0.75f,1.0f);
 
@@ -195,7 +195,7 @@ namespace Crossfire
 			}
 
 			float h;
-			flower_scale = Vector2.right*50 + Vector2.up*CrossfireGame.LARGE_BUFFER;
+			flower_scale = Vector2.right*50 + Vector2.up*12.0f;
 			for (i = 0; i < EnemyManager.MAX_ENEMIES; i++){
 				if (enemy_manager.enemy[i].alive&& (enemy_manager.enemy[i].type == EnemyType.BURNER || enemy_manager.enemy[i].type == EnemyType.MEGABURNER)){
 					e = enemy_manager.enemy[i];
@@ -214,7 +214,7 @@ namespace Crossfire
 							// fire_time) * 8. For example, fire_time 0.05 gives 0.56.
 							h = e.fire_time>0.1f?h:h*((0.02f+e.fire_time)*8); //small burner while shooting beam
 						
-							c = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.0f,0.08f),VBUTTON_DRAW,1.0f);
+							c = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.0f,0.08f),0.9f,1.0f);
 							c.a = e.alpha;
 
 							//red outer bar
@@ -243,10 +243,10 @@ namespace Crossfire
 							// burners need extra_gfx above 1.
 							if (extra_gfx > 0){ //spawn fire play effects
 								if (e.mega){
-									particle_manager.CreateParticleStreaks(4,v,35,15,extra_gfx,e.rotation + CrossfireGame.DEGREES_180,Vector2.one * 8.5f,Vector2.one*-0.25f,2,9,0.009f,0.03f,0.16f,0.8f,VBUTTON_DRAW,1.0f,1.5f);
+									particle_manager.CreateParticleStreaks(4,v,35,15,extra_gfx,e.rotation + CrossfireGame.DEGREES_180,Vector2.one * 8.5f,Vector2.one*-0.25f,2,9,0.009f,0.03f,0.16f,0.8f,0.9f,1.0f,1.5f);
 								} else {
 									if (extra_gfx > 1){
-										particle_manager.CreateParticleStreaks(4,v,FRAMETIME_RATIO_MAXIMUM,15,1,e.rotation + CrossfireGame.DEGREES_180,Vector2.one * 8.0f,Vector2.one*-0.25f,1,7,0.009f,0.03f,0.16f,0.8f,VBUTTON_DRAW,1.0f,1.5f);	
+										particle_manager.CreateParticleStreaks(4,v,20.0f,15,1,e.rotation + CrossfireGame.DEGREES_180,Vector2.one * 8.0f,Vector2.one*-0.25f,1,7,0.009f,0.03f,0.16f,0.8f,0.9f,1.0f,1.5f);	
 									}
 								} 
 							}
@@ -254,7 +254,7 @@ namespace Crossfire
 							if (e.refire<50){
 								h = UnityEngine.Random.Range(0.25f,0.30f);
 							} else {
-								h = (60-e.refire) * CrossfireGame.FRAMETIME_MINIMUM;
+								h = (60-e.refire) * 0.05f;
 							}
 							c = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.03f,0.13f),0.8f,1.0f);
 							c.a = e.alpha;
@@ -266,7 +266,7 @@ namespace Crossfire
 						}
 
 					}
-				} else if (enemy_manager.enemy[i].alive && (enemy_manager.enemy[i].type == EnemyType.SPREAD && enemy_manager.enemy[i].refire<CrossfireGame.SWIPE_DIST)){
+				} else if (enemy_manager.enemy[i].alive && (enemy_manager.enemy[i].type == EnemyType.SPREAD && enemy_manager.enemy[i].refire<30.0f)){
 					
 					//spread
 					e = enemy_manager.enemy[i];
@@ -275,7 +275,7 @@ namespace Crossfire
 					c.a = e.alpha*0.8f;
 					
 					// The spread flower grows as refire falls.
-					h = (CrossfireGame.TILE_SIZE-e.refire)*0.03f * UnityEngine.Random.Range(1,1.4f);
+					h = (40.0f-e.refire)*0.03f * UnityEngine.Random.Range(1,1.4f);
 
 					DrawQuad(e.position,flower_scale*h,c,(int)Atlas.AtlasCoordinateId.BeamImpact);
 
@@ -323,7 +323,7 @@ namespace Crossfire
 			if (extra_gfx>1){
 				Color shad_color = Color.black;
 				shad_color.a = 0.6f;
-				Vector2 shad_scale = Vector2.one * CrossfireGame.SWIPE_DIST;
+				Vector2 shad_scale = Vector2.one * 30.0f;
 				for (int i = 0; i < projectile_manager.num_enemy_projectiles; i++){
 					index = projectile_manager.enemy_sorter[i];
 
@@ -332,7 +332,7 @@ namespace Crossfire
 			}
 
 			//flowers
-			Vector2 flower_scale = Vector2.right * 50 + Vector2.up * CrossfireGame.LARGE_BUFFER;
+			Vector2 flower_scale = Vector2.right * 50 + Vector2.up * 12.0f;
 			for (int i = 0; i < projectile_manager.num_enemy_projectiles; i++){
 					index = projectile_manager.enemy_sorter[i];
 
@@ -379,7 +379,7 @@ namespace Crossfire
 		void DrawDebug(){
 			Color c = Color.green;
 
-			DrawStringAlignCenter(debug_text1,CrossfireGame.SCREEN_CENTER - Vector2.up * CrossfireGame.BORDERS_THICK,25,c);
+			DrawStringAlignCenter(debug_text1,CrossfireGame.SCREEN_CENTER - Vector2.up * 100.0f,25,c);
 			DrawStringAlignCenter(debug_text2,CrossfireGame.SCREEN_CENTER - Vector2.up * 50,25,c);
 			DrawStringAlignCenter(debug_text3,CrossfireGame.SCREEN_CENTER - Vector2.up * 0,25,c);
 		}
@@ -431,7 +431,7 @@ namespace Crossfire
 				if (dif>900){
 					bgc.a *= ((1000 - dif) * 0.01f);
 				}
-				DrawQuadRotatedDepth(star_pos[i],CrossfireGame.STAR_RANGE_Y + i * 5,scale,0,bgc,(int)Atlas.AtlasCoordinateId.BurnerBar);
+				DrawQuadRotatedDepth(star_pos[i],250.0f + i * 5,scale,0,bgc,(int)Atlas.AtlasCoordinateId.BurnerBar);
 			}
 			
 			//not hyper - so draw grid lines
@@ -482,10 +482,10 @@ namespace Crossfire
 			c.a = border_fade * 0.5f;
 			
 			Vector2 v;
-			v.x = CrossfireGame.LARGE_BUFFER;
+			v.x = 12.0f;
 			v.y = CrossfireGame.ARENA_CENTER.y;
 			Vector2 s;
-			s.x = CrossfireGame.MENU_SPACING_SMALL;
+			s.x = 80.0f;
 			s.y = 315;
 			
 			DrawQuadRotated(v,s,0,c,(int)Atlas.AtlasCoordinateId.VBarSolid);
@@ -499,10 +499,10 @@ namespace Crossfire
 			c.a = border_fade;
 			
 			v.x = CrossfireGame.ARENA_CENTER.x;
-			v.y = CrossfireGame.TILE_SIZE;
+			v.y = 40.0f;
 			
 			s.x = 2560;
-			s.y = CrossfireGame.LARGE_BUFFER;
+			s.y = 12.0f;
 			
 			DrawQuad(v,s,c,(int)Atlas.AtlasCoordinateId.Highlight);
 			
@@ -521,7 +521,7 @@ namespace Crossfire
 					c = HSBColor.ConvertToColor(e.c_hue + UnityEngine.Random.Range(-0.12f,0.12f),1.0f - e.fire_time*0.2f,1.0f);
 					// Megablocker bars grow more opaque and taller as fire_time rises.
 					c.a = (0.35f + 0.6f*e.fire_time)*e.alpha;
-					s.y = 220 + UnityEngine.Random.Range(0f,10f) + e.fire_time * CrossfireGame.MENU_SPACING_SMALL;
+					s.y = 220 + UnityEngine.Random.Range(0f,10f) + e.fire_time * 80.0f;
 
 					s.x += UnityEngine.Random.Range(-1f,1f);
 
@@ -782,13 +782,13 @@ namespace Crossfire
 		}
 
 		public void InitXArrays(){
-			// Quality 0 and 1 share the NUM_STARS step. Any other value keeps the previous
+			// Quality 0 and 1 share the step of 64. Any other value keeps the previous
 			// X_QUADS_STEP.
 			switch(game_manager.ipowerful)
 			{
 			case 0:
 			case 1:
-				X_QUADS_STEP = CrossfireGame.NUM_STARS;
+				X_QUADS_STEP = 64;
 				break;
 			case 2:
 				X_QUADS_STEP = 96;

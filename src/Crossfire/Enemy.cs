@@ -278,7 +278,7 @@ namespace Crossfire
 			Vector2 d = shot.position - position;
 			// Outside the body only the blocker's bar (as drawn) takes a shot, and the blocker takes its damage.
 			if (d.sqrMagnitude >= (size + shot.size) * (size + shot.size) &&
-				!(type == EnemyType.MEGABLOCKER && Mathf.Abs(d.x) < 45f + shot.size && Mathf.Abs(d.y) < 220f + fire_time * CrossfireGame.MENU_SPACING_SMALL))
+				!(type == EnemyType.MEGABLOCKER && Mathf.Abs(d.x) < 45f + shot.size && Mathf.Abs(d.y) < 220f + fire_time * 80f))
 				return false;
 			if (super && !game.player_manager.player[0].power_active)
 			{
