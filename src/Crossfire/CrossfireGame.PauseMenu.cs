@@ -777,7 +777,7 @@ namespace Crossfire {
 				break;
 			case 2:
 				bg_hue = 0.58f;
-				bg_hue_hi = STRING_OFFSET;
+				bg_hue_hi = 0.41f;
 				bg_saturation = 1.000f;
 				bg_value = 0.95f;
 				break;
@@ -796,7 +796,7 @@ namespace Crossfire {
 			case 5:
 				bg_hue = 0.78f;
 				bg_hue_hi = 0.06f;
-				bg_saturation = VBUTTON_DRAW;
+				bg_saturation = 0.90f;
 				bg_value = 0.95f;
 				break;
 			}
@@ -808,15 +808,15 @@ namespace Crossfire {
 				C_ui_backdrop2 = HSBColor.ConvertToColorBrighten(bg_hue, 0.00f, 0.24f, brighten);
 				C_ui_outline1 = HSBColor.ConvertToColorBrighten(bg_hue, 0.00f, 0.35f, brighten);
 				C_ui_outline2 = HSBColor.ConvertToColorBrighten(bg_hue, 0.00f, 0.46f, brighten);
-				C_ui_highlight1 = HSBColor.ConvertToColorBrighten(bg_hue, 0.95f, VBUTTON_DRAW, brighten);
+				C_ui_highlight1 = HSBColor.ConvertToColorBrighten(bg_hue, 0.95f, 0.90f, brighten);
 				C_ui_highlight2 = HSBColor.ConvertToColorBrighten(bg_hue, 0.75f, 1.00f, brighten);
 			} else {
 				brighten = true;
 				C_ui_backdrop0 = HSBColor.ConvertToColorBrighten(bg_hue, bg_saturation * 1.10f, bg_value * 0.26f, brighten);
 				C_ui_backdrop1 = HSBColor.ConvertToColorBrighten(bg_hue, bg_saturation * 1.05f, bg_value * 0.44f, brighten);
 				C_ui_backdrop2 = HSBColor.ConvertToColorBrighten(bg_hue, bg_saturation * 1.00f, bg_value * 0.62f, brighten);
-				C_ui_outline1 = HSBColor.ConvertToColorBrighten(bg_hue, bg_saturation * VBUTTON_DRAW, bg_value * 0.81f, brighten);
-				C_ui_outline2 = HSBColor.ConvertToColorBrighten(bg_hue, bg_saturation * 0.80f, bg_value * VBUTTON_DRAW, brighten);
+				C_ui_outline1 = HSBColor.ConvertToColorBrighten(bg_hue, bg_saturation * 0.90f, bg_value * 0.81f, brighten);
+				C_ui_outline2 = HSBColor.ConvertToColorBrighten(bg_hue, bg_saturation * 0.80f, bg_value * 0.90f, brighten);
 				C_ui_highlight1 = HSBColor.ConvertToColorBrighten(bg_hue_hi, 0.75f, 0.98f, brighten);
 				C_ui_highlight2 = HSBColor.ConvertToColorBrighten(bg_hue_hi, 0.55f, 1.00f, brighten);
 				
