@@ -478,8 +478,8 @@ namespace Crossfire
 					else
 					offset = Vector2.right * ( (i-1) * WS_STEP_WIDTH);
 					
-					// Start waves are U_BASE apart from the chapter's first wave.
-					int wave = GetStartWave(mode_start) + i * U_BASE;
+					// Start waves are 10 apart from the chapter's first wave.
+					int wave = GetStartWave(mode_start) + i * 10;
 					
 					menu_ui[i] = ui_manager[1].CreateUIElement(pos + offset,7500,UIElementType.WAVE_ITEM,
 	                    (wave - GetStartWave(mode_start) + 1).ToString());  //+1 because looping starts at 0
@@ -666,7 +666,7 @@ namespace Crossfire
 							
                                 // Convert the chosen start index back into an absolute wave
                                 // number.
-                                wave_num = start_wave = GetStartWave(mode_start) + wave_start * U_BASE;
+                                wave_num = start_wave = GetStartWave(mode_start) + wave_start * 10;
 								
 								new_upgrades = true;
 								re_upgrade = true;

@@ -363,10 +363,10 @@ namespace Crossfire
             
             for (int i = 0; i < U_MODE_NUM; ++i)
             {
-                // High waves are raised past each chapter's start wave by NUM_TRACERS in both
+                // High waves are raised past each chapter's start wave by 20 in both
                 // normal and hyper.
-                stats[i].high_wave = start_waves[i] + NUM_TRACERS;
-                stats[i].high_wave_hyper = start_waves[i] + NUM_TRACERS;
+                stats[i].high_wave = start_waves[i] + 20;
+                stats[i].high_wave_hyper = start_waves[i] + 20;
             }
             victory_points = 500000;
             for (int i = 0; i < ACHIEVE_NUM; ++i)
@@ -486,9 +486,9 @@ namespace Crossfire
         public int GetModeStarts(int mode)
         {
             if (hyper_mode)
-                return GetModeWaves(mode) / U_BASE;
+                return GetModeWaves(mode) / 10;
             else
-                return GetModeWaves(mode) / U_BASE;
+                return GetModeWaves(mode) / 10;
         }
 
         public int GetStartWave(int mode)
@@ -501,7 +501,7 @@ namespace Crossfire
             if (mode < 5)
                 return 30;
            
-            return U_BASE;
+            return 10;
         }
 
         /// <summary>
@@ -520,7 +520,7 @@ namespace Crossfire
             }
             if (hyper_mode)
             {
-                trial_up = U_BASE_HYPER + U_BASE * mode_num;
+                trial_up = U_BASE_HYPER + 10 * mode_num;
                 // Thresholds use the wave within its chapter; for example wave 45 converts to 15.
                 if (GetWaveNumConverted(wave) < 11)
                 {
@@ -532,7 +532,7 @@ namespace Crossfire
                 }
                 else
                 {
-                    main_up = U_BASE;
+                    main_up = 10;
                 }
             }
             else
@@ -558,7 +558,7 @@ namespace Crossfire
                 }
                 else if (GetWaveNumConverted(wave) < 26)
                 {
-                    main_up = UNLOCKS_MAX;
+                    main_up = 12;
                 }
                 else
                 {
@@ -643,7 +643,7 @@ namespace Crossfire
             if (wave < 61)
                 return wave - 30;
             if (wave < 91)
-                return wave - U_BASE_HYPER;
+                return wave - 60;
             if (wave < 101)
                 return wave - 90;
             if (wave < 131)

@@ -644,10 +644,10 @@ namespace Crossfire {
 			return ScoreAttack(wave_num);
 		}
 		/// <summary>
-		/// True for waves strictly between U_BASE_HYPER and 100, and above 150.
+		/// True for waves strictly between 60 and 100, and above 150.
 		/// </summary>
 		public bool ScoreAttack(int wave) {
-			if((wave > U_BASE_HYPER && wave < 100) || wave > 150)
+			if((wave > 60 && wave < 100) || wave > 150)
 				return true;
 			return false;
 		}
@@ -655,10 +655,10 @@ namespace Crossfire {
 			return BonusWave(wave_num);
 		}
 		/// <summary>
-		/// A wave on a multiple of U_BASE is a bonus wave unless it is also listed as a final wave.
+		/// A wave on a multiple of 10 is a bonus wave unless it is also listed as a final wave.
 		/// </summary>
 		public bool BonusWave(int wave) {
-			if(wave%U_BASE == 0 && !FinalWave(wave))
+			if(wave%10 == 0 && !FinalWave(wave))
 				return true;
 			return false;
 		}
@@ -667,11 +667,11 @@ namespace Crossfire {
 		}
 		/// <summary>
 		/// Outside hyper mode there are never power-up waves. In hyper mode every fifth wave (1, 6,
-		/// 11...) counts, except those that start a U_BASE block.
+		/// 11...) counts, except those that start a block of ten.
 		/// </summary>
 		public bool PowerupWave(int wave) {
 			if(hyper_mode == true) {
-				if(wave%5 == 1 && wave%U_BASE != 1)
+				if(wave%5 == 1 && wave%10 != 1)
 					return true;
 				return false;
 			}
@@ -683,12 +683,12 @@ namespace Crossfire {
 		}
 		
 		/// <summary>
-		/// Hyper mode grants upgrades only at the start of each U_BASE block; normal mode grants
+		/// Hyper mode grants upgrades only at the start of each block of ten; normal mode grants
 		/// them every fifth wave, 1, 6, 11 and so on.
 		/// </summary>
 		public bool UpgradeWave(int wave) {
 			if(hyper_mode == true) {
-				if(wave%U_BASE == 1)
+				if(wave%10 == 1)
 					return true;
 				return false;
 			}
@@ -702,7 +702,7 @@ namespace Crossfire {
 		}
 		
 		public bool FinalWave(int wave) {
-			if(wave == 30 || wave == U_BASE_HYPER || wave == 90 || wave == 100 || wave == 130 || wave == 160)
+			if(wave == 30 || wave == 60 || wave == 90 || wave == 100 || wave == 130 || wave == 160)
 				return true;
 			return false;
 		}
