@@ -81,7 +81,7 @@ namespace Crossfire
 					overlay_victory_pulse = 1.5f;
 
 				
-				for(int i=6; i<UNLOCKS_MAX; i++)
+				for(int i=6; i<12; i++)
 				{
 					pos = SCREEN_CENTER + Vector2.right * (mode_offsets_x[i-6] * MS_OFFSET_X + MS_PAGE_WIDTH) + 
 						Vector2.up * (mode_offsets_y[i-6] * MS_OFFSET_Y + MS_SMALL_Y_OFFSET);
@@ -140,10 +140,10 @@ namespace Crossfire
 				}
 				
 				pos = SCREEN_CENTER + Vector2.up * OO_RIGHT;
-				// BACK sits at index UNLOCKS_MAX, after all twelve chapter slots; LEADERBOARDS
+				// BACK sits at index 12, after all twelve chapter slots; LEADERBOARDS
 				// uses index 13.
-				menu_ui[UNLOCKS_MAX] = ui_manager[1].CreateUIElement(pos,7500,UIElementType.MENU_ITEM,"BACK");
-				menu_rect[UNLOCKS_MAX] = RectButtonSmall(pos);
+				menu_ui[12] = ui_manager[1].CreateUIElement(pos,7500,UIElementType.MENU_ITEM,"BACK");
+				menu_rect[12] = RectButtonSmall(pos);
 				
 				pos = SCREEN_CENTER + Vector2.up * OO_RIGHT - Vector2.right * 350;
 				menu_ui[13] = ui_manager[1].CreateUIElement(pos,7500,UIElementType.MENU_CRYSTAL,"LEADERBOARDS");
@@ -260,7 +260,7 @@ namespace Crossfire
 						mode_select_old = mode_select_scroll;
 					}
 					
-					UpdateSelect("CHAPTER_BACK_MP",UNLOCKS_MAX);
+					UpdateSelect("CHAPTER_BACK_MP",12);
 					
 					for(int check = 0; check < 6; check++)
 					{
@@ -271,7 +271,7 @@ namespace Crossfire
 						UpdateSelect("DARK_CHAPTER_" + (check + 1) + "_MP", check + 6);
 					}
 					
-					UpdateMenuSelectionScroll(UNLOCKS_MAX,MENU_OPTIONS,1,mode_select_scroll);
+					UpdateMenuSelectionScroll(12,MENU_OPTIONS,1,mode_select_scroll);
 					
 					
 					if(PressedBack())
@@ -295,7 +295,7 @@ namespace Crossfire
 							if(menu_selection == 13)
 								break;
 							
-							if(menu_selection < UNLOCKS_MAX)
+							if(menu_selection < 12)
 							{
 								// special3 was set in state 0 on the single chapter offered for
 								// early unlock.

@@ -676,7 +676,7 @@ namespace Crossfire
 	 		}
 	
 	 		// Right
-	 		for (i = UW_HALF; i < U_BASE; i++) {
+	 		for (i = UW_HALF; i < 10; i++) {
 	 			UpdatePauseSelect (unlocks.unlock_name [i] + "_MP", i);
 	 		}
 	
@@ -694,9 +694,9 @@ namespace Crossfire
 		/// </summary>
 		private void CalculateUnlockedNeighbors(int index, MouseTabControlPoint.MOUSE_TAB_ACTIONS dir) {
 			MouseTabControlPoint curr;
-			// Indices below U_BASE are unlock items, STORE_I is the buy button, and any other
+			// Indices below 10 are unlock items, STORE_I is the buy button, and any other
 			// index is treated as the done button.
-			if(index < U_BASE) {
+			if(index < 10) {
 				curr = mousePoints[(unlocks.unlock_name[index] + "_MP")];
 			} else if (index == STORE_I) {
 				curr = mousePoints["BUY_MP"];
@@ -734,7 +734,7 @@ namespace Crossfire
 			// column; left-half items reach done sideways and buy vertically, right-half items the
 			// reverse. Buy and done keep their current targets.
 			if(!found) {
-				if(index < U_BASE) {
+				if(index < 10) {
 					switch(dir) {
 						case MouseTabControlPoint.MOUSE_TAB_ACTIONS.LEFT:
 						case MouseTabControlPoint.MOUSE_TAB_ACTIONS.RIGHT:

@@ -41,8 +41,8 @@ namespace Crossfire
                 leaderboard_ids[i] = "YOUR_LEADERBOARD_ID_" + i;
 
             //ALTERNATING BOOLS
-            alternating = new bool[NUM_TRACERS];
-            for (int i = 0; i < NUM_TRACERS; ++i)
+            alternating = new bool[20];
+            for (int i = 0; i < 20; ++i)
                 alternating[i] = RandomBool();
 
             //PLAYER STATS
@@ -157,7 +157,7 @@ namespace Crossfire
 			high_score_dark = PlayerPrefs.GetLong("HIGH_SCORE_DARK", high_score_dark);
 			high_score_normal = PlayerPrefs.GetLong("HIGH_SCORE_NORMAL", high_score_normal);
 
-            for (int i = 0; i < U_BASE; ++i)
+            for (int i = 0; i < 10; ++i)
                 unlocks.unlock_complete[i] = PlayerPrefs.GetBool("UNLOCK"+i, unlocks.unlock_complete[i]);
 
             for (int i =0; i<ACHIEVE_NUM; ++i)
@@ -225,7 +225,7 @@ namespace Crossfire
 			PlayerPrefs.SetLong("HIGH_SCORE_DARK", high_score_dark);
 			PlayerPrefs.SetLong("HIGH_SCORE_NORMAL", high_score_normal);
 
-            for (int i = 0; i < U_BASE; ++i)
+            for (int i = 0; i < 10; ++i)
                 PlayerPrefs.SetBool("UNLOCK" + i, unlocks.unlock_complete[i]);
 
             for (int i = 0; i < ACHIEVE_NUM; ++i)
@@ -306,7 +306,7 @@ namespace Crossfire
             high_score_normal = 0;
             CompositeScoresUpdate();
 
-            for (int i = 0; i < U_BASE; ++i)
+            for (int i = 0; i < 10; ++i)
             {
                 PlayerPrefs.SetBool("UNLOCK" + i, false);
                 unlocks.unlock_complete[i] = false;
@@ -843,7 +843,7 @@ namespace Crossfire
 
         /// <summary>
         /// Flips the stored value on every call, so repeated calls with the same n alternate; n
-        /// must be below NUM_TRACERS.
+        /// must be below 20.
         /// </summary>
         public bool AlternatingBool(int n)
         {

@@ -652,8 +652,8 @@ namespace Crossfire {
             int i = 0;
             for (i = 0; i < 5; i++)
                 initMP(unlocks.unlock_name[i] + "_MP");
-            // Together the two loops create a point for every index from 0 up to U_BASE - 1.
-            for (i = 5; i < U_BASE; i++)
+            // Together the two loops create a point for every index from 0 up to 9.
+            for (i = 5; i < 10; i++)
                 initMP(unlocks.unlock_name[i] + "_MP");
             initMP("DONE_MP");
             initMP("BUY_MP");
@@ -681,15 +681,14 @@ namespace Crossfire {
             // Probably only the last is nessecary
             addActionMP(unlocks.unlock_name[i - 1] + "_MP", "BUY_MP",
                 MouseTabControlPoint.addDownAction);
-            // Chains the right column downward. For example, with U_BASE = 10 this adds 5 to 6, 6
+            // Chains the right column downward: it adds 5 to 6, 6
             // to 7, 7 to 8 and 8 to 9.
-            for (i = 6; i < U_BASE; i++) {
+            for (i = 6; i < 10; i++) {
                 addActionMP(unlocks.unlock_name[i - 1] + "_MP", unlocks.unlock_name[i] + "_MP",
                     MouseTabControlPoint.addDownAction);
 
             }
-            // After the loop i equals U_BASE, so the last unlock links down to Done. If U_BASE is
-            // 6 or less the loop does not run and i stays 6, so unlock_name[5] is used.
+            // After the loop i equals 10, so the last unlock, unlock_name[9], links down to Done.
             addActionMP(unlocks.unlock_name[i - 1] + "_MP", "DONE_MP",
                 MouseTabControlPoint.addDownAction);
             #endregion

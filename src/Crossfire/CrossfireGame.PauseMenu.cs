@@ -371,7 +371,7 @@ namespace Crossfire {
 				AddScoreNoBonus(score_bonus);
 				score_bonus = 0;
 				ChapterScoreUpdate(GetModeNum(wave_num), score_chapter);
-				achievements.AchieveVariety(MENU_OPTIONS, 0);
+				achievements.AchieveVariety(14, 0);
 				achievements.AchieveMax(15, score_total);
 				AddToLifetimeScore();
 				SaveStats();

@@ -281,7 +281,7 @@ public partial class CrossfireGame
 				}
 				// stat right
 				else if (GetRight() &&
-					upgrade_select < U_BASE &&
+					upgrade_select < 10 &&
 					upgrade_select > -1)
 				{
 					// Moving right past column 4 jumps to column 0 of the same row in the other
@@ -307,7 +307,7 @@ public partial class CrossfireGame
 				}
 				// stat left
 				else if (GetLeft() &&
-					upgrade_select < U_BASE &&
+					upgrade_select < 10 &&
 					upgrade_select > -1)
 				{
 					if (upgrade_column > 0)
