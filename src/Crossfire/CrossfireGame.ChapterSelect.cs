@@ -13,7 +13,7 @@ namespace Crossfire
 			{
 			case 0:
 				pos = SCREEN_CENTER;
-				ui_manager[1].CreateUIElement(pos - Vector2.up * OO_RIGHT,7500,UIElementType.SCREEN_TITLE,"CHAPTER SELECT");
+				ui_manager[1].CreateUIElement(pos - Vector2.up * 300.0f,7500,UIElementType.SCREEN_TITLE,"CHAPTER SELECT");
 				
 				ui_manager[1].CreateUIElement(pos - Vector2.up * 220,7500,UIElementType.MODE_SCORE,ConvertToScore(high_score_normal),ConvertToScore(score_comp_normal));
 				ui_manager[1].CreateUIElement(pos - Vector2.up * 220 + Vector2.right * MS_PAGE_WIDTH,7500,UIElementType.MODE_SCORE,ConvertToScore(high_score_dark),ConvertToScore(score_comp_dark));
@@ -139,13 +139,13 @@ namespace Crossfire
 					ui_manager[1].ui_element[leftArrow].special = true;
 				}
 				
-				pos = SCREEN_CENTER + Vector2.up * OO_RIGHT;
+				pos = SCREEN_CENTER + Vector2.up * 300.0f;
 				// BACK sits at index 12, after all twelve chapter slots; LEADERBOARDS
 				// uses index 13.
 				menu_ui[12] = ui_manager[1].CreateUIElement(pos,7500,UIElementType.MENU_ITEM,"BACK");
 				menu_rect[12] = RectButtonSmall(pos);
 				
-				pos = SCREEN_CENTER + Vector2.up * OO_RIGHT - Vector2.right * 350;
+				pos = SCREEN_CENTER + Vector2.up * 300.0f - Vector2.right * 350;
 				menu_ui[13] = ui_manager[1].CreateUIElement(pos,7500,UIElementType.MENU_CRYSTAL,"LEADERBOARDS");
 				menu_rect[13] = RectButtonIcon(pos);
 
@@ -458,7 +458,7 @@ namespace Crossfire
 			switch(sub_state)
 			{
 			case 0:
-				pos = SCREEN_CENTER - Vector2.up * OO_RIGHT;
+				pos = SCREEN_CENTER - Vector2.up * 300.0f;
 				
 				ui_manager[1].CreateUIElement(pos,7500,UIElementType.SCREEN_TITLE,GetWorldName(start_wave));
 				
@@ -514,7 +514,7 @@ namespace Crossfire
 				pos.y += 110;
 				ui_manager[1].CreateUIElement(pos,7500,UIElementType.SMALL_POPUP,"DIFFICULTY");
 
-				pos.y += BORDERS_THICK;
+				pos.y += 100.0f;
 				
 				pos.x -= 380;
 				menu_ui[WAVE_STARTS] = ui_manager[1].CreateUIElement(pos,7500,UIElementType.DIFFICULTY_ITEM,d_name[0]);
@@ -562,7 +562,7 @@ namespace Crossfire
 				menu_ui[WAVE_STARTS + 3] = ui_manager[1].CreateUIElement(pos,7500,UIElementType.MEDIUM_MENU_ITEM,"START");
 				menu_rect[WAVE_STARTS+3] = RectButtonLarge(pos);
 				
-				pos = SCREEN_CENTER + Vector2.up * OO_RIGHT;
+				pos = SCREEN_CENTER + Vector2.up * 300.0f;
 				menu_ui[WAVE_STARTS + 4] = ui_manager[1].CreateUIElement(pos,7500,UIElementType.MENU_ITEM,"BACK");
 				menu_rect[WAVE_STARTS+4] = RectButtonSmall(pos);
 				

@@ -57,7 +57,7 @@ namespace Crossfire{
         break;
       }
       // The iPad layout uses a fixed left inset of 180 and a right edge of 1100; other devices
-      // start the overlay at MENU_SPACING_LARGE and end it at 1160.
+      // start the overlay at 120 and end it at 1160.
       if (game_manager.ipad) {
         OVERLAY_LEFT = 180.0f;
         OVERLAY_TOP = 15.0f;
@@ -66,7 +66,7 @@ namespace Crossfire{
 
       }
       else {
-        OVERLAY_LEFT = MENU_SPACING_LARGE;
+        OVERLAY_LEFT = 120.0f;
         OVERLAY_TOP = 15.0f;
         OVERLAY_RIGHT = 1160.0f;
         OVERLAY_BOTTOM = 705.0f;

@@ -35,12 +35,12 @@ namespace Crossfire
 	 			// share one row below it.
 	 			ui_manager[AUTH_UI].CreateUIElement(SCREEN_CENTER - Vector2.up*45.0f, UI_ORDER_GAME_MENU, UIElementType.SCOREBOARD);
 
-	 			pos = SCREEN_CENTER + Vector2.up*OO_RIGHT;
+	 			pos = SCREEN_CENTER + Vector2.up*300f;
 	  			pos.x = SCREEN_CENTER.x;
 	  			menu_ui[MENU_AUTH_BACK] = ui_manager[AUTH_UI].CreateUIElement(pos, UI_ORDER_MENU_ITEM, UIElementType.MENU_ITEM, "BACK");
 	  			menu_rect[MENU_AUTH_BACK] = RectButtonSmall(pos);
 
-	  			pos = SCREEN_CENTER + Vector2.up*OO_RIGHT - Vector2.right*BIG_MENU_OFFSET;
+	  			pos = SCREEN_CENTER + Vector2.up*300f - Vector2.right*BIG_MENU_OFFSET;
 	  			menu_ui[MENU_AUTH_ACHIEVE] = ui_manager[AUTH_UI].CreateUIElement(pos, UI_ORDER_MENU_ITEM, UIElementType.MENU_CRYSTAL, "ACHIEVEMENTS");
 	  			menu_rect[MENU_AUTH_ACHIEVE] = RectButtonIcon(pos);
 
@@ -276,7 +276,7 @@ namespace Crossfire
 
 			switch (sub_state) {
 			case 0:
-				pos = SCREEN_CENTER - Vector2.up * OO_RIGHT;
+				pos = SCREEN_CENTER - Vector2.up * 300f;
 				ui_vp = ui_manager [AUTH_UI].CreateUIElement (pos, UI_ORDER_MENU_ITEM, UIElementType.SCREEN_TITLE, "GOOGLE PLAY");
 
 				if (PlayGameServices.isSignedIn ()) {

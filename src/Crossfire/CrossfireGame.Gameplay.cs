@@ -147,7 +147,7 @@ namespace Crossfire {
 						ui_manager[1].DestroyType(UIElementType.ROUND_BONUS);
 						ui_manager[1].DestroyType(UIElementType.BIG_POPUP);
 						
-						screenCenter = SCREEN_CENTER + Vector2.up * BORDERS_THICK;
+						screenCenter = SCREEN_CENTER + Vector2.up * 100.0f;
 						
 						if (BonusWave()) {
 							int ui_element = ui_manager[1].CreateUIElement(screenCenter, 4000, UIElementType.MEDIUM_POPUP, "BONUS WAVE!");

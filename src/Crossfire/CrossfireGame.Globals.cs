@@ -108,8 +108,8 @@ namespace Crossfire
 
             //BUTTON SIZES
             button_large.x = 350;
-            button_large.y = TILE_SIZE;
-            button_small.x = STAR_RANGE_Y;
+            button_large.y = 40.0f;
+            button_small.x = 250.0f;
             button_small.y = 32;
             button_wave.x = 130;
             button_wave.y = 60;

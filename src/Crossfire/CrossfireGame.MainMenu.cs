@@ -225,11 +225,11 @@ namespace Crossfire
                         int title = this.ui_manager[1].CreateUIElement(SCREEN_CENTER - (Vector2.up * 200f), 8000, UIElementType.TITLE_CROSSFIRE);
                         this.ui_manager[1].ui_element[title].special = true;
                     }
-                    // The vertical list starts one border thickness above the centre. It runs
+                    // The vertical list starts 100 above the centre. It runs
                     // play, then four small items spaced by MENU_SPACING_SMALL. Play sits 90 units
                     // above upgrades because it uses the larger button.
                     pos = SCREEN_CENTER;
-                    pos.y -= BORDERS_THICK;
+                    pos.y -= 100f;
                     // The menu_ui and menu_rect indices must match the menu_selection cases
                     // handled below: 0 play, 1 upgrades, 2 achievements, 3 options, 4 music
                     // player, 5 rainbow, 6 buy, 7 exit, 9 more, U_BASE Google Play.
@@ -250,7 +250,7 @@ namespace Crossfire
                     // The music player button is drawn according to its unlock state. It stays
                     // selectable, because selecting it while locked offers a purchase.
                     this.ui_manager[1].ui_element[this.menu_ui[4]].unlocked = this.unlocks.unlock_complete[2];
-                    pos = SCREEN_CENTER + (Vector2.up * OO_RIGHT) + (Vector2.right * 450f);
+                    pos = SCREEN_CENTER + (Vector2.up * 300f) + (Vector2.right * 450f);
                     this.menu_ui[5] = this.ui_manager[1].CreateUIElement(pos, 7500, UIElementType.RAINBOW);
                     // Each hit rect is built at the same position as its element, so taps line up
                     // with what is drawn.

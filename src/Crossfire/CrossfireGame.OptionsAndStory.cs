@@ -44,7 +44,7 @@ namespace Crossfire
 
                 int item = 0;
 				pos = SCREEN_CENTER;
-				ui_manager[2].CreateUIElement(pos - Vector2.up * OO_RIGHT, 7500, UIElementType.SCREEN_TITLE, "OPTIONS");
+				ui_manager[2].CreateUIElement(pos - Vector2.up * 300f, 7500, UIElementType.SCREEN_TITLE, "OPTIONS");
 				pos = SCREEN_CENTER - Vector2.up * 220f;
 				menu_ui[item] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.MENU_OPTION, "CAMERA TILT", "HIGH");
 				menu_rect[item] = RectButtonSmall(pos + Vector2.right * OO_RIGHT);
@@ -343,7 +343,7 @@ namespace Crossfire
 				graphics_changed = false;
 				int item = 0;
 				pos = SCREEN_CENTER;
-				ui_manager[2].CreateUIElement(pos - Vector2.up * OO_RIGHT, 7500, UIElementType.SCREEN_TITLE, "GRAPHICS SETTINGS");
+				ui_manager[2].CreateUIElement(pos - Vector2.up * 300f, 7500, UIElementType.SCREEN_TITLE, "GRAPHICS SETTINGS");
 				pos = SCREEN_CENTER - Vector2.up * 220f;
 				menu_ui[item] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.MENU_OPTION, "AWESOMENESS", "HIGH");
 				menu_rect[item] = RectButtonSmall(pos + Vector2.right * OO_RIGHT);
@@ -618,11 +618,11 @@ namespace Crossfire
 				{
                     if (isPSPhoneSlided() && isGamePad())
                     {
-                        ui_manager[1].CreateUIElement(pos + Vector2.up * OO_RIGHT, 7500, UIElementType.SMALL_POPUP, "PRESS X TO CONTINUE");
+                        ui_manager[1].CreateUIElement(pos + Vector2.up * 300f, 7500, UIElementType.SMALL_POPUP, "PRESS X TO CONTINUE");
                     }
                     else
                     {
-                        ui_manager[1].CreateUIElement(pos + Vector2.up * OO_RIGHT, 7500, UIElementType.SMALL_POPUP, "TAP TO CONTINUE");
+                        ui_manager[1].CreateUIElement(pos + Vector2.up * 300f, 7500, UIElementType.SMALL_POPUP, "TAP TO CONTINUE");
                     }
                 }
 				break;

@@ -212,7 +212,7 @@ namespace Crossfire {
 				// handling runs.
 				if(pause_hide == false) {
 					overlay_victory_pulse = 1.5f;
-					pos -= Vector2.up * STAR_RANGE_Y;
+					pos -= Vector2.up * 250.0f;
 					int id = ui_manager[2].CreateUIElement(pos, 7000, UIElementType.SCREEN_TITLE, "PAUSED");
 					ui_manager[2].ui_element[id].display_string2 = GetWorldName(wave_num) + " - WAVE " + GetWaveNumName(wave_num);
 
@@ -412,7 +412,7 @@ namespace Crossfire {
 			pause_timer += FRAMETIME_ACTUAL;
 			switch(pause_state) {
 			case 0:
-				pos -= Vector2.up * OO_RIGHT;
+				pos -= Vector2.up * 300.0f;
 				int id = ui_manager[2].CreateUIElement(pos, 7000, UIElementType.SCREEN_TITLE, "GAME OVER");
 				pos.y += 110;
 				id = ui_manager[2].CreateUIElement(pos, 7000, UIElementType.BIG_POPUP, ConvertToScore (score_total));
@@ -710,7 +710,7 @@ namespace Crossfire {
 		public void DropOrb() {
 			Vector2 drop = Vector2.up * (ARENA_CENTER.y + UnityEngine.Random.Range(-50.0f, 50.0f));
 			// The horizontal spread of the drop widens as state_timer grows.
-			drop += Vector2.right * (ARENA_CENTER.x + UnityEngine.Random.Range(-100.0f + state_timer * -200.0f, BORDERS_THICK + state_timer *  200.0f));
+			drop += Vector2.right * (ARENA_CENTER.x + UnityEngine.Random.Range(-100.0f + state_timer * -200.0f, 100.0f + state_timer *  200.0f));
 			int orb = item_manager.CreateItem(drop, ItemType.ORB);
 			if(orb > -1) {
 				// Flips the orb's facing from its created value.

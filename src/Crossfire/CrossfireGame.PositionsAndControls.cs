@@ -574,10 +574,10 @@ namespace Crossfire {
                     // DYNAMIC uses a square pad. Fixed alignments use a tall pad whose offset
                     // depends on dpad_width.
                     if (control_options.alignment == (int)AlignmentTypes.DYNAMIC) {
-                        VDPAD_SIZE_X = (game_manager.ipad) ? MENU_SPACING_LARGE : 150f;
-                        VDPAD_SIZE_Y = (game_manager.ipad) ? MENU_SPACING_LARGE : 150f;
+                        VDPAD_SIZE_X = (game_manager.ipad) ? 120f : 150f;
+                        VDPAD_SIZE_Y = (game_manager.ipad) ? 120f : 150f;
                     } else {
-                        VDPAD_SIZE_X = (game_manager.ipad) ? MENU_SPACING_SMALL : BORDERS_THICK;
+                        VDPAD_SIZE_X = (game_manager.ipad) ? 80f : 100f;
                         VDPAD_SIZE_Y = (game_manager.ipad) ? 150f : 200f;
                         // Any dpad_width other than NARROW or NORMAL is given the wide offset.
                         switch (control_options.dpad_width) {
@@ -588,7 +588,7 @@ namespace Crossfire {
                                 VDPAD_OFFSET = (game_manager.ipad) ? 180f : 225f;
                                 break;
                             default:
-                                VDPAD_OFFSET = (game_manager.ipad) ? 200f : STAR_RANGE_Y;
+                                VDPAD_OFFSET = (game_manager.ipad) ? 200f : 250f;
                                 break;
                         }
                     }

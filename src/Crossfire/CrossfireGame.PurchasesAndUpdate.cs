@@ -632,7 +632,7 @@ namespace Crossfire
                 audio.music_enabled = true;
                 
                 // Create UI
-                ui_manager[1].CreateUIElement( SCREEN_CENTER - Vector2.up * OO_RIGHT, 7000, UIElementType.SCREEN_TITLE, "SUPER MUSIC PLAYER" );
+                ui_manager[1].CreateUIElement( SCREEN_CENTER - Vector2.up * 300f, 7000, UIElementType.SCREEN_TITLE, "SUPER MUSIC PLAYER" );
                 i_pos.y -= 230f;
                 
                 // Options
@@ -654,14 +654,14 @@ namespace Crossfire
                 ui_mp_track = ui_manager[1].CreateUIElement( i_pos, 7000, UIElementType.MEDIUM_POPUP, audio.GetTrackName (mp_track), "TRACK" );
                 
                 // Forward buttons
-                i_pos.x = SCREEN_CENTER.x - STAR_RANGE_Y;
+                i_pos.x = SCREEN_CENTER.x - 250f;
                 i_pos.y += 65f;
                 menu_ui[3] = ui_manager[1].CreateUIElement( i_pos, 7000, UIElementType.MENU_FORWARD );
                 ui_manager[1].ui_element[menu_ui[3]].special = true;
                 ui_manager[1].ui_element[menu_ui[3]].unlocked = false;
                 menu_rect[3] = RectButtonSmall( i_pos );
                 
-                i_pos.x = SCREEN_CENTER.x + STAR_RANGE_Y;
+                i_pos.x = SCREEN_CENTER.x + 250f;
                 menu_ui[4] = ui_manager[1].CreateUIElement( i_pos, 7000, UIElementType.MENU_FORWARD );
                 ui_manager[1].ui_element[menu_ui[4]].unlocked = false;
                 menu_rect[4] = RectButtonSmall( i_pos );
@@ -671,11 +671,11 @@ namespace Crossfire
                 menu_ui[5] = ui_manager[1].CreateUIElement( i_pos, 7000, UIElementType.SLIDER_CONTROL, "FILTER" );
                 menu_rect[5] = RectButtonLarge( i_pos );
                 
-                i_pos.y += BORDERS_THICK;
+                i_pos.y += 100f;
                 menu_ui[6] = ui_manager[1].CreateUIElement( i_pos, 7000, UIElementType.SLIDER_CONTROL, "PITCH" );
                 menu_rect[6] = RectButtonLarge( i_pos );
                 
-                i_pos.y += BORDERS_THICK;
+                i_pos.y += 100f;
                 menu_ui[7] = ui_manager[1].CreateUIElement( i_pos, 7000, UIElementType.MENU_ITEM, "RESET" );
                 menu_rect[7] = RectButtonSmall( i_pos );
 

@@ -131,12 +131,12 @@ public partial class CrossfireGame
            case 0:
                 menu_pos = SCREEN_CENTER;
                 
-                ui_manager[2].CreateUIElement( menu_pos - Vector2.up * OO_RIGHT, 7500, UIElementType.SCREEN_TITLE, "UPGRADES" );
+                ui_manager[2].CreateUIElement( menu_pos - Vector2.up * 300.0f, 7500, UIElementType.SCREEN_TITLE, "UPGRADES" );
                 
                 int m = 0;
                 
                 // Items 0-4 form the column at x -280 and items 5-9 the column at x +280. Each
-                // column starts 230 above centre and steps down by BORDERS_THICK per item.
+                // column starts 230 above centre and steps down by 100 per item.
                 menu_pos = SCREEN_CENTER - (Vector2.up*230) - (Vector2.right*280);
                 for ( m = 0; m < 5; m++ )
                 {
@@ -145,7 +145,7 @@ public partial class CrossfireGame
                     // so navigation cannot land on them.
                     ui_manager[2].ui_element[menu_ui[m]].unlocked = !unlocks.unlock_complete[m];
                     menu_rect[m] = RectButtonSmall( menu_pos );
-                    menu_pos.y += BORDERS_THICK;
+                    menu_pos.y += 100.0f;
                     mousePoints[ unlocks.unlock_name[m] + "_MP"].isEnabled = !unlocks.unlock_complete[m];
                 }
                 if ( dark_coming_soon )
@@ -160,11 +160,11 @@ public partial class CrossfireGame
                     menu_ui[m] = ui_manager[2].CreateUIElement( menu_pos, 7000, UIElementType.UNLOCK, unlocks.unlock_name[m], ConvertToScore( unlocks.unlock_vp[m] ) );
                     ui_manager[2].ui_element[menu_ui[m]].unlocked = !unlocks.unlock_complete[m];
                     menu_rect[m] = RectButtonSmall( menu_pos );
-                    menu_pos.y += BORDERS_THICK;
+                    menu_pos.y += 100.0f;
                     mousePoints[ unlocks.unlock_name[m] + "_MP"].isEnabled = !unlocks.unlock_complete[m];
                 }
                 
-                menu_pos.x = SCREEN_CENTER.x - OO_RIGHT;
+                menu_pos.x = SCREEN_CENTER.x - 300.0f;
                 menu_pos.y += 20;        
                 // When the second loop ends, m is 10, so BUY takes index 10 and DONE index 11. The
                 // Enter handling below depends on these two numbers.
@@ -173,7 +173,7 @@ public partial class CrossfireGame
                 menu_rect[m] = RectButtonLarge( menu_pos );
                 m++;
                 
-                menu_pos.x = SCREEN_CENTER.x + OO_RIGHT;
+                menu_pos.x = SCREEN_CENTER.x + 300.0f;
                 menu_ui[m] = ui_manager[2].CreateUIElement( menu_pos, 7000, UIElementType.MEDIUM_MENU_ITEM, "DONE" );
                 menu_rect[m] = RectButtonLarge( menu_pos );
                 
@@ -453,7 +453,7 @@ public partial class CrossfireGame
                 // during this visit.
                 controls_changed = false;
                 menu_pos = SCREEN_CENTER;
-                ui_manager[2].CreateUIElement( menu_pos - Vector2.up * OO_RIGHT, 7500, UIElementType.SCREEN_TITLE, GetMoveTypeName() + " CONTROLS - CUSTOMIZE" );
+                ui_manager[2].CreateUIElement( menu_pos - Vector2.up * 300.0f, 7500, UIElementType.SCREEN_TITLE, GetMoveTypeName() + " CONTROLS - CUSTOMIZE" );
                 
                 m = 0;
                 

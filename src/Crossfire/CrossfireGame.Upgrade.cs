@@ -64,7 +64,7 @@ public partial class CrossfireGame
 			
 			// The buttons are placed relative to the screen centre: AUTOFILL sits below the centre
 			// and to its left, and DONE is 500 units to the right of AUTOFILL.
-			pos.x -= STAR_RANGE_Y;pos.y += 310.0f;
+			pos.x -= 250.0f;pos.y += 310.0f;
 			menu_ui[0] = ui_manager[2].CreateUIElement(pos, 8000, UIElementType.MENU_ITEM, "AUTOFILL");
 			menu_rect[0] = RectButtonLarge(pos);
 			// AUTOFILL can only be used while NeedToUpgrade is true. DONE is drawn as special in
@@ -648,7 +648,7 @@ public partial class CrossfireGame
 			// prices and labels are current.
 			ui_manager[2].DestroyAll();
 			
-			pos.y -= OO_RIGHT;
+			pos.y -= 300.0f;
 			menu_ui[6] = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.SCREEN_TITLE, "GET MORE BOOST POINTS", string.Empty, "CURRENT - 10");
 			pos.y += 90;
 			ui_subheader = ui_manager[2].CreateUIElement(pos, 7500, UIElementType.SMALL_POPUP, "TEMPORARY - EXPIRE ON DEATH");
@@ -696,13 +696,13 @@ public partial class CrossfireGame
 			menu_rect[3] = RectButtonSmall(pos);
 			
 			
-			pos.x = SCREEN_CENTER.x - OO_RIGHT;
+			pos.x = SCREEN_CENTER.x - 300.0f;
 			pos.y += MENU_SPACING_LARGE;
 			menu_ui[4] = ui_manager[2].CreateUIElement(pos, 7000, UIElementType.MEDIUM_MENU_ITEM, "BUY");
 			ui_manager[2].ui_element[menu_ui[4]].special = true;
 			menu_rect[4] = RectButtonLarge(pos);
 			
-			pos.x = SCREEN_CENTER.x + OO_RIGHT;
+			pos.x = SCREEN_CENTER.x + 300.0f;
 			menu_ui[5] = ui_manager[2].CreateUIElement(pos, 7000, UIElementType.MEDIUM_MENU_ITEM, "BACK");
 			menu_rect[5] = RectButtonLarge(pos);
 			
