@@ -824,11 +824,11 @@ namespace Crossfire
 					current_color = HSBColor.ConvertToColor(anim_state + 0.05f * i, 0.8f, 1f);
 					angle = i * Mathf.PI * 2 / 20f;
 					if(i % 2 == 0) { // long arm
-						pos = game.AngleToVector(angle) * LARGE_STRING;
+						pos = game.AngleToVector(angle) * 28f;
 						game.DrawQuadUIRotated(position + pos, 4f, 26f, angle, current_color, alpha * anim_state3, 23);
 					} else {
 						pos = game.AngleToVector(angle) * 33;
-						game.DrawQuadUIRotated(position + pos, 3f, LARGE_STRING, angle, current_color, alpha * anim_state3 * 0.8f, 23);
+						game.DrawQuadUIRotated(position + pos, 3f, 28f, angle, current_color, alpha * anim_state3 * 0.8f, 23);
 					}
 				}
 			} else if(special2 == 2) {
@@ -921,8 +921,8 @@ namespace Crossfire
 			anim_state4 = (1 - alpha) * (1 - alpha);
 			Vector2 pos2 = Vector2.right * (anim_state4 * (fade_die ? (250f) : (-250f)));
 			Color dColor = game.C_ui_backdrop2;
-			game.DrawQuadUI(position + pos2 - Vector2.up * 300f, 800, SMALL_STRING, dColor, alpha, 60);
-			game.DrawQuadUI(position + pos2 + Vector2.up * 300f, 800, SMALL_STRING, dColor, alpha, 60);
+			game.DrawQuadUI(position + pos2 - Vector2.up * 300f, 800, 14f, dColor, alpha, 60);
+			game.DrawQuadUI(position + pos2 + Vector2.up * 300f, 800, 14f, dColor, alpha, 60);
 		}
 		
 		public void DrawSliderControl() {
@@ -942,7 +942,7 @@ namespace Crossfire
 			float width = SCROLLER_WIDTH * anim_state3;
 			anim_state4 = Mathf.Clamp01(anim_state4);
 			Vector2 pos2 = Vector2.right * ((anim_state4 - 0.5f) * (SCROLLER_WIDTH - width));
-			game.DrawQuadUI (position, 330, SMALL_STRING, game.C_ui_backdrop1, alpha * 1, 61);
+			game.DrawQuadUI (position, 330, 14f, game.C_ui_backdrop1, alpha * 1, 61);
 			Color dColor = Color.Lerp (game.C_ui_outline2, game.C_ui_highlight2, anim_state);
 			game.DrawQuadUI (position + pos2, width * 0.5f, 8, dColor, alpha * 1, 60);
 		}
@@ -990,7 +990,7 @@ namespace Crossfire
 			Color b_dark = Color.Lerp (game.C_ui_outline1, game.C_ui_highlight1, anim_state);
 			Color arrow_color = (unlocked ? game.C_ui_highlight2 : game.C_ui_outline1);
 			game.DrawQuadUI(position, game.button_small.x, game.button_small.y, b_dark, alpha, 62);
-			game.DrawQuadUIRotated(position, 24f, LARGE_STRING, (special ? 0f : Mathf.PI), arrow_color, alpha, 63);
+			game.DrawQuadUIRotated(position, 24f, 28f, (special ? 0f : Mathf.PI), arrow_color, alpha, 63);
 		}
 		
 		public void DrawMenuFade() {
