@@ -66,7 +66,7 @@ namespace Crossfire
 		 			{
 		 				HighlightSelection(MENU_AUTH_NUM_SELECT,AUTH_UI,menu_selection);
 
-		 				audio.PlayCueUI(SND_UI_PURCHASE);
+		 				audio.PlayCueUI(UIAudio.UI_BACK);
 
 			 			if(menu_selection == MENU_AUTH_BACK)
 			 			{
@@ -404,29 +404,29 @@ namespace Crossfire
 									PlayGameServicesConnect.SignIn();
 								}
 
-								audio.PlayCueUI(SND_UI_PURCHASE);
+								audio.PlayCueUI(UIAudio.UI_BACK);
 								break;
 							case MENU_GPG_ACHIEVE:
 								if (PlayGameServices.isSignedIn()) {
-									audio.PlayCueUI(SND_UI_PURCHASE);
+									audio.PlayCueUI(UIAudio.UI_BACK);
 									PlayGameServices.showAchievements();
 								}
 								break;
 							case MENU_GPG_SP_LEADERBOARDS:
 								if (PlayGameServices.isSignedIn()) {
-									audio.PlayCueUI(SND_UI_PURCHASE);
+									audio.PlayCueUI(UIAudio.UI_BACK);
 									PlayGameServices.showLeaderboards();
 								}
 								break;
 							case MENU_GPG_SAVE:
 								if (PlayGameServices.isSignedIn()) {
-									audio.PlayCueUI(SND_UI_PURCHASE);
+									audio.PlayCueUI(UIAudio.UI_BACK);
 									PlayGameServicesConnect.SaveToCloud(true);
 								}
 								break;
 							case MENU_GPG_LOAD:
 								if (PlayGameServices.isSignedIn()) {
-									audio.PlayCueUI(SND_UI_PURCHASE);
+									audio.PlayCueUI(UIAudio.UI_BACK);
 									PlayGameServicesConnect.LoadDataFromCloud();
 								}
 								break;
@@ -548,7 +548,7 @@ namespace Crossfire
 
 		private void CloseGooglePlay ()
 		{
-			audio.PlayCueUI (SND_UI_PURCHASE);
+			audio.PlayCueUI (UIAudio.UI_BACK);
 			ui_manager [AUTH_UI].DestroyAll ();
 
 			next_game_state = GameState.GS_MAIN_MENU;
@@ -606,7 +606,7 @@ namespace Crossfire
 
 					if (PressedEnter () && menu_selection > -1) {
 						HighlightSelection (4, UW_UI, menu_selection);
-						audio.PlayCueUI (SND_UI_PURCHASE);
+						audio.PlayCueUI (UIAudio.UI_BACK);
 
 						if (menu_selection == MENU_UW_BACK) {
 							ui_manager [UW_UI].DestroyAll ();
