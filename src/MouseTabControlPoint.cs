@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A menu button for keyboard and gamepad navigation, on a GameObject named "<NAME>_MP". Each
+/// A menu button for keyboard and gamepad navigation, on a GameObject named "&lt;NAME&gt;_MP". Each
 /// direction has its own action; the add*Action helpers link two points both ways.
 /// </summary>
 public class MouseTabControlPoint : MonoBehaviour {
