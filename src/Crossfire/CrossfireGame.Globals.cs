@@ -575,9 +575,9 @@ namespace Crossfire
 
         public string GetWorldName(int wave)
         {
-            return GetWorldName2(wave, hyper_mode);
+            return GetWorldName(wave, hyper_mode);
         }
-        public string GetWorldName2(int wave,bool hyper)
+        public string GetWorldName(int wave,bool hyper)
         {
             // Must use the same wave boundaries as GetModeNum and GetWaveNumConverted so names,
             // modes and in-chapter numbers agree.

@@ -472,7 +472,7 @@ namespace Crossfire
 				float heading_delay = 0.5f;
 				for (int i = 0; i < 5; i++)
 				{
-					AddStoryLine(GetWorldName2(GetStartWave(i), false), heading_delay, true, string.Empty);
+					AddStoryLine(GetWorldName(GetStartWave(i), false), heading_delay, true, string.Empty);
 					AddStoryLine(GetStory1(i), line_delay, false, string.Empty);
 					AddStoryLine(GetStory2(i), line_delay, false, string.Empty);
 					AddStoryLine(GetStory3(i), line_delay, false, string.Empty);

@@ -91,7 +91,7 @@ namespace Crossfire {
 			center += shake * scale;
 			this.center = center;
 		}
-		public void CalculateCenter2()
+		public void CalculateCenterClamped()
 		{
 			Vector2 center = screen_center - focus * scale;
 			// Clamps the offset so the view stops edge_buffer short of each world edge, instead of

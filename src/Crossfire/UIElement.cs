@@ -1357,10 +1357,10 @@ namespace Crossfire
 		
 		public void DrawMenuItem() {
 			anim_state4 = (1-alpha) * (1-alpha);
-			DrawMenuItem2(display_string, position, flash, unlocked, anim_state, 1.0f, anim_state4);
+			DrawMenuItem(display_string, position, flash, unlocked, anim_state, 1.0f, anim_state4);
 		}
 		
-		public void DrawMenuItem2(string s, Vector2 pos, bool flash, bool unlocked, float pulse, float growth, float slide) {
+		public void DrawMenuItem(string s, Vector2 pos, bool flash, bool unlocked, float pulse, float growth, float slide) {
 			Color color = game.C_ui_backdrop2;
 			Vector2 scale = Vector2.zero;
 			Vector2 pos2 = Vector2.right * (slide * (fade_die ? (game.button_small.x) : (-game.button_small.x)));
