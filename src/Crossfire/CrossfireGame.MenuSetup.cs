@@ -681,8 +681,7 @@ namespace Crossfire {
             // Probably only the last is nessecary
             addActionMP(unlocks.unlock_name[i - 1] + "_MP", "BUY_MP",
                 MouseTabControlPoint.addDownAction);
-            // Chains the right column downward: it adds 5 to 6, 6
-            // to 7, 7 to 8 and 8 to 9.
+            // Chains the right column downward: it adds 5 to 6, 6 to 7, 7 to 8 and 8 to 9.
             for (i = 6; i < 10; i++) {
                 addActionMP(unlocks.unlock_name[i - 1] + "_MP", unlocks.unlock_name[i] + "_MP",
                     MouseTabControlPoint.addDownAction);

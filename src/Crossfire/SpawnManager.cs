@@ -562,8 +562,8 @@ namespace Crossfire
 				this.ufo_timer -= CrossfireGame.FRAMETIME_ACTUAL * Mathf.Min(1f, this.game.row_manager.accelerator);
 				if (this.ufo_timer <= 0f)
 				{
-					// Each UFO1 raises ufo2_chance by 0.1 and each UFO2
-					// lowers it by 0.1, clamped to 0-1, so the two kinds tend to alternate.
+					// Each UFO1 raises ufo2_chance by 0.1 and each UFO2 lowers it by 0.1, clamped to 0-1,
+					// so the two kinds tend to alternate.
 					if (UnityEngine.Random.Range(0f, 1f) > this.ufo2_chance)
 					{
 						this.SpawnUFO1();
